@@ -1,0 +1,15 @@
+using System;
+
+namespace MUModule.Story
+{
+	internal class JsonHeroGetOffMountEvent : JsonEvent
+	{
+		/// <summary>
+		/// Carries no data; it only names the runtime event type.
+		/// </summary>
+		public override System.Type GetFEventType ()
+		{
+			return typeof(FHeroGetOffMountEvent);
+		}
+	}
+}

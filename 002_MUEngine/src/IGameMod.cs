@@ -1,0 +1,7 @@
+namespace MUEngine
+{
+    public interface IGameMod
+    {
+        void LookAt(Entity entity);
+    }
+}
