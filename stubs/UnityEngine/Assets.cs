@@ -1,0 +1,399 @@
+// Stand-in for Unity's asset loading (host engine API): Resources, AssetBundle (a folder "X.bundle" under the path given),
+// TextAsset with a file's bytes, blank placeholders named after the file for art, ScriptableObject, AsyncOperation. Own code.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+    public class AsyncOperation : YieldInstruction
+    {
+        public AsyncOperation()
+        {
+        }
+
+        internal AsyncOperation(bool done)
+        {
+            isDone = done;
+        }
+
+        public bool isDone { get; internal set; } = true;
+
+        public float progress
+        {
+            get { return isDone ? 1f : 0f; }
+        }
+
+        public int priority { get; set; }
+
+        public bool allowSceneActivation { get; set; } = true;
+
+        public event Action<AsyncOperation> completed
+        {
+            add { value(this); }
+            remove { }
+        }
+    }
+
+    public class ResourceRequest : AsyncOperation
+    {
+        internal Object m_Asset;
+
+        public Object asset
+        {
+            get { return m_Asset; }
+        }
+    }
+
+    public class AssetBundleRequest : AsyncOperation
+    {
+        internal Object[] m_Assets = new Object[0];
+
+        public Object asset
+        {
+            get { return m_Assets.Length > 0 ? m_Assets[0] : null; }
+        }
+
+        public Object[] allAssets
+        {
+            get { return m_Assets; }
+        }
+    }
+
+    public class AssetBundleCreateRequest : AsyncOperation
+    {
+        internal AssetBundle m_Bundle;
+
+        public AssetBundle assetBundle
+        {
+            get { return m_Bundle; }
+        }
+    }
+
+    public class TextAsset : Object
+    {
+        private readonly byte[] m_Bytes;
+
+        public TextAsset() : this(string.Empty)
+        {
+        }
+
+        public TextAsset(string text)
+        {
+            m_Bytes = Encoding.UTF8.GetBytes(text ?? string.Empty);
+        }
+
+        internal TextAsset(byte[] bytes)
+        {
+            m_Bytes = bytes;
+        }
+
+        public byte[] bytes
+        {
+            get { return m_Bytes; }
+        }
+
+        public string text
+        {
+            get { return Encoding.UTF8.GetString(m_Bytes); }
+        }
+
+        public override string ToString()
+        {
+            return text;
+        }
+    }
+
+    public class ScriptableObject : Object
+    {
+        public static T CreateInstance<T>() where T : ScriptableObject
+        {
+            return (T)CreateInstance(typeof(T));
+        }
+
+        public static ScriptableObject CreateInstance(Type type)
+        {
+            ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
+            so.name = string.Empty;
+            return so;
+        }
+    }
+
+    internal static class Placeholder
+    {
+        internal static Object Make(string name, Type type)
+        {
+            if (type == null || type == typeof(Object))
+            {
+                type = typeof(GameObject);
+            }
+            Object result;
+            if (type == typeof(GameObject))
+            {
+                result = new GameObject(name, true);
+            }
+            else if (typeof(Component).IsAssignableFrom(type))
+            {
+                GameObject go = new GameObject(name, true);
+                result = go.GetComponent(type) ?? go.AddComponent(type);
+            }
+            else if (typeof(ScriptableObject).IsAssignableFrom(type))
+            {
+                result = ScriptableObject.CreateInstance(type);
+            }
+            else if (type.IsAbstract)
+            {
+                return null;
+            }
+            else
+            {
+                result = (Object)Activator.CreateInstance(type, true);
+            }
+            result.name = name;
+            return result;
+        }
+    }
+
+    public static class Resources
+    {
+        public static Object Load(string path)
+        {
+            return Load(path, typeof(Object));
+        }
+
+        public static T Load<T>(string path) where T : Object
+        {
+            return (T)Load(path, typeof(T));
+        }
+
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            return Placeholder.Make(Path.GetFileName(path), systemTypeInstance);
+        }
+
+        public static ResourceRequest LoadAsync(string path)
+        {
+            return new ResourceRequest { m_Asset = Load(path) };
+        }
+
+        public static ResourceRequest LoadAsync<T>(string path) where T : Object
+        {
+            return new ResourceRequest { m_Asset = Load<T>(path) };
+        }
+
+        public static void UnloadAsset(Object assetToUnload)
+        {
+        }
+
+        public static AsyncOperation UnloadUnusedAssets()
+        {
+            return new AsyncOperation(true);
+        }
+    }
+
+    public class AssetBundle : Object
+    {
+        private static readonly List<AssetBundle> s_Loaded = new List<AssetBundle>();
+        private readonly string m_Folder;
+        private readonly Dictionary<string, Object> m_Cache = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
+
+        private AssetBundle(string folder)
+        {
+            m_Folder = folder;
+            name = Path.GetFileName(folder);
+        }
+
+        public bool isStreamedSceneAssetBundle
+        {
+            get { return false; }
+        }
+
+        public static AssetBundle LoadFromFile(string path)
+        {
+            if (!Directory.Exists(path))
+            {
+                Debug.LogError("Unable to open archive file: " + path);
+                return null;
+            }
+            string full = Path.GetFullPath(path);
+            foreach (AssetBundle b in s_Loaded)
+            {
+                if (b.m_Folder == full)
+                {
+                    Debug.LogError("The AssetBundle '" + path + "' can't be loaded because another AssetBundle with the same files is already loaded.");
+                    return null;
+                }
+            }
+            AssetBundle bundle = new AssetBundle(full);
+            s_Loaded.Add(bundle);
+            return bundle;
+        }
+
+        public static AssetBundle LoadFromFile(string path, uint crc)
+        {
+            return LoadFromFile(path);
+        }
+
+        public static AssetBundleCreateRequest LoadFromFileAsync(string path)
+        {
+            return new AssetBundleCreateRequest { m_Bundle = LoadFromFile(path) };
+        }
+
+        public static AssetBundleCreateRequest LoadFromFileAsync(string path, uint crc)
+        {
+            return LoadFromFileAsync(path);
+        }
+
+        public static AssetBundle[] GetAllLoadedAssetBundles()
+        {
+            return s_Loaded.ToArray();
+        }
+
+        private string FindFile(string assetName)
+        {
+            string direct = Path.Combine(m_Folder, assetName);
+            if (File.Exists(direct))
+            {
+                return direct;
+            }
+            string wanted = Path.GetFileName(assetName);
+            foreach (string file in Directory.GetFiles(m_Folder, "*", SearchOption.AllDirectories))
+            {
+                string fn = Path.GetFileName(file);
+                if (string.Equals(fn, wanted, StringComparison.OrdinalIgnoreCase) || string.Equals(Path.GetFileNameWithoutExtension(fn), wanted, StringComparison.OrdinalIgnoreCase))
+                {
+                    return file;
+                }
+            }
+            return null;
+        }
+
+        public bool Contains(string assetName)
+        {
+            return FindFile(assetName) != null;
+        }
+
+        public string[] GetAllAssetNames()
+        {
+            List<string> names = new List<string>();
+            foreach (string file in Directory.GetFiles(m_Folder, "*", SearchOption.AllDirectories))
+            {
+                names.Add(Path.GetRelativePath(m_Folder, file).Replace('\\', '/').ToLowerInvariant());
+            }
+            return names.ToArray();
+        }
+
+        public string[] GetAllScenePaths()
+        {
+            return new string[0];
+        }
+
+        public Object LoadAsset(string assetName)
+        {
+            return LoadAsset(assetName, typeof(Object));
+        }
+
+        public T LoadAsset<T>(string assetName) where T : Object
+        {
+            return LoadAsset(assetName, typeof(T)) as T;
+        }
+
+        public Object LoadAsset(string assetName, Type type)
+        {
+            string file = FindFile(assetName);
+            if (file == null)
+            {
+                return null;
+            }
+            string key = file + "|" + type.FullName;
+            Object cached;
+            if (m_Cache.TryGetValue(key, out cached) && cached)
+            {
+                return cached;
+            }
+            Object asset = type == typeof(TextAsset) ? new TextAsset(File.ReadAllBytes(file)) : Placeholder.Make(Path.GetFileNameWithoutExtension(file), type);
+            if (asset != null)
+            {
+                if (asset is TextAsset)
+                {
+                    asset.name = Path.GetFileNameWithoutExtension(file);
+                }
+                m_Cache[key] = asset;
+            }
+            return asset;
+        }
+
+        public AssetBundleRequest LoadAssetAsync(string name)
+        {
+            return LoadAssetAsync(name, typeof(Object));
+        }
+
+        public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object
+        {
+            return LoadAssetAsync(name, typeof(T));
+        }
+
+        public AssetBundleRequest LoadAssetAsync(string name, Type type)
+        {
+            Object asset = LoadAsset(name, type);
+            return new AssetBundleRequest { m_Assets = asset == null ? new Object[0] : new[] { asset } };
+        }
+
+        public Object[] LoadAllAssets()
+        {
+            return LoadAllAssets(typeof(Object));
+        }
+
+        public T[] LoadAllAssets<T>() where T : Object
+        {
+            return Array.ConvertAll(LoadAllAssets(typeof(T)), o => (T)o);
+        }
+
+        public Object[] LoadAllAssets(Type type)
+        {
+            List<Object> result = new List<Object>();
+            foreach (string n in GetAllAssetNames())
+            {
+                Object o = LoadAsset(n, type);
+                if (o != null)
+                {
+                    result.Add(o);
+                }
+            }
+            return result.ToArray();
+        }
+
+        public AssetBundleRequest LoadAllAssetsAsync()
+        {
+            return new AssetBundleRequest { m_Assets = LoadAllAssets() };
+        }
+
+        public AssetBundleRequest LoadAllAssetsAsync<T>() where T : Object
+        {
+            return new AssetBundleRequest { m_Assets = LoadAllAssets(typeof(T)) };
+        }
+
+        public void Unload(bool unloadAllLoadedObjects)
+        {
+            s_Loaded.Remove(this);
+            if (unloadAllLoadedObjects)
+            {
+                foreach (Object o in m_Cache.Values)
+                {
+                    DestroyImmediate(o);
+                }
+            }
+            m_Cache.Clear();
+            m_Destroyed = true;
+        }
+
+        public static void UnloadAllAssetBundles(bool unloadAllObjects)
+        {
+            foreach (AssetBundle b in s_Loaded.ToArray())
+            {
+                b.Unload(unloadAllObjects);
+            }
+        }
+    }
+}

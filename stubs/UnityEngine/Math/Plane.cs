@@ -1,0 +1,139 @@
+// Stand-in for Unity's UnityEngine.Plane (host engine API): real maths, own code.
+using System;
+using System.Globalization;
+
+namespace UnityEngine
+{
+    // Plane of points p with Dot(normal, p) + distance == 0; normal is unit length.
+    public struct Plane : IFormattable
+    {
+        private Vector3 m_Normal;
+        private float m_Distance;
+
+        public Plane(Vector3 inNormal, Vector3 inPoint)
+        {
+            m_Normal = inNormal.normalized;
+            m_Distance = -Vector3.Dot(m_Normal, inPoint);
+        }
+
+        public Plane(Vector3 inNormal, float d)
+        {
+            m_Normal = inNormal.normalized;
+            m_Distance = d;
+        }
+
+        // Through three points; the normal follows the clockwise order a, b, c seen from its side (Unity's convention).
+        public Plane(Vector3 a, Vector3 b, Vector3 c)
+        {
+            m_Normal = Vector3.Cross(b - a, c - a).normalized;
+            m_Distance = -Vector3.Dot(m_Normal, a);
+        }
+
+        public Vector3 normal
+        {
+            get { return m_Normal; }
+            set { m_Normal = value; }
+        }
+
+        public float distance
+        {
+            get { return m_Distance; }
+            set { m_Distance = value; }
+        }
+
+        public Plane flipped
+        {
+            get { return new Plane(-m_Normal, -m_Distance); }
+        }
+
+        public void SetNormalAndPosition(Vector3 inNormal, Vector3 inPoint)
+        {
+            m_Normal = inNormal.normalized;
+            m_Distance = -Vector3.Dot(m_Normal, inPoint);
+        }
+
+        public void Set3Points(Vector3 a, Vector3 b, Vector3 c)
+        {
+            this = new Plane(a, b, c);
+        }
+
+        public void Flip()
+        {
+            m_Normal = -m_Normal;
+            m_Distance = -m_Distance;
+        }
+
+        public void Translate(Vector3 translation)
+        {
+            m_Distance += Vector3.Dot(m_Normal, translation);
+        }
+
+        public static Plane Translate(Plane plane, Vector3 translation)
+        {
+            plane.Translate(translation);
+            return plane;
+        }
+
+        public Vector3 ClosestPointOnPlane(Vector3 point)
+        {
+            float d = Vector3.Dot(m_Normal, point) + m_Distance;
+            return point - m_Normal * d;
+        }
+
+        // Signed: positive on the side the normal points to.
+        public float GetDistanceToPoint(Vector3 point)
+        {
+            return Vector3.Dot(m_Normal, point) + m_Distance;
+        }
+
+        public bool GetSide(Vector3 point)
+        {
+            return Vector3.Dot(m_Normal, point) + m_Distance > 0f;
+        }
+
+        public bool SameSide(Vector3 inPt0, Vector3 inPt1)
+        {
+            float d0 = GetDistanceToPoint(inPt0);
+            float d1 = GetDistanceToPoint(inPt1);
+            return (d0 > 0f && d1 > 0f) || (d0 <= 0f && d1 <= 0f);
+        }
+
+        // enter is the distance along the ray to the plane. A parallel ray gives false and 0;
+        // a plane behind the ray gives false with a negative enter.
+        public bool Raycast(Ray ray, out float enter)
+        {
+            float denom = Vector3.Dot(ray.direction, m_Normal);
+            float num = -Vector3.Dot(ray.origin, m_Normal) - m_Distance;
+            if (Mathf.Approximately(denom, 0f))
+            {
+                enter = 0f;
+                return false;
+            }
+            enter = num / denom;
+            return enter > 0f;
+        }
+
+        public override string ToString()
+        {
+            return ToString("F1", CultureInfo.InvariantCulture);
+        }
+
+        public string ToString(string format)
+        {
+            return ToString(format, CultureInfo.InvariantCulture);
+        }
+
+        public string ToString(string format, IFormatProvider formatProvider)
+        {
+            if (string.IsNullOrEmpty(format))
+            {
+                format = "F1";
+            }
+            if (formatProvider == null)
+            {
+                formatProvider = CultureInfo.InvariantCulture;
+            }
+            return "(normal:" + m_Normal.ToString(format, formatProvider) + ", distance:" + m_Distance.ToString(format, formatProvider) + ")";
+        }
+    }
+}

@@ -1,0 +1,98 @@
+// Stand-in for Unity's UnityEngine.Graphics and Gizmos (host engine API): Blit copies stored pixels, nothing is drawn. Own code.
+namespace UnityEngine
+{
+    public static class Graphics
+    {
+        // The material's shader is not run: the destination receives the source pixels; a null destination is the screen.
+        public static void Blit(Texture source, RenderTexture dest)
+        {
+            CopyPixels(source, dest);
+        }
+
+        public static void Blit(Texture source, RenderTexture dest, Material mat)
+        {
+            CopyPixels(source, dest);
+        }
+
+        public static void Blit(Texture source, RenderTexture dest, Material mat, int pass)
+        {
+            CopyPixels(source, dest);
+        }
+
+        public static void Blit(Texture source, Material mat)
+        {
+            CopyPixels(source, null);
+        }
+
+        public static void Blit(Texture source, Material mat, int pass)
+        {
+            CopyPixels(source, null);
+        }
+
+        private static void CopyPixels(Texture source, RenderTexture dest)
+        {
+            RenderTexture.active = dest;
+            if (source == null || dest == null)
+            {
+                return;
+            }
+            dest.CopyFrom(source);
+        }
+
+        public static void SetRenderTarget(RenderTexture rt)
+        {
+            RenderTexture.active = rt;
+        }
+
+        public static void DrawMesh(Mesh mesh, Vector3 position, Quaternion rotation, Material material, int layer)
+        {
+        }
+
+        public static void DrawMesh(Mesh mesh, Matrix4x4 matrix, Material material, int layer)
+        {
+        }
+    }
+
+    public static class Gizmos
+    {
+        public static Color color { get; set; } = Color.white;
+
+        public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
+
+        public static void DrawLine(Vector3 from, Vector3 to)
+        {
+        }
+
+        public static void DrawRay(Vector3 from, Vector3 direction)
+        {
+        }
+
+        public static void DrawRay(Ray r)
+        {
+        }
+
+        public static void DrawSphere(Vector3 center, float radius)
+        {
+        }
+
+        public static void DrawWireSphere(Vector3 center, float radius)
+        {
+        }
+
+        public static void DrawCube(Vector3 center, Vector3 size)
+        {
+        }
+
+        public static void DrawWireCube(Vector3 center, Vector3 size)
+        {
+        }
+
+        public static void DrawIcon(Vector3 center, string name)
+        {
+        }
+
+        public static void DrawIcon(Vector3 center, string name, bool allowScaling)
+        {
+        }
+    }
+}

@@ -1,0 +1,260 @@
+// Stand-in for Unity's UnityEngine.Sprite, Font and CharacterInfo (host engine API): plain state with simple fixed-size glyphs, nothing is drawn. Own code.
+using System;
+
+namespace UnityEngine
+{
+    public sealed class Sprite : Object
+    {
+        private Texture2D m_Texture;
+        private Rect m_Rect;
+        private Vector2 m_PivotPixels;
+        private float m_PixelsPerUnit = 100f;
+        private Vector4 m_Border;
+
+        internal Sprite()
+        {
+        }
+
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
+        {
+            return Create(texture, rect, pivot, 100f);
+        }
+
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
+        {
+            return Create(texture, rect, pivot, pixelsPerUnit, 0u);
+        }
+
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude)
+        {
+            if (texture == null)
+            {
+                Debug.LogError("Sprite.Create: texture is null");
+                return null;
+            }
+            if (rect.x < 0f || rect.y < 0f || rect.xMax > texture.width || rect.yMax > texture.height)
+            {
+                Debug.LogError("Could not create sprite: the rectangle is outside the texture.");
+                return null;
+            }
+            Sprite s = new Sprite();
+            s.m_Texture = texture;
+            s.m_Rect = rect;
+            s.m_PivotPixels = new Vector2(pivot.x * rect.width, pivot.y * rect.height);
+            s.m_PixelsPerUnit = pixelsPerUnit > 0f ? pixelsPerUnit : 100f;
+            return s;
+        }
+
+        public Texture2D texture
+        {
+            get { return m_Texture; }
+        }
+
+        public Rect rect
+        {
+            get { return m_Rect; }
+        }
+
+        public Rect textureRect
+        {
+            get { return m_Rect; }
+        }
+
+        public Vector2 textureRectOffset
+        {
+            get { return Vector2.zero; }
+        }
+
+        // In pixels from the bottom-left corner of the rect.
+        public Vector2 pivot
+        {
+            get { return m_PivotPixels; }
+        }
+
+        public float pixelsPerUnit
+        {
+            get { return m_PixelsPerUnit; }
+        }
+
+        public Vector4 border
+        {
+            get { return m_Border; }
+        }
+
+        public bool packed
+        {
+            get { return false; }
+        }
+
+        public Bounds bounds
+        {
+            get
+            {
+                Vector2 size = new Vector2(m_Rect.width / m_PixelsPerUnit, m_Rect.height / m_PixelsPerUnit);
+                Vector2 center = new Vector2((m_Rect.width * 0.5f - m_PivotPixels.x) / m_PixelsPerUnit, (m_Rect.height * 0.5f - m_PivotPixels.y) / m_PixelsPerUnit);
+                return new Bounds(new Vector3(center.x, center.y, 0f), new Vector3(size.x, size.y, 0f));
+            }
+        }
+
+        public Vector2[] uv
+        {
+            get
+            {
+                float w = m_Texture == null || m_Texture.width == 0 ? 1f : m_Texture.width;
+                float h = m_Texture == null || m_Texture.height == 0 ? 1f : m_Texture.height;
+                return new Vector2[]
+                {
+                    new Vector2(m_Rect.xMin / w, m_Rect.yMax / h),
+                    new Vector2(m_Rect.xMax / w, m_Rect.yMax / h),
+                    new Vector2(m_Rect.xMax / w, m_Rect.yMin / h),
+                    new Vector2(m_Rect.xMin / w, m_Rect.yMin / h)
+                };
+            }
+        }
+    }
+
+    public struct CharacterInfo
+    {
+        public int index;
+        public int size;
+
+        public int advance { get; set; }
+
+        public int minX { get; set; }
+
+        public int maxX { get; set; }
+
+        public int minY { get; set; }
+
+        public int maxY { get; set; }
+
+        public int glyphWidth
+        {
+            get { return maxX - minX; }
+        }
+
+        public int glyphHeight
+        {
+            get { return maxY - minY; }
+        }
+
+        public int bearing
+        {
+            get { return minX; }
+        }
+
+        public Vector2 uvBottomLeft { get; set; }
+
+        public Vector2 uvBottomRight { get; set; }
+
+        public Vector2 uvTopLeft { get; set; }
+
+        public Vector2 uvTopRight { get; set; }
+    }
+
+    // Every glyph is a plain box: full width for wide (CJK, fullwidth) characters, half width otherwise.
+    public sealed class Font : Object
+    {
+        private Material m_Material;
+
+        public Font()
+        {
+            fontSize = 16;
+        }
+
+        public Font(string name) : this()
+        {
+            this.name = name;
+        }
+
+        public static Font CreateDynamicFontFromOSFont(string fontname, int size)
+        {
+            Font f = new Font(fontname);
+            f.fontSize = size;
+            return f;
+        }
+
+        public static Font CreateDynamicFontFromOSFont(string[] fontnames, int size)
+        {
+            return CreateDynamicFontFromOSFont(fontnames != null && fontnames.Length > 0 ? fontnames[0] : string.Empty, size);
+        }
+
+        public Material material
+        {
+            get
+            {
+                if (m_Material == null)
+                {
+                    m_Material = new Material(Shader.Find("UI/Default"));
+                    m_Material.name = "Font Material";
+                }
+                return m_Material;
+            }
+            set { m_Material = value; }
+        }
+
+        public int fontSize { get; set; }
+
+        public bool dynamic
+        {
+            get { return true; }
+        }
+
+        public int lineHeight
+        {
+            get { return (int)Math.Ceiling(fontSize * 1.15f); }
+        }
+
+        public int ascent
+        {
+            get { return fontSize; }
+        }
+
+        public bool HasCharacter(char c)
+        {
+            return true;
+        }
+
+        public void RequestCharactersInTexture(string characters)
+        {
+        }
+
+        public void RequestCharactersInTexture(string characters, int size)
+        {
+        }
+
+        public bool GetCharacterInfo(char ch, out CharacterInfo info)
+        {
+            return GetCharacterInfo(ch, out info, 0);
+        }
+
+        public bool GetCharacterInfo(char ch, out CharacterInfo info, int size)
+        {
+            int s = size > 0 ? size : (fontSize > 0 ? fontSize : 16);
+            int w = IsWide(ch) ? s : (s + 1) / 2;
+            if (char.IsControl(ch))
+            {
+                w = 0;
+            }
+            info = new CharacterInfo();
+            info.index = ch;
+            info.size = size;
+            info.advance = w;
+            info.minX = 0;
+            info.maxX = w;
+            info.minY = 0;
+            info.maxY = char.IsControl(ch) ? 0 : s;
+            info.uvBottomLeft = new Vector2(0f, 0f);
+            info.uvBottomRight = new Vector2(1f, 0f);
+            info.uvTopLeft = new Vector2(0f, 1f);
+            info.uvTopRight = new Vector2(1f, 1f);
+            return true;
+        }
+
+        private static bool IsWide(char c)
+        {
+            return (c >= '\u1100' && c <= '\u115F') || (c >= '\u2E80' && c <= '\uA4CF') || (c >= '\uAC00' && c <= '\uD7A3')
+                || (c >= '\uF900' && c <= '\uFAFF') || (c >= '\uFE30' && c <= '\uFE4F') || (c >= '\uFF00' && c <= '\uFF60') || (c >= '\uFFE0' && c <= '\uFFE6');
+        }
+    }
+}

@@ -1,0 +1,190 @@
+// Stand-in for Unity's UnityEngine.Collider family and PhysicMaterial (host engine API): plain state, nothing is simulated. Own code.
+using System;
+
+namespace UnityEngine
+{
+    public enum PhysicMaterialCombine
+    {
+        Average = 0,
+        Minimum = 2,
+        Multiply = 1,
+        Maximum = 3
+    }
+
+    public class PhysicMaterial : Object
+    {
+        public PhysicMaterial()
+        {
+        }
+
+        public PhysicMaterial(string name)
+        {
+            this.name = name;
+        }
+
+        public float dynamicFriction { get; set; } = 0.6f;
+
+        public float staticFriction { get; set; } = 0.6f;
+
+        public float bounciness { get; set; }
+
+        public PhysicMaterialCombine frictionCombine { get; set; }
+
+        public PhysicMaterialCombine bounceCombine { get; set; }
+    }
+
+    /// <summary>
+    /// A shape that nothing collides with. Its bounds come from the shape's size around its center,
+    /// placed by the transform (position and lossy scale); Raycast never hits.
+    /// </summary>
+    public class Collider : Component
+    {
+        private PhysicMaterial m_Material;
+
+        public bool enabled { get; set; } = true;
+
+        public bool isTrigger { get; set; }
+
+        public float contactOffset { get; set; } = 0.01f;
+
+        public Rigidbody attachedRigidbody
+        {
+            get { return gameObject == null ? null : gameObject.GetComponentInParent<Rigidbody>(); }
+        }
+
+        public PhysicMaterial sharedMaterial
+        {
+            get { return m_Material; }
+            set { m_Material = value; }
+        }
+
+        public PhysicMaterial material
+        {
+            get
+            {
+                if (m_Material == null)
+                {
+                    m_Material = new PhysicMaterial("Default (Instance)");
+                }
+                return m_Material;
+            }
+            set { m_Material = value; }
+        }
+
+        /// <summary>The shape's size and center in the object's own space.</summary>
+        internal virtual Bounds LocalShape
+        {
+            get { return new Bounds(Vector3.zero, Vector3.zero); }
+        }
+
+        public Bounds bounds
+        {
+            get
+            {
+                if (transform == null)
+                {
+                    return new Bounds(Vector3.zero, Vector3.zero);
+                }
+                Bounds local = LocalShape;
+                Vector3 s = transform.lossyScale;
+                Vector3 size = new Vector3(Math.Abs(local.size.x * s.x), Math.Abs(local.size.y * s.y), Math.Abs(local.size.z * s.z));
+                return new Bounds(transform.TransformPoint(local.center), size);
+            }
+        }
+
+        /// <summary>The point of the bounds nearest to position (position itself when inside).</summary>
+        public Vector3 ClosestPoint(Vector3 position)
+        {
+            Bounds b = bounds;
+            Vector3 min = b.min;
+            Vector3 max = b.max;
+            return new Vector3(Mathf.Clamp(position.x, min.x, max.x), Mathf.Clamp(position.y, min.y, max.y), Mathf.Clamp(position.z, min.z, max.z));
+        }
+
+        public Vector3 ClosestPointOnBounds(Vector3 position)
+        {
+            return ClosestPoint(position);
+        }
+
+        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+        {
+            hitInfo = default(RaycastHit);
+            return false;
+        }
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 center { get; set; }
+
+        public Vector3 size { get; set; } = Vector3.one;
+
+        internal override Bounds LocalShape
+        {
+            get { return new Bounds(center, size); }
+        }
+    }
+
+    public class SphereCollider : Collider
+    {
+        public Vector3 center { get; set; }
+
+        public float radius { get; set; } = 0.5f;
+
+        internal override Bounds LocalShape
+        {
+            get { return new Bounds(center, Vector3.one * (radius * 2f)); }
+        }
+    }
+
+    public class CapsuleCollider : Collider
+    {
+        public Vector3 center { get; set; }
+
+        public float radius { get; set; } = 0.5f;
+
+        public float height { get; set; } = 2f;
+
+        /// <summary>The axis of the height: 0 = X, 1 = Y, 2 = Z.</summary>
+        public int direction { get; set; } = 1;
+
+        internal override Bounds LocalShape
+        {
+            get
+            {
+                float d = radius * 2f;
+                float h = Math.Max(height, d);
+                Vector3 size = new Vector3(d, d, d);
+                if (direction == 0)
+                {
+                    size.x = h;
+                }
+                else if (direction == 2)
+                {
+                    size.z = h;
+                }
+                else
+                {
+                    size.y = h;
+                }
+                return new Bounds(center, size);
+            }
+        }
+    }
+
+    public class MeshCollider : Collider
+    {
+        public Mesh sharedMesh { get; set; }
+
+        public bool convex { get; set; }
+
+        public bool inflateMesh { get; set; }
+
+        public float skinWidth { get; set; } = 0.01f;
+
+        internal override Bounds LocalShape
+        {
+            get { return sharedMesh == null ? new Bounds(Vector3.zero, Vector3.zero) : sharedMesh.bounds; }
+        }
+    }
+}

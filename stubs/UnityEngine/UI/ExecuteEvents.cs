@@ -1,0 +1,486 @@
+// Stand-in for Unity's UnityEngine.EventSystems handler interfaces, ExecuteEvents and EventTrigger (host engine API): plain state, events fire, nothing is drawn. Own code.
+using System;
+using System.Collections.Generic;
+using UnityEngine.Events;
+
+namespace UnityEngine.EventSystems
+{
+    public interface IEventSystemHandler
+    {
+    }
+
+    public interface IPointerEnterHandler : IEventSystemHandler
+    {
+        void OnPointerEnter(PointerEventData eventData);
+    }
+
+    public interface IPointerExitHandler : IEventSystemHandler
+    {
+        void OnPointerExit(PointerEventData eventData);
+    }
+
+    public interface IPointerDownHandler : IEventSystemHandler
+    {
+        void OnPointerDown(PointerEventData eventData);
+    }
+
+    public interface IPointerUpHandler : IEventSystemHandler
+    {
+        void OnPointerUp(PointerEventData eventData);
+    }
+
+    public interface IPointerClickHandler : IEventSystemHandler
+    {
+        void OnPointerClick(PointerEventData eventData);
+    }
+
+    public interface IInitializePotentialDragHandler : IEventSystemHandler
+    {
+        void OnInitializePotentialDrag(PointerEventData eventData);
+    }
+
+    public interface IBeginDragHandler : IEventSystemHandler
+    {
+        void OnBeginDrag(PointerEventData eventData);
+    }
+
+    public interface IDragHandler : IEventSystemHandler
+    {
+        void OnDrag(PointerEventData eventData);
+    }
+
+    public interface IEndDragHandler : IEventSystemHandler
+    {
+        void OnEndDrag(PointerEventData eventData);
+    }
+
+    public interface IDropHandler : IEventSystemHandler
+    {
+        void OnDrop(PointerEventData eventData);
+    }
+
+    public interface IScrollHandler : IEventSystemHandler
+    {
+        void OnScroll(PointerEventData eventData);
+    }
+
+    public interface IUpdateSelectedHandler : IEventSystemHandler
+    {
+        void OnUpdateSelected(BaseEventData eventData);
+    }
+
+    public interface ISelectHandler : IEventSystemHandler
+    {
+        void OnSelect(BaseEventData eventData);
+    }
+
+    public interface IDeselectHandler : IEventSystemHandler
+    {
+        void OnDeselect(BaseEventData eventData);
+    }
+
+    public interface IMoveHandler : IEventSystemHandler
+    {
+        void OnMove(AxisEventData eventData);
+    }
+
+    public interface ISubmitHandler : IEventSystemHandler
+    {
+        void OnSubmit(BaseEventData eventData);
+    }
+
+    public interface ICancelHandler : IEventSystemHandler
+    {
+        void OnCancel(BaseEventData eventData);
+    }
+
+    /// <summary>Sends an event to the handler components of a GameObject (or the first handler up its hierarchy).</summary>
+    public static class ExecuteEvents
+    {
+        public delegate void EventFunction<T1>(T1 handler, BaseEventData eventData);
+
+        private static readonly EventFunction<IPointerEnterHandler> s_PointerEnter = (h, d) => h.OnPointerEnter(ValidateEventData<PointerEventData>(d));
+        private static readonly EventFunction<IPointerExitHandler> s_PointerExit = (h, d) => h.OnPointerExit(ValidateEventData<PointerEventData>(d));
+        private static readonly EventFunction<IPointerDownHandler> s_PointerDown = (h, d) => h.OnPointerDown(ValidateEventData<PointerEventData>(d));
+        private static readonly EventFunction<IPointerUpHandler> s_PointerUp = (h, d) => h.OnPointerUp(ValidateEventData<PointerEventData>(d));
+        private static readonly EventFunction<IPointerClickHandler> s_PointerClick = (h, d) => h.OnPointerClick(ValidateEventData<PointerEventData>(d));
+        private static readonly EventFunction<IInitializePotentialDragHandler> s_InitializePotentialDrag = (h, d) => h.OnInitializePotentialDrag(ValidateEventData<PointerEventData>(d));
+        private static readonly EventFunction<IBeginDragHandler> s_BeginDrag = (h, d) => h.OnBeginDrag(ValidateEventData<PointerEventData>(d));
+        private static readonly EventFunction<IDragHandler> s_Drag = (h, d) => h.OnDrag(ValidateEventData<PointerEventData>(d));
+        private static readonly EventFunction<IEndDragHandler> s_EndDrag = (h, d) => h.OnEndDrag(ValidateEventData<PointerEventData>(d));
+        private static readonly EventFunction<IDropHandler> s_Drop = (h, d) => h.OnDrop(ValidateEventData<PointerEventData>(d));
+        private static readonly EventFunction<IScrollHandler> s_Scroll = (h, d) => h.OnScroll(ValidateEventData<PointerEventData>(d));
+        private static readonly EventFunction<IUpdateSelectedHandler> s_UpdateSelected = (h, d) => h.OnUpdateSelected(d);
+        private static readonly EventFunction<ISelectHandler> s_Select = (h, d) => h.OnSelect(d);
+        private static readonly EventFunction<IDeselectHandler> s_Deselect = (h, d) => h.OnDeselect(d);
+        private static readonly EventFunction<IMoveHandler> s_Move = (h, d) => h.OnMove(ValidateEventData<AxisEventData>(d));
+        private static readonly EventFunction<ISubmitHandler> s_Submit = (h, d) => h.OnSubmit(d);
+        private static readonly EventFunction<ICancelHandler> s_Cancel = (h, d) => h.OnCancel(d);
+
+        public static EventFunction<IPointerEnterHandler> pointerEnterHandler
+        {
+            get { return s_PointerEnter; }
+        }
+
+        public static EventFunction<IPointerExitHandler> pointerExitHandler
+        {
+            get { return s_PointerExit; }
+        }
+
+        public static EventFunction<IPointerDownHandler> pointerDownHandler
+        {
+            get { return s_PointerDown; }
+        }
+
+        public static EventFunction<IPointerUpHandler> pointerUpHandler
+        {
+            get { return s_PointerUp; }
+        }
+
+        public static EventFunction<IPointerClickHandler> pointerClickHandler
+        {
+            get { return s_PointerClick; }
+        }
+
+        public static EventFunction<IInitializePotentialDragHandler> initializePotentialDrag
+        {
+            get { return s_InitializePotentialDrag; }
+        }
+
+        public static EventFunction<IBeginDragHandler> beginDragHandler
+        {
+            get { return s_BeginDrag; }
+        }
+
+        public static EventFunction<IDragHandler> dragHandler
+        {
+            get { return s_Drag; }
+        }
+
+        public static EventFunction<IEndDragHandler> endDragHandler
+        {
+            get { return s_EndDrag; }
+        }
+
+        public static EventFunction<IDropHandler> dropHandler
+        {
+            get { return s_Drop; }
+        }
+
+        public static EventFunction<IScrollHandler> scrollHandler
+        {
+            get { return s_Scroll; }
+        }
+
+        public static EventFunction<IUpdateSelectedHandler> updateSelectedHandler
+        {
+            get { return s_UpdateSelected; }
+        }
+
+        public static EventFunction<ISelectHandler> selectHandler
+        {
+            get { return s_Select; }
+        }
+
+        public static EventFunction<IDeselectHandler> deselectHandler
+        {
+            get { return s_Deselect; }
+        }
+
+        public static EventFunction<IMoveHandler> moveHandler
+        {
+            get { return s_Move; }
+        }
+
+        public static EventFunction<ISubmitHandler> submitHandler
+        {
+            get { return s_Submit; }
+        }
+
+        public static EventFunction<ICancelHandler> cancelHandler
+        {
+            get { return s_Cancel; }
+        }
+
+        public static T ValidateEventData<T>(BaseEventData data) where T : class
+        {
+            T typed = data as T;
+            if (typed == null)
+            {
+                throw new ArgumentException("Invalid type: " + (data == null ? "null" : data.GetType().Name) + " passed to event expecting " + typeof(T).Name);
+            }
+            return typed;
+        }
+
+        /// <summary>Calls the handler on every live T component of target; true when there was one.</summary>
+        public static bool Execute<T>(GameObject target, BaseEventData eventData, EventFunction<T> functor) where T : IEventSystemHandler
+        {
+            List<T> handlers = Handlers<T>(target);
+            foreach (T handler in handlers)
+            {
+                Component c = handler as Component;
+                if (c != null && (c.m_Destroyed || !Receives(c)))
+                {
+                    continue;
+                }
+                try
+                {
+                    functor(handler, eventData);
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                }
+            }
+            return handlers.Count > 0;
+        }
+
+        /// <summary>Sends the event to the first object from root upwards that handles it; returns that object.</summary>
+        public static GameObject ExecuteHierarchy<T>(GameObject root, BaseEventData eventData, EventFunction<T> callbackFunction) where T : IEventSystemHandler
+        {
+            if (root == null)
+            {
+                return null;
+            }
+            List<Transform> chain = new List<Transform>();
+            for (Transform t = root.transform; t != null; t = t.parent)
+            {
+                chain.Add(t);
+            }
+            foreach (Transform t in chain)
+            {
+                GameObject go = t.gameObject;
+                if (Execute(go, eventData, callbackFunction))
+                {
+                    return go;
+                }
+            }
+            return null;
+        }
+
+        public static bool CanHandleEvent<T>(GameObject go) where T : IEventSystemHandler
+        {
+            return Handlers<T>(go).Count > 0;
+        }
+
+        public static GameObject GetEventHandler<T>(GameObject root) where T : IEventSystemHandler
+        {
+            if (root == null)
+            {
+                return null;
+            }
+            for (Transform t = root.transform; t != null; t = t.parent)
+            {
+                if (CanHandleEvent<T>(t.gameObject))
+                {
+                    return t.gameObject;
+                }
+            }
+            return null;
+        }
+
+        private static bool Receives(Component c)
+        {
+            Behaviour b = c as Behaviour;
+            return b == null || b.isActiveAndEnabled;
+        }
+
+        private static List<T> Handlers<T>(GameObject go) where T : IEventSystemHandler
+        {
+            List<T> result = new List<T>();
+            if (go == null || !go.activeInHierarchy)
+            {
+                return result;
+            }
+            foreach (Component c in go.m_Components.ToArray())
+            {
+                if (c is T && !c.m_Destroyed && Receives(c))
+                {
+                    result.Add((T)(object)c);
+                }
+            }
+            return result;
+        }
+    }
+
+    public enum EventTriggerType
+    {
+        PointerEnter = 0,
+        PointerExit = 1,
+        PointerDown = 2,
+        PointerUp = 3,
+        PointerClick = 4,
+        Drag = 5,
+        Drop = 6,
+        Scroll = 7,
+        UpdateSelected = 8,
+        Select = 9,
+        Deselect = 10,
+        Move = 11,
+        InitializePotentialDrag = 12,
+        BeginDrag = 13,
+        EndDrag = 14,
+        Submit = 15,
+        Cancel = 16
+    }
+
+    /// <summary>Receives every event and fires the callbacks of the matching entries in triggers.</summary>
+    public class EventTrigger : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IDragHandler, IDropHandler,
+        IPointerDownHandler, IPointerUpHandler, IPointerClickHandler, ISelectHandler, IDeselectHandler, IScrollHandler,
+        IMoveHandler, IUpdateSelectedHandler, IInitializePotentialDragHandler, IBeginDragHandler, IEndDragHandler,
+        ISubmitHandler, ICancelHandler
+    {
+        [Serializable]
+        public class TriggerEvent : UnityEvent<BaseEventData>
+        {
+        }
+
+        [Serializable]
+        public class Entry
+        {
+            public EventTriggerType eventID = EventTriggerType.PointerClick;
+            public TriggerEvent callback = new TriggerEvent();
+        }
+
+        [SerializeField] private List<Entry> m_Delegates;
+
+        public EventTrigger()
+        {
+        }
+
+        public List<Entry> triggers
+        {
+            get
+            {
+                if (m_Delegates == null)
+                {
+                    m_Delegates = new List<Entry>();
+                }
+                return m_Delegates;
+            }
+            set { m_Delegates = value; }
+        }
+
+        public List<Entry> delegates
+        {
+            get { return triggers; }
+            set { triggers = value; }
+        }
+
+        internal override void ResetClonedState()
+        {
+            base.ResetClonedState();
+            if (m_Delegates == null)
+            {
+                return;
+            }
+            List<Entry> copy = new List<Entry>();
+            foreach (Entry e in m_Delegates)
+            {
+                if (e != null)
+                {
+                    Entry c = new Entry();
+                    c.eventID = e.eventID;
+                    copy.Add(c);
+                }
+            }
+            m_Delegates = copy;
+        }
+
+        private void Fire(EventTriggerType id, BaseEventData eventData)
+        {
+            foreach (Entry e in triggers.ToArray())
+            {
+                if (e != null && e.eventID == id && e.callback != null)
+                {
+                    e.callback.Invoke(eventData);
+                }
+            }
+        }
+
+        public virtual void OnPointerEnter(PointerEventData eventData)
+        {
+            Fire(EventTriggerType.PointerEnter, eventData);
+        }
+
+        public virtual void OnPointerExit(PointerEventData eventData)
+        {
+            Fire(EventTriggerType.PointerExit, eventData);
+        }
+
+        public virtual void OnDrag(PointerEventData eventData)
+        {
+            Fire(EventTriggerType.Drag, eventData);
+        }
+
+        public virtual void OnDrop(PointerEventData eventData)
+        {
+            Fire(EventTriggerType.Drop, eventData);
+        }
+
+        public virtual void OnPointerDown(PointerEventData eventData)
+        {
+            Fire(EventTriggerType.PointerDown, eventData);
+        }
+
+        public virtual void OnPointerUp(PointerEventData eventData)
+        {
+            Fire(EventTriggerType.PointerUp, eventData);
+        }
+
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            Fire(EventTriggerType.PointerClick, eventData);
+        }
+
+        public virtual void OnSelect(BaseEventData eventData)
+        {
+            Fire(EventTriggerType.Select, eventData);
+        }
+
+        public virtual void OnDeselect(BaseEventData eventData)
+        {
+            Fire(EventTriggerType.Deselect, eventData);
+        }
+
+        public virtual void OnScroll(PointerEventData eventData)
+        {
+            Fire(EventTriggerType.Scroll, eventData);
+        }
+
+        public virtual void OnMove(AxisEventData eventData)
+        {
+            Fire(EventTriggerType.Move, eventData);
+        }
+
+        public virtual void OnUpdateSelected(BaseEventData eventData)
+        {
+            Fire(EventTriggerType.UpdateSelected, eventData);
+        }
+
+        public virtual void OnInitializePotentialDrag(PointerEventData eventData)
+        {
+            Fire(EventTriggerType.InitializePotentialDrag, eventData);
+        }
+
+        public virtual void OnBeginDrag(PointerEventData eventData)
+        {
+            Fire(EventTriggerType.BeginDrag, eventData);
+        }
+
+        public virtual void OnEndDrag(PointerEventData eventData)
+        {
+            Fire(EventTriggerType.EndDrag, eventData);
+        }
+
+        public virtual void OnSubmit(BaseEventData eventData)
+        {
+            Fire(EventTriggerType.Submit, eventData);
+        }
+
+        public virtual void OnCancel(BaseEventData eventData)
+        {
+            Fire(EventTriggerType.Cancel, eventData);
+        }
+    }
+}

@@ -1,0 +1,811 @@
+// Stand-in for Unity's UnityEngine.UI.Graphic, GraphicRaycaster, masks and mesh effects (host engine API): plain state, events fire, nothing is drawn. Own code.
+using System;
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    /// <summary>
+    /// Base of the visible UI elements. Colour, material and raycast settings are kept; the
+    /// "dirty" calls only record that a rebuild is due (a layout change is queued for the
+    /// layout rebuilder). Cross-fades apply their end value to the CanvasRenderer at once.
+    /// </summary>
+    [RequireComponent(typeof(RectTransform), typeof(CanvasRenderer))]
+    public abstract class Graphic : UIBehaviour, ICanvasElement
+    {
+        private static Material s_DefaultUI;
+
+        [SerializeField] protected Material m_Material;
+        [SerializeField] private Color m_Color = Color.white;
+        [SerializeField] private bool m_RaycastTarget = true;
+
+        private CanvasRenderer m_CanvasRenderer;
+        private bool m_VertsDirty;
+        private bool m_MaterialDirty;
+        private bool m_LayoutDirty;
+
+        protected Graphic()
+        {
+        }
+
+        public static Material defaultGraphicMaterial
+        {
+            get
+            {
+                if (s_DefaultUI == null)
+                {
+                    s_DefaultUI = new Material(Shader.Find("UI/Default"));
+                    s_DefaultUI.name = "Default UI Material";
+                }
+                return s_DefaultUI;
+            }
+        }
+
+        public virtual Color color
+        {
+            get { return m_Color; }
+            set
+            {
+                if (m_Color == value)
+                {
+                    return;
+                }
+                m_Color = value;
+                SetVerticesDirty();
+            }
+        }
+
+        public virtual bool raycastTarget
+        {
+            get { return m_RaycastTarget; }
+            set { m_RaycastTarget = value; }
+        }
+
+        /// <summary>The draw order of this graphic within its canvas (-1 when not on an active canvas).</summary>
+        public int depth
+        {
+            get
+            {
+                Canvas c = canvas;
+                if (c == null || !IsActive())
+                {
+                    return -1;
+                }
+                Graphic[] all = c.GetComponentsInChildren<Graphic>();
+                int d = 0;
+                foreach (Graphic g in all)
+                {
+                    if (g == this)
+                    {
+                        return d;
+                    }
+                    if (g.IsActive())
+                    {
+                        d++;
+                    }
+                }
+                return -1;
+            }
+        }
+
+        public RectTransform rectTransform
+        {
+            get { return transform as RectTransform; }
+        }
+
+        /// <summary>The nearest enabled Canvas at or above this object.</summary>
+        public Canvas canvas
+        {
+            get
+            {
+                for (Transform t = transform; t != null; t = t.parent)
+                {
+                    Canvas c = t.gameObject.GetComponent<Canvas>();
+                    if (c != null && c.enabled)
+                    {
+                        return c;
+                    }
+                }
+                return null;
+            }
+        }
+
+        public CanvasRenderer canvasRenderer
+        {
+            get
+            {
+                if (m_CanvasRenderer == null)
+                {
+                    m_CanvasRenderer = GetComponent<CanvasRenderer>();
+                    if (m_CanvasRenderer == null && gameObject != null)
+                    {
+                        m_CanvasRenderer = gameObject.AddComponent<CanvasRenderer>();
+                    }
+                }
+                return m_CanvasRenderer;
+            }
+        }
+
+        public virtual Material defaultMaterial
+        {
+            get { return defaultGraphicMaterial; }
+        }
+
+        public virtual Material material
+        {
+            get { return m_Material != null ? m_Material : defaultMaterial; }
+            set
+            {
+                if (m_Material == value)
+                {
+                    return;
+                }
+                m_Material = value;
+                SetMaterialDirty();
+            }
+        }
+
+        public virtual Material materialForRendering
+        {
+            get { return material; }
+        }
+
+        public virtual Texture mainTexture
+        {
+            get { return null; }
+        }
+
+        public bool isDirtyVertices
+        {
+            get { return m_VertsDirty; }
+        }
+
+        public bool isDirtyMaterial
+        {
+            get { return m_MaterialDirty; }
+        }
+
+        public virtual void SetAllDirty()
+        {
+            SetLayoutDirty();
+            SetVerticesDirty();
+            SetMaterialDirty();
+        }
+
+        public virtual void SetLayoutDirty()
+        {
+            m_LayoutDirty = true;
+            if (IsActive())
+            {
+                LayoutRebuilder.MarkLayoutForRebuild(rectTransform);
+            }
+        }
+
+        public virtual void SetVerticesDirty()
+        {
+            m_VertsDirty = true;
+        }
+
+        public virtual void SetMaterialDirty()
+        {
+            m_MaterialDirty = true;
+        }
+
+        public virtual void Rebuild(CanvasUpdate update)
+        {
+            if (update == CanvasUpdate.PreRender)
+            {
+                m_VertsDirty = false;
+                m_MaterialDirty = false;
+            }
+        }
+
+        public virtual void LayoutComplete()
+        {
+            m_LayoutDirty = false;
+        }
+
+        public virtual void GraphicUpdateComplete()
+        {
+        }
+
+        public virtual void SetNativeSize()
+        {
+        }
+
+        public virtual void OnCullingChanged()
+        {
+        }
+
+        /// <summary>
+        /// False when a CanvasGroup that blocks no raycasts, or another ICanvasRaycastFilter
+        /// (a Mask the point is outside of), sits on this object or above it.
+        /// </summary>
+        public virtual bool Raycast(Vector2 sp, Camera eventCamera)
+        {
+            if (!isActiveAndEnabled)
+            {
+                return false;
+            }
+            bool groupsDone = false;
+            for (Transform t = transform; t != null; t = t.parent)
+            {
+                bool stop = false;
+                foreach (Component c in t.gameObject.GetComponents<Component>())
+                {
+                    Canvas cv = c as Canvas;
+                    if (cv != null && cv.overrideSorting)
+                    {
+                        stop = true;
+                    }
+                    ICanvasRaycastFilter filter = c as ICanvasRaycastFilter;
+                    if (filter == null)
+                    {
+                        continue;
+                    }
+                    Behaviour b = c as Behaviour;
+                    if (b != null && !b.enabled)
+                    {
+                        continue;
+                    }
+                    CanvasGroup group = c as CanvasGroup;
+                    if (group != null)
+                    {
+                        if (groupsDone)
+                        {
+                            continue;
+                        }
+                        if (group.ignoreParentGroups)
+                        {
+                            groupsDone = true;
+                        }
+                    }
+                    if (!filter.IsRaycastLocationValid(sp, eventCamera))
+                    {
+                        return false;
+                    }
+                }
+                if (stop)
+                {
+                    break;
+                }
+            }
+            return true;
+        }
+
+        public Vector2 PixelAdjustPoint(Vector2 point)
+        {
+            return RectTransformUtility.PixelAdjustPoint(point, transform, canvas);
+        }
+
+        public Rect GetPixelAdjustedRect()
+        {
+            return rectTransform == null ? new Rect() : rectTransform.rect;
+        }
+
+        public virtual void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha)
+        {
+            CrossFadeColor(targetColor, duration, ignoreTimeScale, useAlpha, true);
+        }
+
+        public virtual void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha, bool useRGB)
+        {
+            CanvasRenderer cr = canvasRenderer;
+            if (cr == null || (!useRGB && !useAlpha))
+            {
+                return;
+            }
+            Color c = cr.GetColor();
+            if (useRGB)
+            {
+                c.r = targetColor.r;
+                c.g = targetColor.g;
+                c.b = targetColor.b;
+            }
+            if (useAlpha)
+            {
+                c.a = targetColor.a;
+            }
+            cr.SetColor(c);
+        }
+
+        public virtual void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
+        {
+            CanvasRenderer cr = canvasRenderer;
+            if (cr != null)
+            {
+                cr.SetAlpha(alpha);
+            }
+        }
+
+        protected override void OnEnable()
+        {
+            base.OnEnable();
+            SetAllDirty();
+        }
+
+        protected override void OnDisable()
+        {
+            if (rectTransform != null)
+            {
+                LayoutRebuilder.MarkLayoutForRebuild(rectTransform);
+            }
+            base.OnDisable();
+        }
+
+        protected override void OnRectTransformDimensionsChange()
+        {
+            if (gameObject.activeInHierarchy)
+            {
+                SetVerticesDirty();
+            }
+        }
+
+        protected override void OnTransformParentChanged()
+        {
+            SetAllDirty();
+        }
+
+        protected override void OnDidApplyAnimationProperties()
+        {
+            SetAllDirty();
+        }
+    }
+
+    public abstract class MaskableGraphic : Graphic
+    {
+        [Serializable]
+        public class CullStateChangedEvent : UnityEvent<bool>
+        {
+        }
+
+        [SerializeField] private bool m_Maskable = true;
+        [SerializeField] private CullStateChangedEvent m_OnCullStateChanged = new CullStateChangedEvent();
+
+        protected MaskableGraphic()
+        {
+        }
+
+        public bool maskable
+        {
+            get { return m_Maskable; }
+            set
+            {
+                if (m_Maskable == value)
+                {
+                    return;
+                }
+                m_Maskable = value;
+                SetMaterialDirty();
+            }
+        }
+
+        public bool isMaskingGraphic { get; set; }
+
+        public CullStateChangedEvent onCullStateChanged
+        {
+            get { return m_OnCullStateChanged; }
+            set { m_OnCullStateChanged = value; }
+        }
+
+        public virtual Material GetModifiedMaterial(Material baseMaterial)
+        {
+            return baseMaterial;
+        }
+
+        public virtual void Cull(Rect clipRect, bool validRect)
+        {
+            bool cull = !validRect || !Overlaps(clipRect);
+            CanvasRenderer cr = canvasRenderer;
+            if (cr != null && cr.cull != cull)
+            {
+                cr.cull = cull;
+                m_OnCullStateChanged.Invoke(cull);
+                OnCullingChanged();
+            }
+        }
+
+        public virtual void SetClipRect(Rect clipRect, bool validRect)
+        {
+            CanvasRenderer cr = canvasRenderer;
+            if (cr == null)
+            {
+                return;
+            }
+            if (validRect)
+            {
+                cr.EnableRectClipping(clipRect);
+            }
+            else
+            {
+                cr.DisableRectClipping();
+            }
+        }
+
+        public virtual void RecalculateClipping()
+        {
+        }
+
+        public virtual void RecalculateMasking()
+        {
+            SetMaterialDirty();
+        }
+
+        private bool Overlaps(Rect clipRect)
+        {
+            RectTransform rt = rectTransform;
+            if (rt == null)
+            {
+                return false;
+            }
+            Vector3[] corners = new Vector3[4];
+            rt.GetWorldCorners(corners);
+            float xmin = float.MaxValue, ymin = float.MaxValue, xmax = float.MinValue, ymax = float.MinValue;
+            foreach (Vector3 c in corners)
+            {
+                xmin = Mathf.Min(xmin, c.x);
+                ymin = Mathf.Min(ymin, c.y);
+                xmax = Mathf.Max(xmax, c.x);
+                ymax = Mathf.Max(ymax, c.y);
+            }
+            return Rect.MinMaxRect(xmin, ymin, xmax, ymax).Overlaps(clipRect, true);
+        }
+    }
+
+    /// <summary>
+    /// Hit-tests the active Graphics of its Canvas (those whose nearest raycaster-owning canvas is
+    /// this one): raycastTarget set, the point inside the rect, no blocking filter above; the
+    /// later (drawn on top) graphic first.
+    /// </summary>
+    [RequireComponent(typeof(Canvas))]
+    public class GraphicRaycaster : BaseRaycaster
+    {
+        public enum BlockingObjects
+        {
+            None = 0,
+            TwoD = 1,
+            ThreeD = 2,
+            All = 3
+        }
+
+        [SerializeField] private bool m_IgnoreReversedGraphics = true;
+        [SerializeField] private BlockingObjects m_BlockingObjects = BlockingObjects.None;
+
+        public GraphicRaycaster()
+        {
+        }
+
+        public bool ignoreReversedGraphics
+        {
+            get { return m_IgnoreReversedGraphics; }
+            set { m_IgnoreReversedGraphics = value; }
+        }
+
+        public BlockingObjects blockingObjects
+        {
+            get { return m_BlockingObjects; }
+            set { m_BlockingObjects = value; }
+        }
+
+        private Canvas OwnCanvas
+        {
+            get { return GetComponent<Canvas>(); }
+        }
+
+        public override int sortOrderPriority
+        {
+            get
+            {
+                Canvas c = OwnCanvas;
+                return c != null && c.rootCanvas.renderMode == RenderMode.ScreenSpaceOverlay ? c.EffectiveSortingOrder : base.sortOrderPriority;
+            }
+        }
+
+        public override int renderOrderPriority
+        {
+            get
+            {
+                Canvas c = OwnCanvas;
+                return c != null && c.rootCanvas.renderMode == RenderMode.ScreenSpaceOverlay ? c.rootCanvas.renderOrder : base.renderOrderPriority;
+            }
+        }
+
+        public override Camera eventCamera
+        {
+            get
+            {
+                Canvas c = OwnCanvas;
+                return c == null ? null : c.EventCamera;
+            }
+        }
+
+        public override void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList)
+        {
+            Canvas canvas = OwnCanvas;
+            if (canvas == null || !canvas.enabled || gameObject == null || !gameObject.activeInHierarchy)
+            {
+                return;
+            }
+            canvas.rootCanvas.ApplyScreenLayout();
+            Camera cam = eventCamera;
+            Vector2 sp = eventData.position;
+
+            Graphic[] graphics = canvas.GetComponentsInChildren<Graphic>();
+            List<KeyValuePair<Graphic, int>> hits = new List<KeyValuePair<Graphic, int>>();
+            int depthCounter = 0;
+            foreach (Graphic g in graphics)
+            {
+                if (!g.IsActive())
+                {
+                    continue;
+                }
+                int d = depthCounter++;
+                if (!g.raycastTarget || g.canvasRenderer.cull || OwningRaycaster(g) != this)
+                {
+                    continue;
+                }
+                RectTransform rt = g.rectTransform;
+                if (rt == null || !RectTransformUtility.RectangleContainsScreenPoint(rt, sp, cam))
+                {
+                    continue;
+                }
+                if (!g.Raycast(sp, cam))
+                {
+                    continue;
+                }
+                hits.Add(new KeyValuePair<Graphic, int>(g, d));
+            }
+            hits.Sort((a, b) => b.Value.CompareTo(a.Value));
+
+            Vector3 camForward = cam != null ? cam.transform.forward : Vector3.forward;
+            foreach (KeyValuePair<Graphic, int> hit in hits)
+            {
+                Graphic g = hit.Key;
+                Transform gt = g.transform;
+                Vector3 graphicForward = gt.rotation * Vector3.forward;
+                if (m_IgnoreReversedGraphics && Vector3.Dot(camForward, graphicForward) <= 0f)
+                {
+                    continue;
+                }
+                Vector3 world;
+                RectTransformUtility.ScreenPointToWorldPointInRectangle(g.rectTransform, sp, cam, out world);
+                float distance = 0f;
+                if (cam != null)
+                {
+                    distance = Vector3.Dot(world - cam.transform.position, camForward);
+                    if (distance < 0f)
+                    {
+                        continue;
+                    }
+                }
+                Canvas gc = g.canvas;
+                RaycastResult result = new RaycastResult
+                {
+                    gameObject = g.gameObject,
+                    module = this,
+                    distance = distance,
+                    screenPosition = sp,
+                    displayIndex = 0,
+                    index = resultAppendList.Count,
+                    depth = hit.Value,
+                    sortingLayer = gc != null ? gc.sortingLayerID : 0,
+                    sortingOrder = gc != null ? gc.EffectiveSortingOrder : 0,
+                    worldPosition = world,
+                    worldNormal = -graphicForward
+                };
+                resultAppendList.Add(result);
+            }
+        }
+
+        private static GraphicRaycaster OwningRaycaster(Graphic g)
+        {
+            for (Transform t = g.transform; t != null; t = t.parent)
+            {
+                Canvas c = t.gameObject.GetComponent<Canvas>();
+                if (c == null)
+                {
+                    continue;
+                }
+                GraphicRaycaster r = t.gameObject.GetComponent<GraphicRaycaster>();
+                if (r != null && r.enabled)
+                {
+                    return r;
+                }
+            }
+            return null;
+        }
+    }
+
+    /// <summary>Clips its children to its rect: raycasts outside the rect do not reach them.</summary>
+    [RequireComponent(typeof(RectTransform))]
+    public class Mask : UIBehaviour, ICanvasRaycastFilter
+    {
+        [SerializeField] private bool m_ShowMaskGraphic = true;
+
+        public Mask()
+        {
+        }
+
+        public RectTransform rectTransform
+        {
+            get { return transform as RectTransform; }
+        }
+
+        public bool showMaskGraphic
+        {
+            get { return m_ShowMaskGraphic; }
+            set { m_ShowMaskGraphic = value; }
+        }
+
+        public Graphic graphic
+        {
+            get { return GetComponent<Graphic>(); }
+        }
+
+        public virtual bool MaskEnabled()
+        {
+            return IsActive() && graphic != null;
+        }
+
+        public virtual bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera)
+        {
+            if (!isActiveAndEnabled)
+            {
+                return true;
+            }
+            return RectTransformUtility.RectangleContainsScreenPoint(rectTransform, sp, eventCamera);
+        }
+
+        public virtual Material GetModifiedMaterial(Material baseMaterial)
+        {
+            return baseMaterial;
+        }
+    }
+
+    [RequireComponent(typeof(RectTransform))]
+    public class RectMask2D : UIBehaviour, ICanvasRaycastFilter
+    {
+        public RectMask2D()
+        {
+        }
+
+        public RectTransform rectTransform
+        {
+            get { return transform as RectTransform; }
+        }
+
+        public Rect canvasRect
+        {
+            get
+            {
+                RectTransform rt = rectTransform;
+                Canvas c = GetComponentInParent<Canvas>();
+                if (rt == null)
+                {
+                    return new Rect();
+                }
+                Vector3[] corners = new Vector3[4];
+                rt.GetWorldCorners(corners);
+                if (c != null)
+                {
+                    for (int i = 0; i < 4; i++)
+                    {
+                        corners[i] = c.transform.InverseTransformPoint(corners[i]);
+                    }
+                }
+                return Rect.MinMaxRect(corners[0].x, corners[0].y, corners[2].x, corners[2].y);
+            }
+        }
+
+        public Vector4 padding { get; set; }
+
+        public virtual bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera)
+        {
+            if (!isActiveAndEnabled)
+            {
+                return true;
+            }
+            return RectTransformUtility.RectangleContainsScreenPoint(rectTransform, sp, eventCamera);
+        }
+
+        public virtual void PerformClipping()
+        {
+        }
+    }
+
+    /// <summary>Base of effects that change a Graphic's mesh; there is no mesh here, so only their settings are kept.</summary>
+    [ExecuteInEditMode]
+    public abstract class BaseMeshEffect : UIBehaviour
+    {
+        protected BaseMeshEffect()
+        {
+        }
+
+        protected Graphic graphic
+        {
+            get { return GetComponent<Graphic>(); }
+        }
+
+        protected override void OnEnable()
+        {
+            base.OnEnable();
+            Graphic g = graphic;
+            if (g != null)
+            {
+                g.SetVerticesDirty();
+            }
+        }
+
+        protected override void OnDisable()
+        {
+            Graphic g = graphic;
+            if (g != null)
+            {
+                g.SetVerticesDirty();
+            }
+            base.OnDisable();
+        }
+    }
+
+    public class Shadow : BaseMeshEffect
+    {
+        private const float k_MaxEffectDistance = 600f;
+
+        [SerializeField] private Color m_EffectColor = new Color(0f, 0f, 0f, 0.5f);
+        [SerializeField] private Vector2 m_EffectDistance = new Vector2(1f, -1f);
+        [SerializeField] private bool m_UseGraphicAlpha = true;
+
+        public Shadow()
+        {
+        }
+
+        public Color effectColor
+        {
+            get { return m_EffectColor; }
+            set
+            {
+                m_EffectColor = value;
+                Dirty();
+            }
+        }
+
+        public Vector2 effectDistance
+        {
+            get { return m_EffectDistance; }
+            set
+            {
+                m_EffectDistance = new Vector2(
+                    Mathf.Clamp(value.x, -k_MaxEffectDistance, k_MaxEffectDistance),
+                    Mathf.Clamp(value.y, -k_MaxEffectDistance, k_MaxEffectDistance));
+                Dirty();
+            }
+        }
+
+        public bool useGraphicAlpha
+        {
+            get { return m_UseGraphicAlpha; }
+            set
+            {
+                m_UseGraphicAlpha = value;
+                Dirty();
+            }
+        }
+
+        private void Dirty()
+        {
+            Graphic g = graphic;
+            if (g != null)
+            {
+                g.SetVerticesDirty();
+            }
+        }
+    }
+
+    public class Outline : Shadow
+    {
+        public Outline()
+        {
+        }
+    }
+}
