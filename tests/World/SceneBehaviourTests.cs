@@ -33,20 +33,20 @@ namespace Tests.World
             Cloud cloud = go.AddComponent<Cloud>();
             cloud.mTarget = target.transform;
             cloud.dir = new Vector3(2f, 0f, 0f);
-            cloud.speed = 3f;
+            cloud.speed = 60f;
             cloud.timeLength = 1f;
 
             EngineLoop.RunFrame();
             Vector3 start = go.transform.position;
-            Assert.InRange(start.x, 100f - 20f + 1f, 100f - 20f + 20f + 3f * Time.deltaTime);
+            Assert.InRange(start.x, 100f - 20f + 1f, 100f - 20f + 20f + 60f * Time.deltaTime);
             Assert.InRange(start.z, 101f, 120f);
 
             EngineLoop.RunFrames(10);
-            Assert.Equal(start.x + 3f * Time.deltaTime * 10, go.transform.position.x, 3);
+            Assert.Equal(start.x + 60f * Time.deltaTime * 10, go.transform.position.x, 3);
             Assert.Equal(start.z, go.transform.position.z, 3);
 
             EngineLoop.RunFrames(25);
-            Assert.True(go.transform.position.x < start.x + 3f * Time.deltaTime * 30);
+            Assert.InRange(go.transform.position.x, 81f, 100f + 60f * Time.deltaTime * 8);
             Object.DestroyImmediate(go);
             Object.DestroyImmediate(target);
         }
