@@ -7,7 +7,7 @@ using MUGame;
 /// Owns the shared effect camera and one filter component per EffectType, and keeps that camera on
 /// while at least one filter is counted as active.
 /// </summary>
-public class EffectCameraMod : MUModule
+public class EffectCameraMod : MUGame.MUModule
 {
     const string EffectCameraName = "EffectCamera";
     /// <summary>

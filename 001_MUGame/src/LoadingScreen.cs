@@ -404,7 +404,7 @@ public class LoadingScreen
     public static int GetProgressValue()
     {
         if (Inst.Visible)
-            return (int)Inst.loadPercent;
+            return (int)(Inst.loadPercent * 100);
         else
             return 0;
     }

@@ -28,6 +28,11 @@ namespace MUEngine
         /// <summary>
         /// 角色音效
         /// </summary>
-        AUDIO_TYPE_EFFECT_ACT = 50
+        AUDIO_TYPE_EFFECT_ACT = 50,
+
+        /// <summary>
+        /// 未指定类型（Lua 未传类型时的默认值）
+        /// </summary>
+        AudioType_Max
     };
 }

@@ -26,6 +26,12 @@ namespace MUEngine
         /// </summary>
         WeaponElement,
 
+        /// <summary>
+        /// Other names the story code uses for the weapon in hand and the back slot.
+        /// </summary>
+        HAND = WeaponElement,
+        GUNBACK = BackElement,
+
         WingElement=5,
         LeftWeaponElement=6,
         Leg = 7,

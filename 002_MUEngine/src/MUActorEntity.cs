@@ -3,6 +3,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using MUEngine.Implement;
+using GarlaTor.Implement;
 using UnityEngine.Rendering;
 
 namespace MUEngine

@@ -69,6 +69,12 @@ namespace MUEngine
 
         internal Entity GetEntityByIndex(int index)
         {
+            // Index in the container's order, as GetEntityCount counts them.
+            foreach(var i in mEntityDic)
+            {
+                if(index-- == 0)
+                    return i.Value;
+            }
             return null;
         }
 

@@ -12,3 +12,4 @@ namespace MUEngine.AbandonableObject { }
 namespace MUCommon { }
 namespace EngineInternalEnum { }
 namespace EngineInternalDefine { }
+namespace x3used { }

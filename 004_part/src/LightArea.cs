@@ -15,6 +15,17 @@ public class LightArea : MonoBehaviour
         mSelf = transform;
     }
 
+    // Claims the scene's light-area objects that walk in; each one drops the area itself once it
+    // has left (LightAreaObject.InvokeUpdate).
+    void Update()
+    {
+        LightAreaObject[] objs = FindObjectsOfType<LightAreaObject>();
+        for (int i = 0; i < objs.Length; i++)
+        {
+            IsInArea(objs[i]);
+        }
+    }
+
     // pos ---  离开光照区域的物体
     public bool IsInArea(Vector3 pos)
     {

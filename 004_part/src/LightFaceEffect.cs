@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Rendering;
 using FastShadowReceiver;
+using TerrainX;
 
 [AddComponentMenu("WELTEBEX/LightFaceEffect")]
 [HelpURL("http://docs.example/doc/index.php?s=/page/5")]

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using System.Reflection;
+using TerrainX;
 
 [Obfuscation(Exclude = true)]
 public class TerrainBehaviour : MonoBehaviour

@@ -432,6 +432,9 @@ namespace LuaInterface
                 case string s:
                     lua.PushString(s);
                     return;
+                case LuaByteBuffer bb:
+                    lua.PushBuffer(bb.buffer ?? new byte[0]);
+                    return;
                 case bool b:
                     lua.PushBoolean(b);
                     return;
@@ -685,7 +688,7 @@ namespace LuaInterface
         }
 
         /// <summary>A delegate of type t whose Invoke calls func with its arguments and converts the first result.</summary>
-        internal static Delegate CreateDelegate(Type t, LuaFunction func)
+        public static Delegate CreateDelegate(Type t, LuaFunction func)
         {
             Func<LuaFunction, Delegate> maker;
             if (!s_DelegateMakers.TryGetValue(t, out maker))

@@ -27,6 +27,13 @@ namespace UnityEngine
         Exception = 4
     }
 
+    public enum NetworkReachability
+    {
+        NotReachable = 0,
+        ReachableViaCarrierDataNetwork = 1,
+        ReachableViaLocalAreaNetwork = 2
+    }
+
     [Flags]
     public enum UserAuthorization
     {
@@ -72,6 +79,10 @@ namespace UnityEngine
         }
 
         public static string version { get; set; } = "1.0";
+
+        public static string identifier { get; set; } = "com.example.mu";
+
+        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
         public static int targetFrameRate { get; set; } = -1;
 

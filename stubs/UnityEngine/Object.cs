@@ -329,10 +329,10 @@ namespace UnityEngine
                     result.Add(go);
                     continue;
                 }
+                // As in Unity, a disabled component on an active GameObject is still found.
                 foreach (Component c in go.m_Components)
                 {
-                    Behaviour b = c as Behaviour;
-                    if (type.IsInstanceOfType(c) && (b == null || b.enabled))
+                    if (type.IsInstanceOfType(c))
                     {
                         result.Add(c);
                     }

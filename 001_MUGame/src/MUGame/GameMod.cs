@@ -5,6 +5,7 @@ using MUEngine;
 using MUEngine.Implement;
 using UnityStandardAssets.ImageEffects;
 using EngineModule;
+using TerrainX;
 
 namespace MUGame
 {

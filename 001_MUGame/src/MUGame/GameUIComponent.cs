@@ -414,7 +414,28 @@ namespace MUGame
         {
             
             gameObject=gObj;
+            mComponent=gObj.GetComponent<UnityEngine.EventSystems.UIBehaviour>();
+            GameObjectExtension.Bind(gObj,this);
             OnInit();
+        }
+
+        protected UnityEngine.Component mComponent;
+        public UnityEngine.Component Component{get{return mComponent;}}
+        protected string mTextureName;
+        private string mTextureFile;
+        public string TextureFile
+        {
+            get{return mTextureFile;}
+            set
+            {
+                mTextureFile=value;
+                if(mComponent is UITexture)
+                    (mComponent as UITexture).LoadTexture(value);
+            }
+        }
+        protected static void DestroyImmediate(UnityEngine.GameObject obj)
+        {
+            UnityEngine.Object.DestroyImmediate(obj);
         }
         protected virtual void OnInit()
         {

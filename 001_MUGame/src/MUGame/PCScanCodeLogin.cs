@@ -279,7 +279,7 @@ namespace MUGame
             byte[] postBytes = System.Text.Encoding.Default.GetBytes(strJsonClient);
             Dictionary<string, string> header = new Dictionary<string, string>();
             header.Add("Content-Type", HTTP_HEAD);
-            WWW w = new WWW(URL_LOGIN_GET, postBytes, header);
+            WWW w = new WWW(ServerAddress.Resolve(URL_LOGIN_GET), postBytes, header);
             yield return w;
             if (w.error != null)
             {
@@ -307,7 +307,7 @@ namespace MUGame
             byte[] postBytes = System.Text.Encoding.Default.GetBytes(strJsonClient);
             Dictionary<string, string> header = new Dictionary<string, string>();
             header.Add("Content-Type", HTTP_HEAD);
-            WWW w = new WWW(URL_LOGIN_POLL, postBytes, header);
+            WWW w = new WWW(ServerAddress.Resolve(URL_LOGIN_POLL), postBytes, header);
             yield return w;
             if (w.error != null)
             {
@@ -337,7 +337,7 @@ namespace MUGame
             Dictionary<string, string> header = new Dictionary<string, string>();
             header.Add("Content-Type", HTTP_HEAD);
 
-            WWW w = new WWW(URL_TOKEN, postBytes, header);
+            WWW w = new WWW(ServerAddress.Resolve(URL_TOKEN), postBytes, header);
             yield return w;
             if (w.error != null)
             {
@@ -371,7 +371,7 @@ namespace MUGame
             Dictionary<string, string> header = new Dictionary<string, string>();
             header.Add("Content-Type", HTTP_HEAD);
 
-            WWW w = new WWW(URL_PAY_GET, postBytes, header);
+            WWW w = new WWW(ServerAddress.Resolve(URL_PAY_GET), postBytes, header);
             yield return w;
             if (w.error != null)
             {
@@ -400,7 +400,7 @@ namespace MUGame
             byte[] postBytes = System.Text.Encoding.Default.GetBytes(strJsonClient);
             Dictionary<string, string> header = new Dictionary<string, string>();
             header.Add("Content-Type", HTTP_HEAD);
-            WWW w = new WWW(URL_PAY_POLL, postBytes, header);
+            WWW w = new WWW(ServerAddress.Resolve(URL_PAY_POLL), postBytes, header);
             yield return w;
             if (w.error != null)
             {

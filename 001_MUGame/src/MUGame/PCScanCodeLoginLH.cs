@@ -316,7 +316,7 @@ namespace MUGame
             byte[] postBytes = System.Text.Encoding.Default.GetBytes(strJsonClient);
             Dictionary<string, string> header = new Dictionary<string, string>();
             header.Add("Content-Type", HTTP_HEAD);
-            WWW w = new WWW(URL_LOGIN_POLL, postBytes, header);
+            WWW w = new WWW(ServerAddress.Resolve(URL_LOGIN_POLL), postBytes, header);
             yield return w;
             if (w.error != null)
             {
@@ -343,7 +343,7 @@ namespace MUGame
             byte[] postBytes = System.Text.Encoding.Default.GetBytes(strJsonClient);
             Dictionary<string, string> header = new Dictionary<string, string>();
             header.Add("Content-Type", HTTP_HEAD);
-            WWW w = new WWW(MOBILE_UPLOAD, postBytes, header);
+            WWW w = new WWW(ServerAddress.Resolve(MOBILE_UPLOAD), postBytes, header);
             yield return w;
             if (w.error != null)
             {

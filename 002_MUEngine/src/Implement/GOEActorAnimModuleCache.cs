@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Text ;
+using GarlaTor.Implement;
 
 namespace MUEngine.Implement
 {

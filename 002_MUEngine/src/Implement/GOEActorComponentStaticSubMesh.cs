@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using MUEngine;
 using EngineScript;
+using GarlaTor.Implement;
 
 namespace MUEngine.Implement
 {

@@ -40,7 +40,7 @@ namespace UnityEngine
                 foreach (Object o in FindObjectsOfType(typeof(Camera)))
                 {
                     Camera c = (Camera)o;
-                    if (c.CompareTag("MainCamera"))
+                    if (c.enabled && c.CompareTag("MainCamera"))
                     {
                         return c;
                     }

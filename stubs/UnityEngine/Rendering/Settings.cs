@@ -44,6 +44,8 @@ namespace UnityEngine
             get { return 96f; }
         }
 
+        public static float brightness { get; set; } = 1f;
+
         public static bool fullScreen
         {
             get { return s_FullScreen; }

@@ -133,6 +133,49 @@ namespace UnityEngine
         }
     }
 
+    public enum LocationServiceStatus
+    {
+        Stopped = 0,
+        Initializing = 1,
+        Running = 2,
+        Failed = 3
+    }
+
+    public struct LocationInfo
+    {
+        public float latitude { get; set; }
+        public float longitude { get; set; }
+        public float altitude { get; set; }
+        public float horizontalAccuracy { get; set; }
+        public float verticalAccuracy { get; set; }
+        public double timestamp { get; set; }
+    }
+
+    /// <summary>No GPS: Start makes the service Running with lastData as set by the host or a test.</summary>
+    public class LocationService
+    {
+        public bool isEnabledByUser { get; set; } = true;
+
+        public LocationServiceStatus status { get; private set; }
+
+        public LocationInfo lastData { get; set; }
+
+        public void Start()
+        {
+            status = isEnabledByUser ? LocationServiceStatus.Running : LocationServiceStatus.Failed;
+        }
+
+        public void Start(float desiredAccuracyInMeters, float updateDistanceInMeters)
+        {
+            Start();
+        }
+
+        public void Stop()
+        {
+            status = LocationServiceStatus.Stopped;
+        }
+    }
+
     /// <summary>
     /// Input state set by the host or a test: SetKey, SetMouse/SetMousePosition, SetTouches, SetAxis, SetButton,
     /// SetMouseScrollDelta, SetInputString and the settable properties. "Down" and "Up" edges, the mouse axes,
@@ -157,6 +200,8 @@ namespace UnityEngine
         private static int s_Frame = -1;
 
         public static Vector3 mousePosition { get; set; }
+
+        public static LocationService location { get; } = new LocationService();
 
         public static bool mousePresent { get; set; } = true;
 

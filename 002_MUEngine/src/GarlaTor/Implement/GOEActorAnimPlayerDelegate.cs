@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using GarlaTor;
+using MUEngine;
+using MUEngine.Implement;
 
 namespace GarlaTor.Implement
 {

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 using GarlaTor;
+using MUEngine;
+using MUEngine.Implement;
 
 namespace GarlaTor.Implement
 {

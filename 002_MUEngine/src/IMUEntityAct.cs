@@ -1,0 +1,9 @@
+namespace MUEngine
+{
+    /// <summary>
+    /// An act playing on an entity, as handed out through IMUActorEntity.
+    /// </summary>
+    public interface IMUEntityAct
+    {
+    }
+}

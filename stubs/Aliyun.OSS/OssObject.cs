@@ -1,0 +1,29 @@
+// Stands in for the Aliyun OSS SDK's OssObject (Aliyun.OSS): a stored object's key and content stream.
+using System;
+using System.IO;
+
+namespace Aliyun.OSS
+{
+    public class OssObject : IDisposable
+    {
+        public OssObject(string key, Stream content)
+        {
+            Key = key;
+            Content = content;
+        }
+
+        public string Key { get; private set; }
+
+        public Stream Content { get; private set; }
+
+        public long ContentLength
+        {
+            get { return Content.Length; }
+        }
+
+        public void Dispose()
+        {
+            Content.Dispose();
+        }
+    }
+}
