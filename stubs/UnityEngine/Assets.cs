@@ -159,7 +159,36 @@ namespace UnityEngine
     {
         public static Object Load(string path)
         {
-            return Load(path, typeof(Object));
+            return Load(path, AssetTypeAt(path));
+        }
+
+        // Unity returns the asset of whatever type sits at the path. The stand-in's Resources folder is
+        // Application.dataPath/Resources: a file there named path plus an extension gives the type by that
+        // extension; with no such file the placeholder stays a GameObject.
+        private static Type AssetTypeAt(string path)
+        {
+            string dir = Path.Combine(Application.dataPath, "Resources", Path.GetDirectoryName(path) ?? string.Empty);
+            if (!Directory.Exists(dir))
+            {
+                return typeof(Object);
+            }
+            foreach (string file in Directory.GetFiles(dir, Path.GetFileName(path) + ".*"))
+            {
+                switch (Path.GetExtension(file).ToLowerInvariant())
+                {
+                    case ".png":
+                    case ".jpg":
+                    case ".jpeg":
+                    case ".tga":
+                    case ".psd":
+                        return typeof(Texture2D);
+                    case ".mat":
+                        return typeof(Material);
+                    case ".prefab":
+                        return typeof(GameObject);
+                }
+            }
+            return typeof(Object);
         }
 
         public static T Load<T>(string path) where T : Object

@@ -1,0 +1,9 @@
+namespace MUGame
+{
+    /// <summary>
+    /// A UI list whose items rich text can show as images (see GameRichText.LoadImage).
+    /// </summary>
+    public class GameCommonList : GameUIComponent
+    {
+    }
+}

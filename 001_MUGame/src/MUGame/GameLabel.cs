@@ -1,0 +1,9 @@
+namespace MUGame
+{
+    /// <summary>
+    /// A text label.
+    /// </summary>
+    public class GameLabel : GameTextComponent
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace MUGame
+{
+    /// <summary>
+    /// A UI object carrying a particle or animated effect, shown and hidden as a whole.
+    /// </summary>
+    public class GameUIEffect : GameUIComponent
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace MUModule.Story
+{
+    public class SubtitleWidget : BaseTextWidget
+    {
+        protected override string CanvasName
+        {
+            get { return "Subtitle"; }
+        }
+    }
+}

@@ -1,0 +1,101 @@
+using System.Collections.Generic;
+using MUEngine;
+using Tests.Engine;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Actor
+{
+    public class ActorTests
+    {
+        // Bundle folders with a flat walkable ground (a 100 x 100 navmesh at height 1), the actor
+        // "hero.prefab" and the test's own files (bundle/file pairs), written before the first lookup.
+        internal static void AddFiles(EngineTestHost host, params string[] bundleFiles)
+        {
+            host.AddFile("nav_flat.bundle", "flat_nav.bytes", "-50 -50 50 50 1 1");
+            host.AddFile("hero.bundle", "hero.prefab", "");
+            for (int i = 0; i < bundleFiles.Length; i += 2)
+            {
+                host.AddFile(bundleFiles[i], bundleFiles[i + 1], "");
+            }
+        }
+
+        internal static MUActorEntity LoadedActor()
+        {
+            GameObject terrain = new GameObject("terrain");
+            Object.DontDestroyOnLoad(terrain);
+            MURoot.Scene.LoadScene("flat", "flat_nav");
+            EngineLoop.RunFrames(3);
+            MUActorEntity actor = MURoot.Scene.AddActor("hero.prefab");
+            EngineLoop.RunFrames(3);
+            return actor;
+        }
+
+        [Fact]
+        public void ActorLoadsAndOnLoadedAllElementsFiresAfterAPartLoads()
+        {
+            using (EngineTestHost host = new EngineTestHost())
+            {
+                AddFiles(host, "body.bundle", "body.prefab");
+                MUActorEntity actor = LoadedActor();
+                int all = 0;
+                actor.OnLoadedAllElements = () => all++;
+                Assert.NotNull(actor.GameObject);
+
+                actor.AddPlayerComponent((int)EPlayerElement.BodyElement, "body.prefab");
+                Assert.Equal(0, all);
+                EngineLoop.RunFrames(5);
+
+                Assert.Equal(1, all);
+            }
+        }
+
+        [Fact]
+        public void MoveToAlongAPathReachesTheEndAndCallsOnReach()
+        {
+            using (EngineTestHost host = new EngineTestHost())
+            {
+                AddFiles(host);
+                MUActorEntity actor = LoadedActor();
+                bool reached = false;
+                actor.Position = new Vector3(0f, 1f, 0f);
+
+                actor.MoveTo(new List<Vector3> { new Vector3(0f, 1f, 0f), new Vector3(1f, 1f, 0f), new Vector3(1f, 1f, 1f) }, () => reached = true);
+                EngineLoop.RunFrames(400);
+
+                Assert.True(reached);
+                Assert.Equal(new Vector3(1f, 1f, 1f), actor.Position);
+            }
+        }
+
+        [Fact]
+        public void MoveSlerpMoveCurveAndStartJumpEndAtTheirTargets()
+        {
+            using (EngineTestHost host = new EngineTestHost())
+            {
+                AddFiles(host);
+                MUActorEntity actor = LoadedActor();
+                actor.Position = new Vector3(0f, 1f, 0f);
+                bool slerped = false;
+                actor.MoveSlerp(new Vector3(2f, 1f, 0f), 0.5f, () => slerped = true);
+                EngineLoop.RunFrames(100);
+                Assert.True(slerped);
+                Assert.Equal(new Vector3(2f, 1f, 0f), actor.Position);
+
+                // up at 5 m/s under 10 m/s2 lands after 1 s, 1 m further along x
+                bool curved = false;
+                actor.MoveCurve(new Vector3(1f, 5f, 0f), new Vector3(0f, -10f, 0f), 5f, () => curved = true);
+                EngineLoop.RunFrames(200);
+                Assert.True(curved);
+                Assert.Equal(3f, actor.Position.x, 1);
+                Assert.Equal(1f, actor.Position.y, 1);
+
+                Vector3 landed = Vector3.zero;
+                actor.StartJump(5f, -10f, 1f, Vector3.forward, null, pos => landed = pos, null);
+                EngineLoop.RunFrames(200);
+                Assert.Equal(1f, landed.y, 1);
+                Assert.InRange(landed.z, 0.8f, 1.1f);
+            }
+        }
+    }
+}
