@@ -34,10 +34,6 @@ namespace MUEngine
 
         private LightmapChanger mLightmapChanger;
 
-        private float mRainFrom = 1f;
-        private float mRainTo = 1f;
-        private float mRainFadeTime;
-        private float mRainElapsed = -1f;
         private GameObject mChangedTerrain;
         private GameObject mTempHero;
         private Transform mHeroBeforeTemp;
@@ -51,7 +47,6 @@ namespace MUEngine
         public override void Update()
         {
             UpdateCameraFrame();
-            UpdateRain();
             base.Update();
         }
 
@@ -588,33 +583,33 @@ namespace MUEngine
         }
 
         /// <summary>
-        /// Wets the scene's surfaces to the rain strength (0..1) over fadeTime seconds, through the
-        /// global the rain component drives (_RainSmoothAdd = strength / 2 + 1).
+        /// Turns the weather to its rain state (the first whose components hold a RainComp) for
+        /// duration game hours, fading in and out over fadeTime.
         /// </summary>
-        public void OpenRain(float strength, float fadeTime = 0f)
+        public void OpenRain(float duration, float fadeTime = 0.1f)
         {
-            mRainFrom = Shader.GetGlobalFloat("_RainSmoothAdd");
-            mRainTo = strength / 2f + 1f;
-            mRainFadeTime = fadeTime;
-            mRainElapsed = 0f;
-            UpdateRain();
-        }
-
-        public void CloseRain()
-        {
-            mRainElapsed = -1f;
-            Shader.SetGlobalFloat("_RainSmoothAdd", 1f);
-        }
-
-        private void UpdateRain()
-        {
-            if (mRainElapsed < 0f)
+            WeatherDynamic wd = UnityEngine.Object.FindObjectOfType<WeatherDynamic>();
+            if (wd == null || wd.weatherMachine == null)
             {
                 return;
             }
-            float t = mRainFadeTime > 0f ? Mathf.Clamp01(mRainElapsed / mRainFadeTime) : 1f;
-            Shader.SetGlobalFloat("_RainSmoothAdd", Mathf.Lerp(mRainFrom, mRainTo, t));
-            mRainElapsed = t >= 1f ? -1f : mRainElapsed + Time.deltaTime;
+            Weather.State rain = wd.weatherMachine.states.Find(s => s.ComponentArray.Exists(c => c is RainComp));
+            if (rain != null)
+            {
+                rain.duration = duration;
+                rain.fadeTime = fadeTime;
+                wd.ChangeWeather(rain.stateID);
+            }
+        }
+
+        /// <summary>Turns the weather back to its initial state.</summary>
+        public void CloseRain()
+        {
+            WeatherDynamic wd = UnityEngine.Object.FindObjectOfType<WeatherDynamic>();
+            if (wd != null && wd.weatherMachine != null)
+            {
+                wd.ChangeWeather(wd.weatherMachine.InitialName);
+            }
         }
 
         /// <summary>

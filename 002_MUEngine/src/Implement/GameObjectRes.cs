@@ -10,13 +10,14 @@ namespace MUEngine.Implement
     public class GameObjectRes : ObjectRes
     {
         private GameObject mGameObject;
-        private string mName = string.Empty;
         private string mResName = string.Empty;
         private LoadPriority mPriority = LoadPriority.EMiddle;
         protected ResStatus mResStatus = ResStatus.None;
         // bumped on every Load and destroy so a stale load callback is recognised
         private int mLoadVersion = 0;
         private bool mFromResMgr = false;
+        // the name the shown GameObject was loaded under (Name may already name the next one)
+        private string mLoadedName;
 
         public GameObject GameObject
         {
@@ -28,17 +29,14 @@ namespace MUEngine.Implement
             get { return mGameObject != null ? mGameObject.transform : null; }
         }
 
+        /// <summary>
+        /// The resource name: the element loader sets it and reloads to change a part, and
+        /// attachments are found by it.
+        /// </summary>
         public string Name
         {
-            get { return mName; }
-            set
-            {
-                mName = value;
-                if (mGameObject != null)
-                {
-                    mGameObject.name = value;
-                }
-            }
+            get { return mResName; }
+            set { mResName = value; }
         }
 
         public string ResName
@@ -69,7 +67,7 @@ namespace MUEngine.Implement
             if (string.IsNullOrEmpty(mResName))
             {
                 mFromResMgr = false;
-                SetGameObject(new GameObject(string.IsNullOrEmpty(mName) ? "Entity" : mName), mResName);
+                SetGameObject(new GameObject("Entity"), mResName);
                 return;
             }
             mResStatus = ResStatus.Loading;
@@ -112,14 +110,7 @@ namespace MUEngine.Implement
         private void SetGameObject(GameObject go, string name)
         {
             mGameObject = go;
-            if (!string.IsNullOrEmpty(mName))
-            {
-                go.name = mName;
-            }
-            else
-            {
-                mName = go.name;
-            }
+            mLoadedName = name;
             mResStatus = ResStatus.Finished;
             OnLoadRes(name);
             onLoadPost();
@@ -150,7 +141,7 @@ namespace MUEngine.Implement
                 mGameObject = null;
                 if (mFromResMgr)
                 {
-                    MURoot.ResMgr.ReleaseAsset(mResName, go);
+                    MURoot.ResMgr.ReleaseAsset(mLoadedName, go);
                 }
                 else
                 {
