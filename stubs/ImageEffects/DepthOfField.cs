@@ -13,7 +13,10 @@ namespace UnityStandardAssets.ImageEffects
             High = 2
         }
 
+        public float focalLength = 10.0f;
+        public float focalSize = 0.05f;
         public float aperture = 0.5f;
+        public float maxBlurSize = 2.0f;
         public Transform focalTransform;
         public bool nearBlur;
         public BlurSampleCount blurSampleCount = BlurSampleCount.High;

@@ -4,6 +4,75 @@ using UnityEngine;
 
 namespace MUModule.Story
 {
+	// FEvent
+	/// <summary>
+	/// Moves the day/night light colours between its keyframes; the story's DayAndNightRecord puts
+	/// them back afterwards.
+	/// </summary>
+	public class FDayAndNightEvent : FKeyFrameEvent<FDayAndNightParam>
+	{
+		private const string SKY_TINT = "_Tint";
+
+		protected override FDayAndNightParam Lerp (FDayAndNightParam from, FDayAndNightParam to, float t)
+		{
+			return new FDayAndNightParam () {
+				Diffuse = Color.Lerp (from.Diffuse, to.Diffuse, t),
+				Specular = Color.Lerp (from.Specular, to.Specular, t),
+				SkyColor = Color.Lerp (from.SkyColor, to.SkyColor, t),
+				SunColor = Color.Lerp (from.SunColor, to.SunColor, t),
+				FogColor = Color.Lerp (from.FogColor, to.FogColor, t)
+			};
+		}
+
+		protected override void ApplyValue (FDayAndNightParam value)
+		{
+			Apply (value);
+		}
+
+		/// <summary>
+		/// The colours as the scene's LightFaceEffect holds them now; null without one.
+		/// </summary>
+		internal static FDayAndNightParam GetCurrent ()
+		{
+			var lightEffect = StoryUtility.GetLightFaceEffect ();
+			if (lightEffect == null)
+				return null;
+			return new FDayAndNightParam () {
+				Diffuse = lightEffect.DifuseEnd,
+				Specular = lightEffect.SpecEnd,
+				SkyColor = lightEffect.SkyColor,
+				SunColor = lightEffect.SunEnd,
+				FogColor = lightEffect.NightFog
+			};
+		}
+
+		/// <summary>
+		/// Stores the colours on the LightFaceEffect and hands them to the shaders and the sky box.
+		/// </summary>
+		internal static void Apply (FDayAndNightParam value)
+		{
+			var lightEffect = StoryUtility.GetLightFaceEffect ();
+			if (lightEffect == null)
+				return;
+			lightEffect.DifuseEnd = value.Diffuse;
+			lightEffect.SpecEnd = value.Specular;
+			lightEffect.SkyColor = value.SkyColor;
+			lightEffect.SunEnd = value.SunColor;
+			lightEffect.NightFog = value.FogColor;
+			Shader.SetGlobalColor ("_DiffuseEnd", value.Diffuse);
+			Shader.SetGlobalColor ("_SpecEnd", value.Specular);
+			Shader.SetGlobalColor ("_SunEnd", value.SunColor);
+			Shader.SetGlobalColor ("_FogColor", value.FogColor);
+			if (RenderSettings.skybox != null)
+				RenderSettings.skybox.SetColor (SKY_TINT, value.SkyColor);
+		}
+
+		protected override System.Type OnGetJsonEventType ()
+		{
+			return typeof(JsonDayAndNightEvent);
+		}
+	}
+
 	// Json
 	public class JsonDayAndNightEvent : JsonKeyFrameEvent
 	{

@@ -4,6 +4,45 @@ using UnityEngine;
 
 namespace MUModule.Story
 {
+	// FEvent
+	/// <summary>
+	/// Moves the scene fog between its keyframes; the story's FogRecord puts it back afterwards.
+	/// </summary>
+	public class FFogEvent : FKeyFrameEvent<FFogParam>
+	{
+		protected override FFogParam Lerp (FFogParam from, FFogParam to, float t)
+		{
+			return new FFogParam () {
+				FogColor = Color.Lerp (from.FogColor, to.FogColor, t),
+				FogIntensity = Mathf.Lerp (from.FogIntensity, to.FogIntensity, t),
+				FogStart = Mathf.Lerp (from.FogStart, to.FogStart, t),
+				FogEnd = Mathf.Lerp (from.FogEnd, to.FogEnd, t),
+				FogYStart = Mathf.Lerp (from.FogYStart, to.FogYStart, t),
+				FogFadeStart = Mathf.Lerp (from.FogFadeStart, to.FogFadeStart, t),
+				FogFadeEnd = Mathf.Lerp (from.FogFadeEnd, to.FogFadeEnd, t)
+			};
+		}
+
+		protected override void ApplyValue (FFogParam value)
+		{
+			var lightEffect = StoryUtility.GetLightFaceEffect ();
+			if (lightEffect == null)
+				return;
+			lightEffect.FogColor = value.FogColor;
+			lightEffect.FogIntensity = value.FogIntensity;
+			lightEffect.FogStart = value.FogStart;
+			lightEffect.FogEnd = value.FogEnd;
+			lightEffect.FogYStart = value.FogYStart;
+			lightEffect.FogFadeStart = value.FogFadeStart;
+			lightEffect.FogFadeEnd = value.FogFadeEnd;
+		}
+
+		protected override System.Type OnGetJsonEventType ()
+		{
+			return typeof(JsonFogEvent);
+		}
+	}
+
 	// Json
 	public class JsonFogEvent : JsonKeyFrameEvent
 	{

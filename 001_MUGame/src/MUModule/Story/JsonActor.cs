@@ -11,6 +11,7 @@ namespace MUModule.Story
         public JsonActor()
         {
             StartScale = Vector3.one;
+            ShadowLevel = EActorShadowLevel.Low;
         }
 
         public bool OnlyUsedInHighQuality
@@ -50,6 +51,12 @@ namespace MUModule.Story
         }
 
         public bool HideWhenStart
+        {
+            get;
+            set;
+        }
+
+        public EActorShadowLevel ShadowLevel
         {
             get;
             set;

@@ -34,6 +34,16 @@ namespace MUModule.Story
         }
 
         /// <summary>
+        /// The light effect of the scene's camera, which holds the fog and day/night values;
+        /// null when there is no scene or camera.
+        /// </summary>
+        public static LightFaceEffect GetLightFaceEffect()
+        {
+            var scene = MURoot.Scene;
+            return scene != null ? scene.LightFaceEffect : null;
+        }
+
+        /// <summary>
         /// Loads the asset and lets it go, so it waits in the resource cache for the story.
         /// </summary>
         public static void PreloadResource(string assetName)
