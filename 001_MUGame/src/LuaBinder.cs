@@ -35,6 +35,9 @@ public static class LuaBinder
         MUGame_MMUToolWrap.Register(L);
         MUGame_MUModuleWrap.Register(L);
         L.EndModule();
+        L.BeginModule("Utils");
+        Utils_SysUtilWrap.Register(L);
+        L.EndModule();
         L.EndModule();
     }
 }

@@ -9,6 +9,7 @@ namespace MUEngine
         /// 音效
         /// </summary>
         AUDIO_TYPE_EFFECT = 10,
+        Ten = AUDIO_TYPE_EFFECT,
 
         /// <summary>
         /// BGM
