@@ -25,6 +25,7 @@ namespace MUModule.Story
         private IStoryClientProxy _proxy;
         private List<IStorySubManager> _subManagers;
         private List<FEvent> _events = new List<FEvent>();
+        private List<StoryActor> _actors = new List<StoryActor>();
         private int _waitingPreloads;
         private float _time;
         private bool _stopped;
@@ -54,7 +55,57 @@ namespace MUModule.Story
 
         public List<FEvent> Events { get { return _events; } }
 
+        public List<StoryActor> Actors { get { return _actors; } }
+
+        /// <summary>
+        /// The story's hero; null when it has none.
+        /// </summary>
+        public StoryHero GetHero()
+        {
+            for (int i = 0; i < _actors.Count; ++i)
+            {
+                var hero = _actors[i] as StoryHero;
+                if (hero != null)
+                {
+                    return hero;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The actor an event names by its OwnerID; null when it is not in the story.
+        /// </summary>
+        public StoryActor GetActor(int id)
+        {
+            for (int i = 0; i < _actors.Count; ++i)
+            {
+                if (_actors[i].ID == id)
+                {
+                    return _actors[i];
+                }
+            }
+            return null;
+        }
+
         public event Action<MUStory> Finished;
+
+        /// <summary>
+        /// A paused story keeps its time, e.g. while a dialog waits for the player.
+        /// </summary>
+        internal bool IsPaused { get; set; }
+
+        /// <summary>
+        /// Moves the story's time forward to the given time; events passed over trigger and finish
+        /// on the next update.
+        /// </summary>
+        internal void JumpTo(float time)
+        {
+            if (time > _time)
+            {
+                _time = time;
+            }
+        }
 
         /// <summary>
         /// Starts loading the story's JSON asset; playing starts once it and the first preloads
@@ -84,6 +135,7 @@ namespace MUModule.Story
             try
             {
                 Build(_proxy.UnserializeJson<JsonStory>(text));
+                LoadActors();
             }
             catch (Exception e)
             {
@@ -97,6 +149,20 @@ namespace MUModule.Story
         {
             Length = jsonStory.Length;
             FrameRate = jsonStory.FrameRate > 0 ? jsonStory.FrameRate : 30;
+            for (int i = 0; i < jsonStory.Components.Count; ++i)
+            {
+                var jsonComponent = (JsonStoryComponent)Unserialize(jsonStory.Components[i]);
+                if (!jsonComponent.IsEnable)
+                {
+                    continue;
+                }
+                var actor = (StoryActor)Activator.CreateInstance(jsonComponent.GetComponentType());
+                actor.Init(this, jsonComponent);
+                if (actor.IsEnable)
+                {
+                    _actors.Add(actor);
+                }
+            }
             for (int i = 0; i < jsonStory.Events.Count; ++i)
             {
                 var jsonEvent = (JsonEvent)Unserialize(jsonStory.Events[i]);
@@ -121,6 +187,26 @@ namespace MUModule.Story
             catch (TargetInvocationException e)
             {
                 throw e.InnerException;
+            }
+        }
+
+        /// <summary>
+        /// The actors take their entities while the story loads.
+        /// </summary>
+        private void LoadActors()
+        {
+            for (int i = 0; i < _actors.Count; ++i)
+            {
+                _actors[i].Initialize();
+                _actors[i].LoadResource();
+            }
+        }
+
+        private void DestroyActors()
+        {
+            for (int i = 0; i < _actors.Count; ++i)
+            {
+                _actors[i].DestroyStoryComponent();
             }
         }
 
@@ -161,6 +247,10 @@ namespace MUModule.Story
             {
                 _subManagers[i].PrePlayStory(this);
             }
+            for (int i = 0; i < _actors.Count; ++i)
+            {
+                _actors[i].PrePlay();
+            }
             _time = 0;
             State = EState.Playing;
             _proxy.PlayStarted(this);
@@ -172,7 +262,7 @@ namespace MUModule.Story
         /// </summary>
         public void Update()
         {
-            if (State != EState.Playing)
+            if (State != EState.Playing || IsPaused)
             {
                 return;
             }
@@ -212,6 +302,7 @@ namespace MUModule.Story
             if (State == EState.Loading)
             {
                 State = EState.Finished;
+                DestroyActors();
                 _proxy.PlayFinished(Config);
                 OnFinished();
                 return;
@@ -231,6 +322,11 @@ namespace MUModule.Story
         {
             State = EState.Finished;
             _proxy.PrePlayFinished(this);
+            for (int i = 0; i < _actors.Count; ++i)
+            {
+                _actors[i].AfterPlay();
+            }
+            DestroyActors();
             for (int i = 0; i < _subManagers.Count; ++i)
             {
                 _subManagers[i].AfterPlayStory(this);
@@ -252,6 +348,7 @@ namespace MUModule.Story
         {
             Debug.LogError(message);
             State = EState.Finished;
+            DestroyActors();
             OnFinished();
             _proxy.PlayFinished(Config);
         }
