@@ -35,6 +35,13 @@ public static class LuaBinder
         MUGame_MMUToolWrap.Register(L);
         MUGame_MUModuleWrap.Register(L);
         L.EndModule();
+        L.BeginModule("MUModule");
+        L.BeginModule("Story");
+        MUModule_Story_DialogInfoWrap.Register(L);
+        MUModule_Story_JsonObjectWrap.Register(L);
+        MUModule_Story_LHStoryConfigWrap.Register(L);
+        L.EndModule();
+        L.EndModule();
         L.BeginModule("Utils");
         Utils_SysUtilWrap.Register(L);
         L.EndModule();

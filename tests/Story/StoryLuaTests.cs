@@ -100,18 +100,6 @@ namespace Tests.Story
             _light = MURoot.MUCamera.Camera.gameObject.AddComponent<LightFaceEffect>();
 
             LuaBinder.Bind(_lua);
-            if (_lua["MUModule.Story.LHStoryConfig"] == null)
-            {
-                _lua.BeginModule(null);
-                _lua.BeginModule("MUModule");
-                _lua.BeginModule("Story");
-                MUModule_Story_JsonObjectWrap.Register(_lua);
-                MUModule_Story_DialogInfoWrap.Register(_lua);
-                MUModule_Story_LHStoryConfigWrap.Register(_lua);
-                _lua.EndModule();
-                _lua.EndModule();
-                _lua.EndModule();
-            }
             _lua.DoString(MANAGER);
             _lua["HeroEntity"] = _hero;
             _lua["NpcEntity"] = _npc;
