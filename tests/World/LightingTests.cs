@@ -12,6 +12,7 @@ namespace Tests.World
             cam = new GameObject("Main Camera");
             cam.tag = "MainCamera";
             cam.AddComponent<Camera>();
+            LightFaceEffect.SetQuality(TerrainXQualityLevel.Low);
             cam.AddComponent<GRLightCamera>();
             LightFaceEffect lfe = cam.AddComponent<LightFaceEffect>();
             lfe.defaultLightdaceEnable = true;
