@@ -107,10 +107,10 @@ namespace Tests.Game
             int conf = At("Finish Init Conf Time");
             int shader = At("onLoadedShader!");
             int lua = At("Lua Finish");
+            int font = At("Preloaded bundle ui_font.bundle");
             int end = At("预加载结束");
             int luaMain = At("hello from the test data\t7");
-            Assert.True(conf >= 0 && conf < shader && shader < lua && lua < end && end < luaMain, string.Join("\n", mLog));
-            Assert.Contains(AssetBundle.GetAllLoadedAssetBundles(), b => b.name == "ui_font.bundle");
+            Assert.True(conf >= 0 && conf < shader && shader < lua && lua < font && font < end && end < luaMain, string.Join("\n", mLog));
             Assert.True(GameConfig.TestDeviceInfo >= QualityType.Middle);
         }
     }

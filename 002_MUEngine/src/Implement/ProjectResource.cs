@@ -141,6 +141,10 @@ namespace MUEngine.Implement
                 {
                     Error("bundle not found : " + bundleName);
                 }
+                else
+                {
+                    Debug.Log("Preloaded bundle " + bundleName);
+                }
                 if (callback != null)
                 {
                     callback(bundleName, bundle);
