@@ -118,6 +118,18 @@ namespace Tests.Engine
                 Assert.Same(e, cam.LookAtTarget);
                 Assert.Equal(before.x + 10f, cam.Camera.transform.position.x, 1);
                 Assert.Equal(distance, Vector3.Distance(cam.Camera.transform.position, e.Position), 2);
+
+                // A pinch changes the distance only over ground the camera's ray finds (layer 24, terrain).
+                GameObject ground = new GameObject("terrain");
+                ground.layer = 24;
+                ground.AddComponent<BoxCollider>().size = new Vector3(200f, 1f, 200f);
+                ground.transform.position = new Vector3(0f, -0.5f, 0f);
+                float radius = cam.Radius;
+                cam.Pinch();
+                cam.PinchIn(100f);
+                cam.PinchEnd();
+                Assert.NotEqual(radius, cam.Radius);
+                Assert.True(cam.Radius > radius);
             }
         }
 

@@ -121,7 +121,7 @@ namespace Tests.Gestures
         }
 
         [Fact]
-        public void SwipeTurnsTheCameraAndPinchReachesLuaAsPinchIn()
+        public void SwipeTurnsTheCameraAndPinchChangesItsDistance()
         {
             using (InputHost host = new InputHost())
             {
@@ -139,6 +139,12 @@ namespace Tests.Gestures
 
                 Assert.NotEqual(yaw, MURoot.MUCamera.Camera.transform.eulerAngles.y, 1);
 
+                // The camera takes a new distance only over ground its ray finds (layer 24, terrain).
+                GameObject ground = new GameObject("terrain");
+                ground.layer = 24;
+                ground.AddComponent<BoxCollider>().size = new Vector3(200f, 1f, 200f);
+                ground.transform.position = new Vector3(0f, -0.5f, 0f);
+                float radius = MURoot.MUCamera.Radius;
                 UnityEngine.Input.SetTouches(Finger(0, 400f, 300f), Finger(1, 800f, 300f));
                 EngineLoop.RunFrame();
                 UnityEngine.Input.SetTouches(Finger(0, 450f, 300f), Finger(1, 750f, 300f));
@@ -147,6 +153,8 @@ namespace Tests.Gestures
                 EngineLoop.RunFrame();
 
                 Assert.Equal(true, host.L["r_pinchIn"]);
+                Assert.NotEqual(radius, MURoot.MUCamera.Radius);
+                UnityEngine.Object.DestroyImmediate(ground);
             }
         }
 

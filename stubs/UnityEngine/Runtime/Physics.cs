@@ -1,4 +1,5 @@
-// Stand-in for Unity's UnityEngine.Physics (host engine API): plain state, nothing is simulated. Own code.
+// Stand-in for Unity's UnityEngine.Physics (host engine API): nothing is simulated; rays are tested against the bounds of
+// the enabled colliders on active objects (the layers a mask names). Own code.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -11,8 +12,9 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// The scene has no physics world: Raycast, Linecast and the casts return false, the *All and Overlap
-    /// queries return empty arrays. Settings and ignore lists are stored and read back.
+    /// The scene has no physics world: rays hit the world bounds of the enabled colliders on active
+    /// objects in the mask's layers, nearest first; Linecast, the sphere casts and the Overlap queries
+    /// find nothing. Settings and ignore lists are stored and read back.
     /// </summary>
     public static class Physics
     {
@@ -43,34 +45,73 @@ namespace UnityEngine
 
         public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
-            return false;
+            RaycastHit hitInfo;
+            return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask, queryTriggerInteraction);
         }
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
-            hitInfo = default(RaycastHit);
-            return false;
+            return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask, queryTriggerInteraction);
         }
 
         public static bool Raycast(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
-            return false;
+            RaycastHit hitInfo;
+            return Raycast(ray, out hitInfo, maxDistance, layerMask, queryTriggerInteraction);
         }
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
-            hitInfo = default(RaycastHit);
-            return false;
+            RaycastHit[] hits = RaycastAll(ray, maxDistance, layerMask, queryTriggerInteraction);
+            hitInfo = hits.Length > 0 ? hits[0] : default(RaycastHit);
+            return hits.Length > 0;
         }
 
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
-            return new RaycastHit[0];
+            bool triggers = queryTriggerInteraction == QueryTriggerInteraction.Collide || (queryTriggerInteraction == QueryTriggerInteraction.UseGlobal && queriesHitTriggers);
+            List<RaycastHit> hits = new List<RaycastHit>();
+            foreach (Collider c in Object.FindObjectsOfType<Collider>())
+            {
+                float distance;
+                if (!c.enabled || (c.isTrigger && !triggers) || (layerMask & (1 << c.gameObject.layer)) == 0)
+                {
+                    continue;
+                }
+                Bounds b = c.bounds;
+                if (!b.IntersectRay(ray, out distance) || distance < 0f || distance > maxDistance)
+                {
+                    continue;
+                }
+                RaycastHit hit = new RaycastHit();
+                hit.point = ray.GetPoint(distance);
+                hit.distance = distance;
+                hit.collider = c;
+                hit.normal = FaceNormal(b, hit.point);
+                hits.Add(hit);
+            }
+            hits.Sort((x, y) => x.distance.CompareTo(y.distance));
+            return hits.ToArray();
+        }
+
+        /// <summary>The outward normal of the box face the point lies on.</summary>
+        private static Vector3 FaceNormal(Bounds b, Vector3 point)
+        {
+            Vector3 d = point - b.center;
+            Vector3 e = b.extents;
+            float x = e.x > 0f ? Mathf.Abs(d.x) / e.x : 0f;
+            float y = e.y > 0f ? Mathf.Abs(d.y) / e.y : 0f;
+            float z = e.z > 0f ? Mathf.Abs(d.z) / e.z : 0f;
+            if (y >= x && y >= z)
+            {
+                return new Vector3(0f, Mathf.Sign(d.y), 0f);
+            }
+            return x >= z ? new Vector3(Mathf.Sign(d.x), 0f, 0f) : new Vector3(0f, 0f, Mathf.Sign(d.z));
         }
 
         public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
-            return new RaycastHit[0];
+            return RaycastAll(new Ray(origin, direction), maxDistance, layerMask, queryTriggerInteraction);
         }
 
         public static int RaycastNonAlloc(Ray ray, RaycastHit[] results, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
