@@ -5,7 +5,6 @@ namespace MUEngine
     /// </summary>
     public interface IMULog
     {
-        void Log(string msg);
         void LogWarning(string msg);
         void LogError(string msg);
     }

@@ -44,7 +44,6 @@ namespace MUEngine
 
         private float mCachedRadius = -1f;
         private float mCachedAngle;
-        private float mCachedIgnore;
         private Vector3 mCachedOffset;
 
         public MUCamera()
@@ -406,7 +405,6 @@ namespace MUEngine
         {
             mCachedRadius = val;
             mCachedAngle = val2;
-            mCachedIgnore = ignoreSmoothWhenSpaceLt;
         }
 
         public void CacheValueOffset(Vector3 ofs)

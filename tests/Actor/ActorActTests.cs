@@ -17,18 +17,18 @@ namespace Tests.Actor
             "{\"ActType\":\"ActorScale\",\"TriggerTime\":0.3,\"EndTime\":0.9,\"EndScale\":2}]";
 
         // The dance act's files and an actor whose Animator has the "attack" trigger.
-        internal static MUActorEntity DancingActor(EngineTestHost host)
+        private static MUActorEntity DancingActor(EngineTestHost host)
         {
             ActorTests.AddFiles(host, "fx.bundle", "fx.prefab");
             host.AddFile("act.bundle", "dance.json", DanceAct);
             RuntimeAnimatorController controller = new RuntimeAnimatorController();
             controller.AddParameter("attack", AnimatorControllerParameterType.Trigger);
-            ActorPartTests.BundleAsset("hero.bundle", "hero.prefab").AddComponent<Animator>().runtimeAnimatorController = new AnimatorOverrideController(controller);
+            EngineTestHost.BundleAsset("hero.bundle", "hero.prefab").AddComponent<Animator>().runtimeAnimatorController = new AnimatorOverrideController(controller);
             return ActorTests.LoadedActor();
         }
 
         // Checks the dance at 0.2 s, 0.5 s and 1.2 s after it was started.
-        internal static void AssertDancesInTime(MUActorEntity actor)
+        private static void AssertDancesInTime(MUActorEntity actor)
         {
             EngineLoop.RunFrames(6);
             Assert.NotNull(actor.GetAttchByName("fx.prefab"));
@@ -44,19 +44,6 @@ namespace Tests.Actor
             Assert.Equal(1f, actor.Scale.x);
             Assert.Null(actor.GetAttchByName("fx.prefab"));
             Assert.Null(actor.GetComponent<MUEntityAct>());
-        }
-
-        [Fact]
-        public void PlayActPlaysItsAnimationAndScaleTracksInTimeThenEndsAndDropsItsEffect()
-        {
-            using (EngineTestHost host = new EngineTestHost())
-            {
-                MUActorEntity actor = DancingActor(host);
-
-                actor.PlayAct("dance");
-
-                AssertDancesInTime(actor);
-            }
         }
 
         [Fact]

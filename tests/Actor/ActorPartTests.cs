@@ -9,30 +9,20 @@ namespace Tests.Actor
 {
     public class ActorPartTests
     {
-        // The bundle's own asset (the placeholder the resource manager instantiates), so a test can
-        // put on it the components an exported prefab carries.
-        internal static GameObject BundleAsset(string bundle, string asset)
-        {
-            AssetBundle opened = null;
-            MURoot.ResMgr.PreloadBundle(bundle, (name, b) => opened = b, LoadPriority.URGENT, false);
-            EngineLoop.RunFrame();
-            return opened.LoadAsset<GameObject>(asset);
-        }
-
         [Fact]
         public void PlayAnimByAnimatorLoadsTheTriggersClipsThenSetsTheTrigger()
         {
             using (EngineTestHost host = new EngineTestHost())
             {
                 ActorTests.AddFiles(host, "hero.bundle", "hero_trigger.prefab", "anim.bundle", "attack_01.anim");
-                GameObject hero = BundleAsset("hero.bundle", "hero.prefab");
+                GameObject hero = EngineTestHost.BundleAsset("hero.bundle", "hero.prefab");
                 RuntimeAnimatorController controller = new RuntimeAnimatorController();
                 controller.AddParameter("attack", AnimatorControllerParameterType.Trigger);
                 hero.AddComponent<Animator>().runtimeAnimatorController = new AnimatorOverrideController(controller);
                 GOEActorEntityExportInfo info = hero.AddComponent<GOEActorEntityExportInfo>();
                 info.ExternKeys = new[] { "TriggerDataObj" };
                 info.ExternValues = new[] { "hero_trigger.prefab" };
-                GOEActorAnimatorTriggerData data = BundleAsset("hero.bundle", "hero_trigger.prefab").AddComponent<GOEActorAnimatorTriggerData>();
+                GOEActorAnimatorTriggerData data = EngineTestHost.BundleAsset("hero.bundle", "hero_trigger.prefab").AddComponent<GOEActorAnimatorTriggerData>();
                 data.Triggers = new[] { new GOEActorAnimatorTriggerData.TriggerClips { TriggerName = "attack", ClipNames = new[] { "attack_01.anim" } } };
                 MUActorEntity actor = ActorTests.LoadedActor();
 
@@ -47,11 +37,34 @@ namespace Tests.Actor
             }
         }
 
+        [Fact]
+        public void TriggerDataGivesEachTriggersClipsAndNothingForUnknownOnes()
+        {
+            GameObject tpl = new GameObject("trigger_data");
+            try
+            {
+                GOEActorAnimatorTriggerData data = tpl.AddComponent<GOEActorAnimatorTriggerData>();
+                data.Triggers = new[] { new GOEActorAnimatorTriggerData.TriggerClips { TriggerName = "attack", ClipNames = new[] { "attack_01.anim", "attack_02.anim" } } };
+                data.States = new[] { new GOEActorAnimatorTriggerData.StateClip { StateName = "talk", ClipName = "talk.anim" } };
+
+                GOEActorAnimatorTriggerDataRuntime rt = data.CreateDatRuntime();
+
+                Assert.Equal(new[] { "attack_01.anim", "attack_02.anim" }, rt.GetNeedLoadRes("attack"));
+                Assert.Empty(rt.GetNeedLoadRes("run"));
+                Assert.Equal("talk.anim", rt.GetStoryNeedLoadRes("talk"));
+                Assert.Equal("", rt.GetStoryNeedLoadRes("idle"));
+            }
+            finally
+            {
+                Object.DestroyImmediate(tpl);
+            }
+        }
+
         // A skinned part as the exporter leaves it: the tag, the mesh with its materials and the
         // "high" material set the part instances at load.
         internal static GOEActorMeshExportInfo SkinnedPart(string bundle, string asset, Mesh mesh, Material material)
         {
-            GameObject part = BundleAsset(bundle, asset);
+            GameObject part = EngineTestHost.BundleAsset(bundle, asset);
             part.AddComponent<GOEActorMeshExportTag>().StringTag = "SkinnedSubMesh";
             GOEActorMeshExportInfo info = part.AddComponent<GOEActorMeshExportInfo>();
             info.HighSharedMesh = mesh;
@@ -84,7 +97,8 @@ namespace Tests.Actor
                 actor.AddPlayerComponent((int)EPlayerElement.FaceElement, "face.prefab");
                 EngineLoop.RunFrames(5);
 
-                actor.ChangeFace("0:1", "0.5:2");
+                // type 7 is beyond the template's types and is skipped
+                actor.ChangeFace("0:1:7", "0.5:2:1");
                 EngineLoop.RunFrames(3);
 
                 Vector3[] verts = PartRenderer(actor, EPlayerElement.FaceElement).sharedMesh.vertices;

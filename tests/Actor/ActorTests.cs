@@ -22,10 +22,7 @@ namespace Tests.Actor
 
         internal static MUActorEntity LoadedActor()
         {
-            GameObject terrain = new GameObject("terrain");
-            Object.DontDestroyOnLoad(terrain);
-            MURoot.Scene.LoadScene("flat", "flat_nav");
-            EngineLoop.RunFrames(3);
+            EngineTestHost.LoadFlatScene();
             MUActorEntity actor = MURoot.Scene.AddActor("hero.prefab");
             EngineLoop.RunFrames(3);
             return actor;

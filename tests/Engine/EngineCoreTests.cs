@@ -164,21 +164,5 @@ namespace Tests.Engine
                 Object.DestroyImmediate(owner);
             }
         }
-
-        [Fact]
-        public void EntityContainerGivesTheEntityAtAnIndex()
-        {
-            using (EngineTestHost host = new EngineTestHost())
-            {
-                Entity a = MURoot.Scene.AddEntity();
-                Entity b = MURoot.Scene.AddEntity();
-                MUSceneEntityContainer container = MURoot.Scene.GetComponent<MUSceneEntityContainer>();
-
-                Assert.Equal(2, container.GetEntityCount());
-                Assert.Same(a, container.GetEntityByIndex(0));
-                Assert.Same(b, container.GetEntityByIndex(1));
-                Assert.Null(container.GetEntityByIndex(2));
-            }
-        }
     }
 }

@@ -48,31 +48,15 @@ namespace Tests.Game
                 NextFrame();
                 Assert.True(module.Enable);
 
+                // the same state again notifies no one
+                GameState.EnterState(States.PRELOAD);
+                Assert.Null(MUGame.Events.Common.NextFrameExecute);
+                Assert.Single(module.Heard);
+
                 GameState.EnterState(States.NORMAL);
                 NextFrame();
                 Assert.False(module.Enable);
                 Assert.Equal(new[] { States.PRELOAD, States.NORMAL }, module.Heard);
-            }
-            finally
-            {
-                GameState.EnterState(States.NONE);
-                NextFrame();
-                ModuleMgr.Instance.Dispose();
-            }
-        }
-
-        [Fact]
-        public void EnterState_SameStateAgain_NotifiesNoOne()
-        {
-            PreloadOnly module = new PreloadOnly();
-            ModuleMgr.Instance.AddModule(module);
-            try
-            {
-                GameState.EnterState(States.PRELOAD);
-                NextFrame();
-                GameState.EnterState(States.PRELOAD);
-                Assert.Null(MUGame.Events.Common.NextFrameExecute);
-                Assert.Single(module.Heard);
             }
             finally
             {

@@ -28,7 +28,7 @@ namespace Tests.Game
                 RuntimeAnimatorController controller = new RuntimeAnimatorController();
                 controller.AddState("gate_open", null);
                 controller.AddState("gate_close", null);
-                BundleAsset("gate.bundle", "gate.prefab").AddComponent<Animator>().runtimeAnimatorController = controller;
+                EngineTestHost.BundleAsset("gate.bundle", "gate.prefab").AddComponent<Animator>().runtimeAnimatorController = controller;
                 MUActorEntity hero = MURoot.Scene.AddActor("hero.prefab");
                 EngineLoop.RunFrames(3);
                 try
@@ -65,15 +65,6 @@ namespace Tests.Game
                 EngineLoop.RunFrame();
                 Assert.Null(Added(hero, 0));
             }
-        }
-
-        // The bundle's own asset, which each loaded gate is an instance of.
-        private static GameObject BundleAsset(string bundle, string asset)
-        {
-            AssetBundle opened = null;
-            MURoot.ResMgr.PreloadBundle(bundle, (name, b) => opened = b, LoadPriority.URGENT, false);
-            EngineLoop.RunFrame();
-            return opened.LoadAsset<GameObject>(asset);
         }
 
         // Gates are the actors added after the hero, in order.

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using LuaInterface;
 using MUGame;
+using Tests.Engine;
+using Tests.UI;
 using UnityEngine;
 using Xunit;
 
@@ -42,19 +44,8 @@ namespace Tests.Game
         public void Dispose()
         {
             Application.logMessageReceived -= OnLog;
-            UnityEngine.Object.DestroyImmediate(Main.Instance.gameObject);
             UnityEngine.Object.DestroyImmediate(LuaClient.Instance.gameObject);
-            foreach (string name in new[] { "MainCamera", "AudioListenerObj3d" })
-            {
-                for (GameObject go = GameObject.Find(name); go != null; go = GameObject.Find(name))
-                {
-                    UnityEngine.Object.DestroyImmediate(go);
-                }
-            }
-            foreach (AssetBundle b in AssetBundle.GetAllLoadedAssetBundles())
-            {
-                b.Unload(true);
-            }
+            EngineTestHost.StopEngine(Main.Instance.gameObject);
             LuaFileUtils.Instance = null;
             GameConfig.TestDeviceInfo = QualityType.High;
             GameState.EnterState(States.NONE);
@@ -69,33 +60,10 @@ namespace Tests.Game
             return mLog.FindIndex(line => line.Contains(text));
         }
 
-        private static GameObject Node(string path, GameObject root)
-        {
-            Transform parent = root.transform;
-            GameObject go = null;
-            foreach (string name in path.Split('/'))
-            {
-                Transform t = parent.Find(name);
-                go = t != null ? t.gameObject : new GameObject(name, typeof(RectTransform));
-                go.transform.SetParent(parent, false);
-                parent = go.transform;
-            }
-            if (path.Contains("Text"))
-            {
-                go.AddComponent<UnityEngine.UI.Text>();
-            }
-            return go;
-        }
-
         [Fact]
         public void Main_StartsTheEnginePreloadsInOrderAndRunsLuasMain()
         {
-            GameObject ui = new GameObject("UI-Loading(Clone)", typeof(RectTransform));
-            foreach (string path in new[] { "Image-JinduBack/Text-Loading", "Text-Tips1", "Text-Tips2", "UIEffectHua", "Image-TiShi/Text-MS", "Image-TiShi/Button-Que/Text" })
-            {
-                Node(path, ui);
-            }
-            Node("Image-Backimage", ui).AddComponent<LoadingImages>();
+            GameObject ui = UINodes.LoadingPrefab();
             new GameObject("Main").AddComponent<Main>();
             Assert.True(At("Main: engine started") >= 0);
             Assert.Equal(-1, At("Start Preload"));

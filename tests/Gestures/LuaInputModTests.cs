@@ -41,6 +41,8 @@ namespace Tests.Gestures
                 // Dispose leaves these two subscribed
                 MURoot.MUCamera.OnMainCameraReseted = null;
                 Common.GetStickDirection = null;
+                // a tap asks ARKitMgr for its camera, which makes the manager
+                UnityEngine.Object.DestroyImmediate(GameObject.Find("ARKitMgr"));
                 L.Dispose();
                 Engine.Dispose();
             }

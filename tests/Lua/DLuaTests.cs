@@ -15,9 +15,7 @@ namespace Tests.Lua
             string dir = Path.Combine(Path.GetTempPath(), "h8_dlog_" + Guid.NewGuid().ToString("N"));
             Application.persistentDataPath = dir;
             LuaState L = new LuaState();
-            L.BeginModule(null);
-            DWrap.Register(L);
-            L.EndModule();
+            LuaBinder.Bind(L);
             try
             {
                 L.DoString(@"

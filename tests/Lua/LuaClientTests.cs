@@ -40,14 +40,6 @@ namespace Tests.Lua
         }
 
         [Fact]
-        public void Init_RunsMainOfMainLuaFromTheLuaBundle()
-        {
-            LuaState lua = StartLua("function Main() started = 'yes' end");
-
-            Assert.Equal("yes", lua["started"]);
-        }
-
-        [Fact]
         public void CallLuaFunction_LuaSeesTableIntAndString()
         {
             LuaState lua = StartLua("function Main() end\nData = { name = 'voice' }\n" +

@@ -8,22 +8,11 @@ namespace Tests.Lua
 {
     public class SysUtilLuaTests
     {
-        private static LuaState NewState()
-        {
-            LuaState L = new LuaState();
-            L.BeginModule(null);
-            L.BeginModule("Utils");
-            Utils_SysUtilWrap.Register(L);
-            L.EndModule();
-            DWrap.Register(L);
-            L.EndModule();
-            return L;
-        }
-
         [Fact]
         public void SysUtil_from_Lua_splits_hashes_encrypts_and_compares()
         {
-            LuaState L = NewState();
+            LuaState L = new LuaState();
+            LuaBinder.Bind(L);
             try
             {
                 L.DoString(@"
@@ -62,7 +51,8 @@ namespace Tests.Lua
         [Fact]
         public void Decrypt_with_the_wrong_key_raises_a_Lua_error()
         {
-            LuaState L = NewState();
+            LuaState L = new LuaState();
+            LuaBinder.Bind(L);
             try
             {
                 L.DoString(@"

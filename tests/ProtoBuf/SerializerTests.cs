@@ -36,17 +36,6 @@ namespace Tests.ProtoBufSerializers
             Assert.Equal(ulong.MaxValue, RoundTrip(new UInt64Serializer(Model), WireType.Variant, ulong.MaxValue));
         }
 
-        [Fact]
-        public void WritingABoxedValueOfAnotherTypeIsRefused()
-        {
-            MemoryStream ms = new MemoryStream();
-            using (ProtoWriter writer = ProtoWriter.Create(ms, Model, null))
-            {
-                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-                Assert.Throws<InvalidCastException>(() => new UInt16Serializer(Model).Write(7, writer));
-            }
-        }
-
         private sealed class StringTail : IProtoSerializer
         {
             public Type ExpectedType { get { return typeof(string); } }

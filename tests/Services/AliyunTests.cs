@@ -34,11 +34,7 @@ namespace Tests.Services
             File.WriteAllText(local, "picture bytes");
             using (LuaState lua = new LuaState())
             {
-                lua.BeginModule(null);
-                lua.BeginModule("MUGame");
-                MUGame_LuaAliyunWrap.Register(lua);
-                lua.EndModule();
-                lua.EndModule();
+                LuaBinder.Bind(lua);
                 lua.DoString(@"
                     local oss = MUGame.LuaAliyun.GetInstance()
                     oss:SetBucket('mu-share', 'https://mu-share.oss.example')

@@ -15,11 +15,7 @@ namespace Tests.Services
 
         public MsgHandlerTests()
         {
-            m_Lua.BeginModule(null);
-            m_Lua.BeginModule("MUGame");
-            MUGame_LuaMsgHandlerWrap.Register(m_Lua);
-            m_Lua.EndModule();
-            m_Lua.EndModule();
+            LuaBinder.Bind(m_Lua);
             m_Lua.DoString(@"
                 net = { log = '' }
                 function net:OnConnect() self.log = self.log .. 'connect;' end

@@ -40,6 +40,7 @@ namespace Tests.Services
                 {
                     ym.UnInit();
                     Object.DestroyImmediate(GameObject.Find("YMVoiceListener"));
+                    Object.DestroyImmediate(LuaClient.Instance.gameObject);
                     typeof(LuaYMVoice).GetField("luaYMVoice", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
                 }
             }

@@ -4,6 +4,7 @@ using LuaInterface;
 using MUEngine;
 using MUGame.Story;
 using MUModule.Story;
+using Tests.Actor;
 using Tests.Engine;
 using UnityEngine;
 using UnityEngine.UI;
@@ -62,9 +63,7 @@ namespace Tests.Story
         {
             _uiCamera.AddComponent<Camera>();
             UnityEngine.Object.DontDestroyOnLoad(_uiCamera);
-            _host.AddFile("nav_flat.bundle", "flat_nav.bytes", "-50 -50 50 50 1 1");
-            _host.AddFile("hero.bundle", "hero.prefab", "");
-            _host.AddFile("ui.bundle", "scene_name.png", "");
+            ActorTests.AddFiles(_host, "ui.bundle", "scene_name.png");
             WriteStory("full", 60,
                 new[]
                 {
@@ -73,7 +72,7 @@ namespace Tests.Story
                 },
                 Item("JsonAdvancedSubtitleEvent", "{\"StartFrame\":3,\"Length\":9,\"Text\":\"hi [HERO]\"}"),
                 Item("JsonSubtitleEvent", "{\"StartFrame\":3,\"Length\":9,\"SubtitleText\":\"from lua\"}"),
-                Item("JsonCenterTextEvent", "{\"StartFrame\":15,\"Length\":9,\"Text\":\"centre\"}"),
+                Item("JsonCenterTextEvent", "{\"StartFrame\":15,\"Length\":9,\"Text\":\"centre\",\"Width\":500,\"FadeInTime\":1}"),
                 Item("JsonShowSceneNameEvent", "{\"StartFrame\":27,\"Length\":9,\"SpriteAssetName\":\"scene_name.png\"}"),
                 Item("JsonFogEvent", "{\"StartFrame\":0,\"Length\":60,\"KeyFrames\":[" +
                     "{\"Frame\":0,\"FogStart\":10,\"FogEnd\":100,\"FogColor\":\"1,0,0,1\"}," +
@@ -90,10 +89,7 @@ namespace Tests.Story
                     Item("JsonHero", "{\"ID\":1,\"OnlyUsedInHighQuality\":true}"),
                     Item("JsonNPC", "{\"ID\":2,\"NpcID\":6}"),
                 });
-            GameObject terrain = new GameObject("terrain");
-            UnityEngine.Object.DontDestroyOnLoad(terrain);
-            MURoot.Scene.LoadScene("flat", "flat_nav");
-            EngineLoop.RunFrames(3);
+            EngineTestHost.LoadFlatScene();
             _hero = MURoot.Scene.AddActor("hero.prefab");
             _npc = MURoot.Scene.AddActor("hero.prefab");
             EngineLoop.RunFrames(3);
@@ -182,10 +178,16 @@ namespace Tests.Story
             Assert.False(Shown("Subtitle"));
             Assert.Null(_lua["subtitle"]);
             Assert.True(Shown("CenterText"));
+            Text centre = TextOn("CenterText");
+            Assert.Equal("centre", centre.text);
+            Assert.Equal(500f, centre.rectTransform.sizeDelta.x);
             Assert.InRange(_light.FogStart, 14f, 18f);
             Assert.InRange(_light.DifuseEnd.r, 0.4f, 0.8f);
+            // it fades in over its FadeInTime
+            Frames(3);
+            Assert.InRange(centre.color.a, 0.01f, 0.99f);
 
-            Frames(15);
+            Frames(12);
             Assert.False(Shown("CenterText"));
             Assert.True(Shown("SceneName"));
             Assert.Equal(20f, _light.FogStart);

@@ -6,51 +6,12 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static Tests.UI.UINodes;
 
 namespace Tests.UI
 {
     public class LoadingScreenTests
     {
-        private static GameObject Node(string path, GameObject root, bool text)
-        {
-            Transform parent = root.transform;
-            GameObject go = null;
-            foreach (string name in path.Split('/'))
-            {
-                Transform t = parent.Find(name);
-                go = t != null ? t.gameObject : new GameObject(name, typeof(RectTransform));
-                go.transform.SetParent(parent, false);
-                parent = go.transform;
-            }
-            if (text)
-            {
-                go.AddComponent<Text>();
-            }
-            return go;
-        }
-
-        private static GameObject LoadingPrefab(params string[] images)
-        {
-            GameObject ui = new GameObject("UI-Loading(Clone)", typeof(RectTransform));
-            Node("Image-JinduBack/Text-Loading", ui, true);
-            Node("Text-Tips1", ui, true);
-            Node("Text-Tips2", ui, true);
-            Node("UIEffectHua", ui, false);
-            Node("Image-TiShi/Text-MS", ui, true);
-            Node("Image-TiShi/Button-Que/Text", ui, true);
-            LoadingImages setting = Node("Image-Backimage", ui, false).AddComponent<LoadingImages>();
-            setting.ImagesPath.AddRange(images);
-            setting.showMinInterval = setting.showMaxInterval = 0.5f;
-            setting.alphaInterval = 0.1f;
-            for (int i = 1; i <= images.Length; i++)
-            {
-                GameObject back = Node("Image-Back" + i, ui, false);
-                back.AddComponent<Image>();
-                back.AddComponent<TweenAlpha>();
-            }
-            return ui;
-        }
-
         private static string Text(GameObject ui, string path)
         {
             return ui.transform.Find(path).GetComponent<Text>().text;

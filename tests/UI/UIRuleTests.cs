@@ -4,21 +4,12 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static Tests.UI.UINodes;
 
 namespace Tests.UI
 {
     public class UIRuleTests
     {
-        private static GameObject Node(string name, Transform parent)
-        {
-            GameObject go = new GameObject(name, typeof(RectTransform));
-            if (parent != null)
-            {
-                go.transform.SetParent(parent, false);
-            }
-            return go;
-        }
-
         [Fact]
         public void DragClickFiresForASmallMoveButNotForARealDrag()
         {

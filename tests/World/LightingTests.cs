@@ -132,6 +132,8 @@ namespace Tests.World
             Assert.NotNull(tex);
             Assert.Same(tex, farMat.GetTexture("_ReflectionTex"));
             Reset(near, far, cam);
+            // a destroyed mirror takes its reflection camera away at the end of the frame
+            EngineLoop.RunFrame();
         }
 
         [Fact]

@@ -23,18 +23,19 @@ namespace Tests.World
             cam.tag = "MainCamera";
             Camera c = cam.AddComponent<Camera>();
             EngineFeatureMgr.quality = TerrainXQualityLevel.High;
+            // Made inactive so that each asks under its own key only (an enable asks at once).
             GameObject a = new GameObject("water");
+            a.SetActive(false);
             OpenDepthTexture da = a.AddComponent<OpenDepthTexture>();
             da.key = "water";
             da.type = DepthTextureMode.Depth;
-            da.enabled = false;
-            da.enabled = true;
+            a.SetActive(true);
             GameObject b = new GameObject("soft");
+            b.SetActive(false);
             OpenDepthTexture db = b.AddComponent<OpenDepthTexture>();
             db.key = "soft";
             db.type = DepthTextureMode.DepthNormals;
-            db.enabled = false;
-            db.enabled = true;
+            b.SetActive(true);
             Assert.Equal(DepthTextureMode.Depth | DepthTextureMode.DepthNormals, c.depthTextureMode);
 
             da.enabled = false;

@@ -28,15 +28,6 @@ namespace Tests.World
             return m;
         }
 
-        // Puts components on a bundle's prefab as the art would have them: ResMgr hands out clones.
-        private static GameObject Prefab(string bundle, string asset)
-        {
-            GameObject prefab = null;
-            MURoot.ResMgr.PreloadBundle(bundle, (n, ab) => prefab = ab.LoadAsset<GameObject>(asset), LoadPriority.MAX, false);
-            EngineLoop.RunFrame();
-            return prefab;
-        }
-
         // The player loop with the module that drives the weather.
         private static void Frames(int n)
         {
@@ -54,7 +45,7 @@ namespace Tests.World
             {
                 host.AddFile("rain.bundle", "PPRain.prefab", "");
                 Material rainMat = new Material(Shader.Find("PPRain"));
-                Prefab("rain.bundle", "PPRain.prefab").AddComponent<MeshRenderer>().sharedMaterial = rainMat;
+                EngineTestHost.BundleAsset("rain.bundle", "PPRain.prefab").AddComponent<MeshRenderer>().sharedMaterial = rainMat;
                 GameObject sun = new GameObject("sun");
                 Machine m = MakeMachine();
                 GameObject go = new GameObject("weather");
@@ -102,7 +93,7 @@ namespace Tests.World
                 host.AddFile("rain.bundle", "PPRain.prefab", "");
                 GameObject sun = new GameObject("sun");
                 Machine m = MakeMachine();
-                GameObject prefab = Prefab("weather.bundle", "LYC_WeatherObj.prefab");
+                GameObject prefab = EngineTestHost.BundleAsset("weather.bundle", "LYC_WeatherObj.prefab");
                 prefab.AddComponent<WeatherDynamic>().weatherMachine = m;
                 prefab.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Skybox/Weather"));
                 try

@@ -19,11 +19,6 @@ namespace GOGUI
         private float mStartTime;
         private float mFactor;
 
-        public float tweenFactor
-        {
-            get { return mFactor; }
-        }
-
         void Update()
         {
             float time = Time.time;

@@ -6,7 +6,5 @@ namespace MUGame
     /// </summary>
     public interface IComponentMaker
     {
-        T Make<T>(string id) where T : GameUIComponent, new();
-        GameUIComponent LMake(string type, string path);
     }
 }

@@ -6,8 +6,7 @@ namespace MUGame
     /// <summary>
     /// Base of LayoutX and LayoutY: places the ItemData of a virtualised list inside the content
     /// RectTransform mCurtrans that scrolls in mViewport. mAnchoredPosition is the content
-    /// position as last read by UpdatePosition; mLast is the position CheckDeltaChange compares
-    /// with.
+    /// position; mLast is the position CheckDeltaChange compares with.
     /// </summary>
     public abstract class Layout
     {
@@ -15,22 +14,6 @@ namespace MUGame
         protected RectTransform mViewport;
         protected Vector2 mAnchoredPosition;
         protected float mLast;
-
-        public Layout()
-        {
-        }
-
-        public void Init(RectTransform content, RectTransform viewport)
-        {
-            mCurtrans = content;
-            mViewport = viewport;
-            UpdatePosition();
-        }
-
-        public void UpdatePosition()
-        {
-            mAnchoredPosition = mCurtrans.anchoredPosition;
-        }
 
         /// <summary>
         /// Lays the items out forward or, with isReverse, from the far end; totalsize is the

@@ -21,12 +21,6 @@ namespace MUEngine.Implement
             set { mMaxTime = value; }
         }
 
-        public Vector3 TargetPos
-        {
-            get { return mTargetPos; }
-            set { mTargetPos = value; }
-        }
-
         public void Pause()
         {
             mPause = true;

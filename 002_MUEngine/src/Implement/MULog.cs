@@ -14,11 +14,6 @@ namespace MUEngine.Implement
             mName = name;
         }
 
-        public void Log(string msg)
-        {
-            Debug.Log("[" + mName + "] " + msg);
-        }
-
         public void LogWarning(string msg)
         {
             Debug.LogWarning("[" + mName + "] " + msg);

@@ -21,11 +21,6 @@ namespace MUEngine.Implement
             }
         }
 
-        internal int Count
-        {
-            get { return mTasks.Count; }
-        }
-
         internal void Update()
         {
             System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();

@@ -132,13 +132,6 @@ namespace MUModule.Story
             }
         }
 
-        internal JsonEvent ToJsonEvent()
-        {
-            var target = (JsonEvent)Activator.CreateInstance(OnGetJsonEventType());
-            OnSetValueToJsonEvnet(target);
-            return target;
-        }
-
         protected virtual void SetDefaultValues()
         {
         }

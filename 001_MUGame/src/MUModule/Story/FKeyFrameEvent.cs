@@ -11,11 +11,6 @@ namespace MUModule.Story
     {
         private List<FKeyFrame<T>> _keyFrames = new List<FKeyFrame<T>>();
 
-        public List<FKeyFrame<T>> KeyFrames
-        {
-            get { return _keyFrames; }
-        }
-
         /// <summary>
         /// The value between two keyframes, t from 0 to 1.
         /// </summary>

@@ -5,8 +5,6 @@ namespace MUModule.Story
     /// </summary>
     public interface IStoryUIWidget
     {
-        bool Enable { get; set; }
-
         /// <summary>
         /// False once the widget's objects are gone, e.g. destroyed with a scene.
         /// </summary>

@@ -28,7 +28,6 @@ namespace MUModule.Story
         private List<StoryActor> _actors = new List<StoryActor>();
         private int _waitingPreloads;
         private float _time;
-        private bool _stopped;
 
         public MUStory(StoryConfig config, EStoryMode mode, IStoryClientProxy proxy, List<IStorySubManager> subManagers)
         {
@@ -49,13 +48,9 @@ namespace MUModule.Story
 
         public float FrameRate { get; private set; }
 
-        public float Time { get { return _time; } }
-
         public float LengthTime { get { return Length / FrameRate; } }
 
         public List<FEvent> Events { get { return _events; } }
-
-        public List<StoryActor> Actors { get { return _actors; } }
 
         /// <summary>
         /// The story's hero; null when it has none.

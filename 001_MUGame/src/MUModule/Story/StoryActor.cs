@@ -138,13 +138,6 @@ namespace MUModule.Story
             OnDestroyStoryComponent();
         }
 
-        internal JsonStoryComponent ToJsonComponent()
-        {
-            var target = (JsonStoryComponent)Activator.CreateInstance(JsonType);
-            OnSetValueToJsonComponent(target);
-            return target;
-        }
-
         protected virtual void OnInitialize()
         {
         }
