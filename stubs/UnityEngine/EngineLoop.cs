@@ -1,5 +1,6 @@
 // Stand-in for Unity's player loop (host engine): calls Awake/OnEnable/Start/Update/LateUpdate/OnDisable/OnDestroy,
-// coroutines, Invoke/InvokeRepeating and delayed Destroy on live MonoBehaviours, and advances Time. Own code.
+// OnBecameVisible/OnBecameInvisible as renderers show and hide, coroutines, Invoke/InvokeRepeating and delayed Destroy on
+// live MonoBehaviours, and advances Time. Own code.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -60,6 +61,14 @@ namespace UnityEngine
                 }
             }
             Phase(all, "LateUpdate");
+            foreach (Renderer r in Object.FindObjectsOfType<Renderer>())
+            {
+                if (r.isVisible != r.m_ReportedVisible)
+                {
+                    r.m_ReportedVisible = r.isVisible;
+                    r.gameObject.SendMessage(r.m_ReportedVisible ? "OnBecameVisible" : "OnBecameInvisible", SendMessageOptions.DontRequireReceiver);
+                }
+            }
             foreach (MonoBehaviour mb in all)
             {
                 if (Alive(mb) && mb.gameObject.activeInHierarchy)

@@ -6,6 +6,28 @@ namespace Tests.World
     public class SceneBehaviourTests
     {
         [Fact]
+        public void BillBoardTurnsToTheCameraWhileItsRendererIsShown()
+        {
+            GameObject cam = new GameObject("Main Camera");
+            cam.tag = "MainCamera";
+            cam.AddComponent<Camera>();
+            cam.transform.position = new Vector3(10f, 0f, 0f);
+            GameObject board = new GameObject("board");
+            MeshRenderer r = board.AddComponent<MeshRenderer>();
+            r.enabled = false;
+            board.AddComponent<BillBoardOnlyY>();
+
+            EngineLoop.RunFrames(2);
+            Assert.Equal(Quaternion.identity, board.transform.rotation);
+
+            r.enabled = true;
+            EngineLoop.RunFrames(2);
+            Assert.Equal(1f, Vector3.Dot(board.transform.forward, Vector3.right), 3);
+            Object.DestroyImmediate(board);
+            Object.DestroyImmediate(cam);
+        }
+
+        [Fact]
         public void UVAnimationScrollsTheSharedMaterialAndRestoresItWhenDisabled()
         {
             GameObject go = new GameObject("water");

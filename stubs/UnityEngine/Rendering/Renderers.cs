@@ -23,6 +23,9 @@ namespace UnityEngine
             get { return enabled && gameObject != null && gameObject.activeInHierarchy; }
         }
 
+        /// <summary>What the player loop last told this renderer's scripts (OnBecameVisible/OnBecameInvisible).</summary>
+        internal bool m_ReportedVisible;
+
         public ShadowCastingMode shadowCastingMode { get; set; } = ShadowCastingMode.On;
 
         public bool receiveShadows { get; set; } = true;
@@ -210,6 +213,7 @@ namespace UnityEngine
         {
             m_Materials = (Material[])m_Materials.Clone();
             m_Instances = new List<Material>();
+            m_ReportedVisible = false;
         }
     }
 
