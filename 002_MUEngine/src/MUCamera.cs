@@ -233,6 +233,11 @@ namespace MUEngine
             {
                 mController.LookAt(target.GameObject.transform);
             }
+            // the game refocuses its depth of field on the new target
+            if (target != null && MURoot.GameMod != null)
+            {
+                MURoot.GameMod.LookAt(target);
+            }
         }
 
         public void LookAt(Vector3 target, Vector3 lookoffset)

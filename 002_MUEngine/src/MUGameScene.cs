@@ -477,10 +477,11 @@ namespace MUEngine
             return GetFlagPath(start, end, out path, AllFlags);
         }
 
+        /// <summary>A status, as AnimalBehaviour reads it: 0 when a path was found, -1 when none.</summary>
         public int GetFlagPath(Vector3 start, Vector3 end, out List<Vector3> path, int flags)
         {
             path = new List<Vector3>();
-            return cn.GetPath(start, end, flags, path);
+            return cn.GetPath(start, end, flags, path) > 0 ? 0 : -1;
         }
 
         public Vector3[] GetFlagPath(float sx, float sz, float ex, float ez, int flags)
