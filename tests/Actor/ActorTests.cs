@@ -87,11 +87,20 @@ namespace Tests.Actor
                 Assert.Equal(3f, actor.Position.x, 1);
                 Assert.Equal(1f, actor.Position.y, 1);
 
+                // An actor standing in the way is reported once as the jump passes it.
+                MUActorEntity other = MURoot.Scene.AddActor("hero.prefab");
+                EngineLoop.RunFrames(3);
+                other.Position = actor.Position + new Vector3(0f, 0f, 0.5f);
+                other.CollisionRadius = actor.CollisionRadius = 0.5f;
+                other.SetBound(1f, 2f, 1f, -1);
+                actor.SetBound(1f, 2f, 1f, -1);
+                List<Entity> hits = new List<Entity>();
                 Vector3 landed = Vector3.zero;
-                actor.StartJump(5f, -10f, 1f, Vector3.forward, null, pos => landed = pos, null);
+                actor.StartJump(5f, -10f, 1f, Vector3.forward, null, pos => landed = pos, (e, state) => hits.Add(e));
                 EngineLoop.RunFrames(200);
                 Assert.Equal(1f, landed.y, 1);
                 Assert.InRange(landed.z, 0.8f, 1.1f);
+                Assert.Equal(new List<Entity> { other }, hits);
             }
         }
     }
