@@ -11,7 +11,6 @@ namespace RenderHeads.Media.AVProVideo
     {
         None = 0,
         LoadFailed = 100,
-        DecodeFailed = 200,
     }
 
     public class MediaPlayerEvent : UnityEvent<MediaPlayer, MediaPlayerEvent.EventType, ErrorCode>

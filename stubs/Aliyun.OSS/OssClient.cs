@@ -49,11 +49,6 @@ namespace Aliyun.OSS
             return new OssObject(key, File.OpenRead(path));
         }
 
-        public bool DoesObjectExist(string bucketName, string key)
-        {
-            return File.Exists(ObjectPath(bucketName, key));
-        }
-
         /// <summary>Removes the object; removing one that is not there is not an error.</summary>
         public void DeleteObject(string bucketName, string key)
         {

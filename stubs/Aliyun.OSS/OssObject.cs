@@ -16,11 +16,6 @@ namespace Aliyun.OSS
 
         public Stream Content { get; private set; }
 
-        public long ContentLength
-        {
-            get { return Content.Length; }
-        }
-
         public void Dispose()
         {
             Content.Dispose();

@@ -9,7 +9,6 @@ namespace UnityStandardAssets.ImageEffects
         public enum BlurSampleCount
         {
             Low = 0,
-            Medium = 1,
             High = 2
         }
 

@@ -42,14 +42,6 @@ namespace LuaInterface
             m_ZipMap[name] = bundle;
         }
 
-        public void AddSearchPath(string path)
-        {
-            if (!m_SearchPaths.Contains(path))
-            {
-                m_SearchPaths.Add(path);
-            }
-        }
-
         /// <summary>The bytes of a Lua file ("Main", "Main.lua" or "a/b/c"), or null when it is not found.</summary>
         public byte[] ReadFile(string fileName)
         {

@@ -99,22 +99,12 @@ namespace LuaInterface
             m_State.Lua.PushInteger(n);
         }
 
-        public void Push(double n)
-        {
-            ToLua.PushNumber(m_State.Lua, n);
-        }
-
         public void Push(string str)
         {
             ToLua.Push(m_State.Lua.Handle, (object)str);
         }
 
         public void Push(Vector2 v)
-        {
-            ToLua.Push(m_State.Lua.Handle, v);
-        }
-
-        public void Push(Vector3 v)
         {
             ToLua.Push(m_State.Lua.Handle, v);
         }

@@ -7,15 +7,11 @@ namespace UnityEngine
 {
     public enum RuntimePlatform
     {
-        OSXEditor = 0,
-        OSXPlayer = 1,
         WindowsPlayer = 2,
         WindowsEditor = 7,
         IPhonePlayer = 8,
         Android = 11,
-        LinuxPlayer = 13,
-        LinuxEditor = 16,
-        WebGLPlayer = 17
+        LinuxPlayer = 13
     }
 
     public enum LogType
@@ -29,7 +25,6 @@ namespace UnityEngine
 
     public enum NetworkReachability
     {
-        NotReachable = 0,
         ReachableViaCarrierDataNetwork = 1,
         ReachableViaLocalAreaNetwork = 2
     }
@@ -37,8 +32,7 @@ namespace UnityEngine
     [Flags]
     public enum UserAuthorization
     {
-        WebCam = 1,
-        Microphone = 2
+        WebCam = 1
     }
 
     public static class Application
@@ -51,15 +45,11 @@ namespace UnityEngine
 
         public static event LogCallback logMessageReceived;
 
-        public static event LowMemoryCallback lowMemory;
-
         public static string streamingAssetsPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
 
         public static string dataPath { get; set; } = AppContext.BaseDirectory;
 
         public static string persistentDataPath { get; set; } = Path.Combine(Path.GetTempPath(), "MUPersistent");
-
-        public static string temporaryCachePath { get; set; } = Path.GetTempPath();
 
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
 
@@ -73,11 +63,6 @@ namespace UnityEngine
             get { return false; }
         }
 
-        public static bool isMobilePlatform
-        {
-            get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; }
-        }
-
         public static string version { get; set; } = "1.0";
 
         public static string identifier { get; set; } = "com.example.mu";
@@ -85,8 +70,6 @@ namespace UnityEngine
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
         public static int targetFrameRate { get; set; } = -1;
-
-        public static bool runInBackground { get; set; }
 
         private static UserAuthorization s_Granted;
 
@@ -105,10 +88,6 @@ namespace UnityEngine
             Debug.Log("OpenURL " + url);
         }
 
-        public static void Quit()
-        {
-        }
-
         internal static void RaiseLog(string condition, string stackTrace, LogType type)
         {
             LogCallback handler = logMessageReceived;
@@ -117,24 +96,10 @@ namespace UnityEngine
                 handler(condition, stackTrace, type);
             }
         }
-
-        internal static void RaiseLowMemory()
-        {
-            LowMemoryCallback handler = lowMemory;
-            if (handler != null)
-            {
-                handler();
-            }
-        }
     }
 
     public static class Debug
     {
-        public static bool isDebugBuild
-        {
-            get { return true; }
-        }
-
         private static void Write(LogType type, object message)
         {
             string text = message == null ? "Null" : message.ToString();
@@ -154,29 +119,9 @@ namespace UnityEngine
             Write(LogType.Log, message);
         }
 
-        public static void Log(object message, Object context)
-        {
-            Write(LogType.Log, message);
-        }
-
-        public static void LogFormat(string format, params object[] args)
-        {
-            Write(LogType.Log, string.Format(format, args));
-        }
-
         public static void LogWarning(object message)
         {
             Write(LogType.Warning, message);
-        }
-
-        public static void LogWarning(object message, Object context)
-        {
-            Write(LogType.Warning, message);
-        }
-
-        public static void LogWarningFormat(string format, params object[] args)
-        {
-            Write(LogType.Warning, string.Format(format, args));
         }
 
         public static void LogError(object message)
@@ -184,27 +129,9 @@ namespace UnityEngine
             Write(LogType.Error, message);
         }
 
-        public static void LogError(object message, Object context)
-        {
-            Write(LogType.Error, message);
-        }
-
-        public static void LogErrorFormat(string format, params object[] args)
-        {
-            Write(LogType.Error, string.Format(format, args));
-        }
-
         public static void LogException(Exception exception)
         {
             Write(LogType.Exception, exception);
-        }
-
-        public static void Assert(bool condition)
-        {
-            if (!condition)
-            {
-                Write(LogType.Assert, "Assertion failed");
-            }
         }
 
         public static void Assert(bool condition, object message)
@@ -215,19 +142,7 @@ namespace UnityEngine
             }
         }
 
-        public static void DrawLine(Vector3 start, Vector3 end)
-        {
-        }
-
         public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0f, bool depthTest = true)
-        {
-        }
-
-        public static void DrawRay(Vector3 start, Vector3 dir)
-        {
-        }
-
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0f, bool depthTest = true)
         {
         }
 

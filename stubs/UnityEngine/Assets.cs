@@ -19,56 +19,6 @@ namespace UnityEngine
         }
 
         public bool isDone { get; internal set; } = true;
-
-        public float progress
-        {
-            get { return isDone ? 1f : 0f; }
-        }
-
-        public int priority { get; set; }
-
-        public bool allowSceneActivation { get; set; } = true;
-
-        public event Action<AsyncOperation> completed
-        {
-            add { value(this); }
-            remove { }
-        }
-    }
-
-    public class ResourceRequest : AsyncOperation
-    {
-        internal Object m_Asset;
-
-        public Object asset
-        {
-            get { return m_Asset; }
-        }
-    }
-
-    public class AssetBundleRequest : AsyncOperation
-    {
-        internal Object[] m_Assets = new Object[0];
-
-        public Object asset
-        {
-            get { return m_Assets.Length > 0 ? m_Assets[0] : null; }
-        }
-
-        public Object[] allAssets
-        {
-            get { return m_Assets; }
-        }
-    }
-
-    public class AssetBundleCreateRequest : AsyncOperation
-    {
-        internal AssetBundle m_Bundle;
-
-        public AssetBundle assetBundle
-        {
-            get { return m_Bundle; }
-        }
     }
 
     public class TextAsset : Object
@@ -201,23 +151,8 @@ namespace UnityEngine
             return Placeholder.Make(Path.GetFileName(path), systemTypeInstance);
         }
 
-        public static ResourceRequest LoadAsync(string path)
-        {
-            return new ResourceRequest { m_Asset = Load(path) };
-        }
-
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object
-        {
-            return new ResourceRequest { m_Asset = Load<T>(path) };
-        }
-
         public static void UnloadAsset(Object assetToUnload)
         {
-        }
-
-        public static AsyncOperation UnloadUnusedAssets()
-        {
-            return new AsyncOperation(true);
         }
     }
 
@@ -231,11 +166,6 @@ namespace UnityEngine
         {
             m_Folder = folder;
             name = Path.GetFileName(folder);
-        }
-
-        public bool isStreamedSceneAssetBundle
-        {
-            get { return false; }
         }
 
         public static AssetBundle LoadFromFile(string path)
@@ -257,21 +187,6 @@ namespace UnityEngine
             AssetBundle bundle = new AssetBundle(full);
             s_Loaded.Add(bundle);
             return bundle;
-        }
-
-        public static AssetBundle LoadFromFile(string path, uint crc)
-        {
-            return LoadFromFile(path);
-        }
-
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path)
-        {
-            return new AssetBundleCreateRequest { m_Bundle = LoadFromFile(path) };
-        }
-
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path, uint crc)
-        {
-            return LoadFromFileAsync(path);
         }
 
         public static AssetBundle[] GetAllLoadedAssetBundles()
@@ -298,11 +213,6 @@ namespace UnityEngine
             return null;
         }
 
-        public bool Contains(string assetName)
-        {
-            return FindFile(assetName) != null;
-        }
-
         public string[] GetAllAssetNames()
         {
             List<string> names = new List<string>();
@@ -311,16 +221,6 @@ namespace UnityEngine
                 names.Add(Path.GetRelativePath(m_Folder, file).Replace('\\', '/').ToLowerInvariant());
             }
             return names.ToArray();
-        }
-
-        public string[] GetAllScenePaths()
-        {
-            return new string[0];
-        }
-
-        public Object LoadAsset(string assetName)
-        {
-            return LoadAsset(assetName, typeof(Object));
         }
 
         public T LoadAsset<T>(string assetName) where T : Object
@@ -353,56 +253,6 @@ namespace UnityEngine
             return asset;
         }
 
-        public AssetBundleRequest LoadAssetAsync(string name)
-        {
-            return LoadAssetAsync(name, typeof(Object));
-        }
-
-        public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object
-        {
-            return LoadAssetAsync(name, typeof(T));
-        }
-
-        public AssetBundleRequest LoadAssetAsync(string name, Type type)
-        {
-            Object asset = LoadAsset(name, type);
-            return new AssetBundleRequest { m_Assets = asset == null ? new Object[0] : new[] { asset } };
-        }
-
-        public Object[] LoadAllAssets()
-        {
-            return LoadAllAssets(typeof(Object));
-        }
-
-        public T[] LoadAllAssets<T>() where T : Object
-        {
-            return Array.ConvertAll(LoadAllAssets(typeof(T)), o => (T)o);
-        }
-
-        public Object[] LoadAllAssets(Type type)
-        {
-            List<Object> result = new List<Object>();
-            foreach (string n in GetAllAssetNames())
-            {
-                Object o = LoadAsset(n, type);
-                if (o != null)
-                {
-                    result.Add(o);
-                }
-            }
-            return result.ToArray();
-        }
-
-        public AssetBundleRequest LoadAllAssetsAsync()
-        {
-            return new AssetBundleRequest { m_Assets = LoadAllAssets() };
-        }
-
-        public AssetBundleRequest LoadAllAssetsAsync<T>() where T : Object
-        {
-            return new AssetBundleRequest { m_Assets = LoadAllAssets(typeof(T)) };
-        }
-
         public void Unload(bool unloadAllLoadedObjects)
         {
             s_Loaded.Remove(this);
@@ -415,14 +265,6 @@ namespace UnityEngine
             }
             m_Cache.Clear();
             m_Destroyed = true;
-        }
-
-        public static void UnloadAllAssetBundles(bool unloadAllObjects)
-        {
-            foreach (AssetBundle b in s_Loaded.ToArray())
-            {
-                b.Unload(unloadAllObjects);
-            }
         }
     }
 }

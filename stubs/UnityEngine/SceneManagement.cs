@@ -7,8 +7,7 @@ namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode
     {
-        Single = 0,
-        Additive = 1
+        Single = 0
     }
 
     public struct Scene
@@ -19,31 +18,6 @@ namespace UnityEngine.SceneManagement
         public string name
         {
             get { return m_Name; }
-        }
-
-        public string path
-        {
-            get { return m_Name; }
-        }
-
-        public int buildIndex
-        {
-            get { return -1; }
-        }
-
-        public bool isLoaded
-        {
-            get { return m_Handle != 0; }
-        }
-
-        public int handle
-        {
-            get { return m_Handle; }
-        }
-
-        public bool IsValid()
-        {
-            return m_Handle != 0;
         }
 
         public GameObject[] GetRootGameObjects()
@@ -85,45 +59,14 @@ namespace UnityEngine.SceneManagement
 
         public static event Action<Scene, Scene> activeSceneChanged;
 
-        public static int sceneCount
-        {
-            get { return s_Scenes.Count; }
-        }
-
         public static Scene GetActiveScene()
         {
             return s_Active;
         }
 
-        public static bool SetActiveScene(Scene scene)
-        {
-            Scene old = s_Active;
-            s_Active = scene;
-            if (activeSceneChanged != null)
-            {
-                activeSceneChanged(old, scene);
-            }
-            return true;
-        }
-
-        public static Scene GetSceneByName(string name)
-        {
-            return s_Scenes.Find(s => s.m_Name == name);
-        }
-
-        public static Scene GetSceneAt(int index)
-        {
-            return s_Scenes[index];
-        }
-
         public static void LoadScene(string sceneName)
         {
             LoadScene(sceneName, LoadSceneMode.Single);
-        }
-
-        public static void LoadScene(int sceneBuildIndex)
-        {
-            LoadScene("Scene" + sceneBuildIndex, LoadSceneMode.Single);
         }
 
         public static void LoadScene(string sceneName, LoadSceneMode mode)
@@ -169,35 +112,6 @@ namespace UnityEngine.SceneManagement
             {
                 sceneLoaded(scene, mode);
             }
-        }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName)
-        {
-            return LoadSceneAsync(sceneName, LoadSceneMode.Single);
-        }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
-        {
-            LoadScene(sceneName, mode);
-            return new AsyncOperation(true);
-        }
-
-        public static AsyncOperation UnloadSceneAsync(string sceneName)
-        {
-            Scene scene = GetSceneByName(sceneName);
-            if (scene.IsValid())
-            {
-                foreach (GameObject go in scene.GetRootGameObjects())
-                {
-                    Object.DestroyImmediate(go);
-                }
-                s_Scenes.Remove(scene);
-                if (sceneUnloaded != null)
-                {
-                    sceneUnloaded(scene);
-                }
-            }
-            return new AsyncOperation(true);
         }
     }
 }

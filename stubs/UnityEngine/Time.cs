@@ -16,16 +16,9 @@ namespace UnityEngine
 
         public static float fixedDeltaTime { get; set; } = 0.02f;
 
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
-
         public static float time { get; private set; }
 
         public static float unscaledTime { get; private set; }
-
-        public static float fixedTime
-        {
-            get { return time; }
-        }
 
         public static float timeSinceLevelLoad
         {
@@ -38,8 +31,6 @@ namespace UnityEngine
         }
 
         public static int frameCount { get; private set; }
-
-        public static int captureFramerate { get; set; }
 
         public static float timeScale
         {

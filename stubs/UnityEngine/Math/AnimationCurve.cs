@@ -10,15 +10,12 @@ namespace UnityEngine
         Loop = 2,
         PingPong = 4,
         Default = 0,
-        ClampForever = 8,
-        Clamp = 1
+        ClampForever = 8
     }
 
     public enum WeightedMode
     {
         None = 0,
-        In = 1,
-        Out = 2,
         Both = 3
     }
 
@@ -73,10 +70,6 @@ namespace UnityEngine
         public float value { get { return m_Value; } set { m_Value = value; } }
         public float inTangent { get { return m_InTangent; } set { m_InTangent = value; } }
         public float outTangent { get { return m_OutTangent; } set { m_OutTangent = value; } }
-        public float inWeight { get { return m_InWeight; } set { m_InWeight = value; } }
-        public float outWeight { get { return m_OutWeight; } set { m_OutWeight = value; } }
-        public WeightedMode weightedMode { get { return m_WeightedMode; } set { m_WeightedMode = value; } }
-        public int tangentMode { get { return m_TangentMode; } set { m_TangentMode = value; } }
     }
 
     // Piecewise cubic Hermite curve through keyframes; each segment uses the out-tangent of its
@@ -94,34 +87,6 @@ namespace UnityEngine
         public AnimationCurve(params Keyframe[] keys)
         {
             SetKeys(keys);
-        }
-
-        public Keyframe[] keys
-        {
-            get { return m_Keys.ToArray(); }
-            set { SetKeys(value); }
-        }
-
-        public int length
-        {
-            get { return m_Keys.Count; }
-        }
-
-        public Keyframe this[int index]
-        {
-            get { return m_Keys[index]; }
-        }
-
-        public WrapMode preWrapMode
-        {
-            get { return m_PreWrapMode; }
-            set { m_PreWrapMode = value; }
-        }
-
-        public WrapMode postWrapMode
-        {
-            get { return m_PostWrapMode; }
-            set { m_PostWrapMode = value; }
         }
 
         private void SetKeys(Keyframe[] keys)
@@ -191,39 +156,6 @@ namespace UnityEngine
         public int AddKey(Keyframe key)
         {
             return InsertSorted(key);
-        }
-
-        // Replaces the key at index and returns its new index after re-sorting; -1 if another key has that time.
-        public int MoveKey(int index, Keyframe key)
-        {
-            for (int i = 0; i < m_Keys.Count; i++)
-            {
-                if (i != index && m_Keys[i].time == key.time)
-                {
-                    return -1;
-                }
-            }
-            m_Keys.RemoveAt(index);
-            return InsertSorted(key);
-        }
-
-        public void RemoveKey(int index)
-        {
-            m_Keys.RemoveAt(index);
-        }
-
-        // Sets both tangents of the key to the smooth slope, bent towards flat by weight (0 = smooth, 1 = flat).
-        public void SmoothTangents(int index, float weight)
-        {
-            if (index < 0 || index >= m_Keys.Count)
-            {
-                return;
-            }
-            float tangent = SmoothSlope(index) * (1f - weight);
-            Keyframe k = m_Keys[index];
-            k.inTangent = tangent;
-            k.outTangent = tangent;
-            m_Keys[index] = k;
         }
 
         // Slope between the neighbours for an inner key; flat for the first and last keys.
@@ -333,22 +265,6 @@ namespace UnityEngine
             return new AnimationCurve(
                 new Keyframe(timeStart, valueStart, 0f, tangent),
                 new Keyframe(timeEnd, valueEnd, tangent, 0f));
-        }
-
-        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            if (timeStart == timeEnd)
-            {
-                return new AnimationCurve(new Keyframe(timeStart, valueStart));
-            }
-            return new AnimationCurve(
-                new Keyframe(timeStart, valueStart, 0f, 0f),
-                new Keyframe(timeEnd, valueEnd, 0f, 0f));
-        }
-
-        public static AnimationCurve Constant(float timeStart, float timeEnd, float value)
-        {
-            return Linear(timeStart, value, timeEnd, value);
         }
 
         public override bool Equals(object o)

@@ -55,12 +55,7 @@ namespace UnityEngine
         private Vector3 m_Point;
         private Vector3 m_Normal;
         private float m_Distance;
-        private Vector2 m_UV;
-        private Vector3 m_Barycentric;
-        private int m_TriangleIndex;
         private Collider m_Collider;
-        private Transform m_Transform;
-        private Rigidbody m_Rigidbody;
 
         public Vector3 point
         {
@@ -80,52 +75,10 @@ namespace UnityEngine
             set { m_Distance = value; }
         }
 
-        public Vector2 textureCoord
-        {
-            get { return m_UV; }
-            set { m_UV = value; }
-        }
-
-        public Vector3 barycentricCoordinate
-        {
-            get { return m_Barycentric; }
-            set { m_Barycentric = value; }
-        }
-
-        public int triangleIndex
-        {
-            get { return m_TriangleIndex; }
-            set { m_TriangleIndex = value; }
-        }
-
         public Collider collider
         {
             get { return m_Collider; }
             set { m_Collider = value; }
-        }
-
-        // The hit transform: as set, else the collider's transform.
-        public Transform transform
-        {
-            get
-            {
-                if (!ReferenceEquals(m_Transform, null))
-                {
-                    return m_Transform;
-                }
-                if (m_Collider != null)
-                {
-                    return m_Collider.transform;
-                }
-                return null;
-            }
-            set { m_Transform = value; }
-        }
-
-        public Rigidbody rigidbody
-        {
-            get { return m_Rigidbody; }
-            set { m_Rigidbody = value; }
         }
     }
 }

@@ -49,27 +49,6 @@ namespace UnityEngine
             }
         }
 
-        public static Camera current
-        {
-            get { return s_Current; }
-        }
-
-        public static Camera[] allCameras
-        {
-            get
-            {
-                Object[] found = FindObjectsOfType(typeof(Camera));
-                Camera[] result = new Camera[found.Length];
-                Array.Copy(found, result, found.Length);
-                return result;
-            }
-        }
-
-        public static int allCamerasCount
-        {
-            get { return FindObjectsOfType(typeof(Camera)).Length; }
-        }
-
         public float fieldOfView
         {
             get { return m_FieldOfView; }
@@ -143,13 +122,6 @@ namespace UnityEngine
                 }
                 m_LayerCullDistances = (float[])value.Clone();
             }
-        }
-
-        // Normalized view rectangle on the target.
-        public Rect rect
-        {
-            get { return m_Rect; }
-            set { m_Rect = value; }
         }
 
         public Rect pixelRect
@@ -243,21 +215,6 @@ namespace UnityEngine
             get { return worldToCameraMatrix.inverse; }
         }
 
-        public void ResetAspect()
-        {
-            m_Aspect = -1f;
-        }
-
-        public void ResetProjectionMatrix()
-        {
-            m_CustomProjection = false;
-        }
-
-        public void ResetWorldToCameraMatrix()
-        {
-            m_CustomWorldToCamera = false;
-        }
-
         public Vector3 WorldToViewportPoint(Vector3 position)
         {
             Vector3 cam = worldToCameraMatrix.MultiplyPoint(position);
@@ -269,24 +226,6 @@ namespace UnityEngine
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
             return ViewportToScreenPoint(WorldToViewportPoint(position));
-        }
-
-        // position.z is the distance in front of the camera, in world units.
-        public Vector3 ViewportToWorldPoint(Vector3 position)
-        {
-            Vector3 near;
-            Vector3 far;
-            ViewportLine(position, out near, out far);
-            float dNear = -near.z;
-            float dFar = -far.z;
-            float t = dFar == dNear ? 0f : (position.z - dNear) / (dFar - dNear);
-            Vector3 cam = near + (far - near) * t;
-            return cameraToWorldMatrix.MultiplyPoint(cam);
-        }
-
-        public Vector3 ScreenToWorldPoint(Vector3 position)
-        {
-            return ViewportToWorldPoint(ScreenToViewportPoint(position));
         }
 
         public Vector3 ScreenToViewportPoint(Vector3 position)
@@ -330,18 +269,6 @@ namespace UnityEngine
             Vector4 f = inv * new Vector4(nx, ny, 1f, 1f);
             near = new Vector3(n.x / n.w, n.y / n.w, n.z / n.w);
             far = new Vector3(f.x / f.w, f.y / f.w, f.z / f.w);
-        }
-
-        public void SetReplacementShader(Shader shader, string replacementTag)
-        {
-            m_ReplacementShader = shader;
-            m_ReplacementTag = replacementTag;
-        }
-
-        public void ResetReplacementShader()
-        {
-            m_ReplacementShader = null;
-            m_ReplacementTag = null;
         }
 
         // Nothing is drawn: the camera's render callbacks run, and image effects pass a blank frame to the target.

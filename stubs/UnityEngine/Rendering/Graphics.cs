@@ -19,16 +19,6 @@ namespace UnityEngine
             CopyPixels(source, dest);
         }
 
-        public static void Blit(Texture source, Material mat)
-        {
-            CopyPixels(source, null);
-        }
-
-        public static void Blit(Texture source, Material mat, int pass)
-        {
-            CopyPixels(source, null);
-        }
-
         private static void CopyPixels(Texture source, RenderTexture dest)
         {
             RenderTexture.active = dest;
@@ -37,19 +27,6 @@ namespace UnityEngine
                 return;
             }
             dest.CopyFrom(source);
-        }
-
-        public static void SetRenderTarget(RenderTexture rt)
-        {
-            RenderTexture.active = rt;
-        }
-
-        public static void DrawMesh(Mesh mesh, Vector3 position, Quaternion rotation, Material material, int layer)
-        {
-        }
-
-        public static void DrawMesh(Mesh mesh, Matrix4x4 matrix, Material material, int layer)
-        {
         }
     }
 
@@ -63,19 +40,7 @@ namespace UnityEngine
         {
         }
 
-        public static void DrawRay(Vector3 from, Vector3 direction)
-        {
-        }
-
-        public static void DrawRay(Ray r)
-        {
-        }
-
         public static void DrawSphere(Vector3 center, float radius)
-        {
-        }
-
-        public static void DrawWireSphere(Vector3 center, float radius)
         {
         }
 
@@ -88,10 +53,6 @@ namespace UnityEngine
         }
 
         public static void DrawIcon(Vector3 center, string name)
-        {
-        }
-
-        public static void DrawIcon(Vector3 center, string name, bool allowScaling)
         {
         }
     }

@@ -56,11 +56,6 @@ namespace UnityEngine
             Keywords.Clear();
         }
 
-        internal bool IsEmpty
-        {
-            get { return Floats.Count == 0 && Vectors.Count == 0 && Textures.Count == 0 && Matrices.Count == 0 && TextureST.Count == 0; }
-        }
-
         internal bool Has(int id)
         {
             return Floats.ContainsKey(id) || Vectors.ContainsKey(id) || Textures.ContainsKey(id) || Matrices.ContainsKey(id) || TextureST.ContainsKey(id);
@@ -82,12 +77,6 @@ namespace UnityEngine
         {
             Texture t;
             return Textures.TryGetValue(id, out t) ? t : null;
-        }
-
-        internal Matrix4x4 GetMatrix(int id)
-        {
-            Matrix4x4 m;
-            return Matrices.TryGetValue(id, out m) ? m : Matrix4x4.identity;
         }
 
         internal Vector4 GetTextureST(int id)
@@ -112,11 +101,6 @@ namespace UnityEngine
         public static int globalMaximumLOD { get; set; } = int.MaxValue;
 
         public int maximumLOD { get; set; }
-
-        public bool isSupported
-        {
-            get { return true; }
-        }
 
         public int renderQueue
         {
@@ -161,10 +145,6 @@ namespace UnityEngine
             }
         }
 
-        public static void WarmupAllShaders()
-        {
-        }
-
         public static void EnableKeyword(string keyword)
         {
             s_Globals.Keywords.Add(keyword);
@@ -200,16 +180,6 @@ namespace UnityEngine
             return s_Globals.GetFloat(nameID);
         }
 
-        public static void SetGlobalInt(string name, int value)
-        {
-            SetGlobalFloat(PropertyToID(name), value);
-        }
-
-        public static int GetGlobalInt(string name)
-        {
-            return (int)GetGlobalFloat(PropertyToID(name));
-        }
-
         public static void SetGlobalColor(string name, Color value)
         {
             SetGlobalColor(PropertyToID(name), value);
@@ -240,16 +210,6 @@ namespace UnityEngine
             s_Globals.Vectors[nameID] = value;
         }
 
-        public static Vector4 GetGlobalVector(string name)
-        {
-            return GetGlobalVector(PropertyToID(name));
-        }
-
-        public static Vector4 GetGlobalVector(int nameID)
-        {
-            return s_Globals.GetVector(nameID, Vector4.zero);
-        }
-
         public static void SetGlobalTexture(string name, Texture value)
         {
             SetGlobalTexture(PropertyToID(name), value);
@@ -259,36 +219,6 @@ namespace UnityEngine
         {
             s_Globals.Textures[nameID] = value;
         }
-
-        public static Texture GetGlobalTexture(string name)
-        {
-            return GetGlobalTexture(PropertyToID(name));
-        }
-
-        public static Texture GetGlobalTexture(int nameID)
-        {
-            return s_Globals.GetTexture(nameID);
-        }
-
-        public static void SetGlobalMatrix(string name, Matrix4x4 value)
-        {
-            SetGlobalMatrix(PropertyToID(name), value);
-        }
-
-        public static void SetGlobalMatrix(int nameID, Matrix4x4 value)
-        {
-            s_Globals.Matrices[nameID] = value;
-        }
-
-        public static Matrix4x4 GetGlobalMatrix(string name)
-        {
-            return GetGlobalMatrix(PropertyToID(name));
-        }
-
-        public static Matrix4x4 GetGlobalMatrix(int nameID)
-        {
-            return s_Globals.GetMatrix(nameID);
-        }
     }
 
     public class ShaderVariantCollection : Object
@@ -297,11 +227,6 @@ namespace UnityEngine
 
         public ShaderVariantCollection()
         {
-        }
-
-        public bool isWarmedUp
-        {
-            get { return m_WarmedUp; }
         }
 
         public int shaderCount
@@ -317,11 +242,6 @@ namespace UnityEngine
         public void WarmUp()
         {
             m_WarmedUp = true;
-        }
-
-        public void Clear()
-        {
-            m_WarmedUp = false;
         }
     }
 
@@ -396,42 +316,6 @@ namespace UnityEngine
             set { SetTexture(s_MainTexId, value); }
         }
 
-        public Vector2 mainTextureOffset
-        {
-            get { return GetTextureOffset(s_MainTexId); }
-            set { SetTextureOffset(s_MainTexId, value); }
-        }
-
-        public Vector2 mainTextureScale
-        {
-            get { return GetTextureScale(s_MainTexId); }
-            set { SetTextureScale(s_MainTexId, value); }
-        }
-
-        public int passCount
-        {
-            get { return 1; }
-        }
-
-        public string[] shaderKeywords
-        {
-            get
-            {
-                string[] result = new string[m_Props.Keywords.Count];
-                m_Props.Keywords.CopyTo(result);
-                return result;
-            }
-            set
-            {
-                ShaderProperties props = Writable;
-                props.Keywords.Clear();
-                if (value != null)
-                {
-                    props.Keywords.UnionWith(value);
-                }
-            }
-        }
-
         public bool HasProperty(string name)
         {
             return HasProperty(Shader.PropertyToID(name));
@@ -450,27 +334,6 @@ namespace UnityEngine
         public void DisableKeyword(string keyword)
         {
             Writable.Keywords.Remove(keyword);
-        }
-
-        public bool IsKeywordEnabled(string keyword)
-        {
-            return m_Props.Keywords.Contains(keyword);
-        }
-
-        public void CopyPropertiesFromMaterial(Material mat)
-        {
-            if (mat == null)
-            {
-                return;
-            }
-            ShaderProperties props = Writable;
-            props.Clear();
-            props.CopyFrom(mat.m_Props);
-        }
-
-        public bool SetPass(int pass)
-        {
-            return true;
         }
 
         public void SetFloat(string name, float value)
@@ -496,21 +359,6 @@ namespace UnityEngine
         public void SetInt(string name, int value)
         {
             SetFloat(Shader.PropertyToID(name), value);
-        }
-
-        public void SetInt(int nameID, int value)
-        {
-            SetFloat(nameID, value);
-        }
-
-        public int GetInt(string name)
-        {
-            return (int)GetFloat(Shader.PropertyToID(name));
-        }
-
-        public int GetInt(int nameID)
-        {
-            return (int)GetFloat(nameID);
         }
 
         public void SetColor(string name, Color value)
@@ -543,16 +391,6 @@ namespace UnityEngine
             Writable.Vectors[nameID] = value;
         }
 
-        public Vector4 GetVector(string name)
-        {
-            return GetVector(Shader.PropertyToID(name));
-        }
-
-        public Vector4 GetVector(int nameID)
-        {
-            return m_Props.GetVector(nameID, Vector4.zero);
-        }
-
         public void SetTexture(string name, Texture value)
         {
             SetTexture(Shader.PropertyToID(name), value);
@@ -583,16 +421,6 @@ namespace UnityEngine
             Writable.Matrices[nameID] = value;
         }
 
-        public Matrix4x4 GetMatrix(string name)
-        {
-            return GetMatrix(Shader.PropertyToID(name));
-        }
-
-        public Matrix4x4 GetMatrix(int nameID)
-        {
-            return m_Props.GetMatrix(nameID);
-        }
-
         public void SetTextureOffset(string name, Vector2 value)
         {
             SetTextureOffset(Shader.PropertyToID(name), value);
@@ -614,142 +442,15 @@ namespace UnityEngine
             Vector4 st = m_Props.GetTextureST(nameID);
             return new Vector2(st.z, st.w);
         }
-
-        public void SetTextureScale(string name, Vector2 value)
-        {
-            SetTextureScale(Shader.PropertyToID(name), value);
-        }
-
-        public void SetTextureScale(int nameID, Vector2 value)
-        {
-            Vector4 st = m_Props.GetTextureST(nameID);
-            Writable.TextureST[nameID] = new Vector4(value.x, value.y, st.z, st.w);
-        }
-
-        public Vector2 GetTextureScale(string name)
-        {
-            return GetTextureScale(Shader.PropertyToID(name));
-        }
-
-        public Vector2 GetTextureScale(int nameID)
-        {
-            Vector4 st = m_Props.GetTextureST(nameID);
-            return new Vector2(st.x, st.y);
-        }
     }
 
     public sealed class MaterialPropertyBlock
     {
         internal ShaderProperties m_Props = new ShaderProperties();
 
-        public bool isEmpty
-        {
-            get { return m_Props.IsEmpty; }
-        }
-
         public void Clear()
         {
             m_Props.Clear();
-        }
-
-        public void SetFloat(string name, float value)
-        {
-            SetFloat(Shader.PropertyToID(name), value);
-        }
-
-        public void SetFloat(int nameID, float value)
-        {
-            m_Props.Floats[nameID] = value;
-        }
-
-        public float GetFloat(string name)
-        {
-            return GetFloat(Shader.PropertyToID(name));
-        }
-
-        public float GetFloat(int nameID)
-        {
-            return m_Props.GetFloat(nameID);
-        }
-
-        public void SetColor(string name, Color value)
-        {
-            SetColor(Shader.PropertyToID(name), value);
-        }
-
-        public void SetColor(int nameID, Color value)
-        {
-            m_Props.Vectors[nameID] = value;
-        }
-
-        public Color GetColor(string name)
-        {
-            return GetColor(Shader.PropertyToID(name));
-        }
-
-        public Color GetColor(int nameID)
-        {
-            return m_Props.GetVector(nameID, Vector4.zero);
-        }
-
-        public void SetVector(string name, Vector4 value)
-        {
-            SetVector(Shader.PropertyToID(name), value);
-        }
-
-        public void SetVector(int nameID, Vector4 value)
-        {
-            m_Props.Vectors[nameID] = value;
-        }
-
-        public Vector4 GetVector(string name)
-        {
-            return GetVector(Shader.PropertyToID(name));
-        }
-
-        public Vector4 GetVector(int nameID)
-        {
-            return m_Props.GetVector(nameID, Vector4.zero);
-        }
-
-        public void SetTexture(string name, Texture value)
-        {
-            SetTexture(Shader.PropertyToID(name), value);
-        }
-
-        public void SetTexture(int nameID, Texture value)
-        {
-            m_Props.Textures[nameID] = value;
-        }
-
-        public Texture GetTexture(string name)
-        {
-            return GetTexture(Shader.PropertyToID(name));
-        }
-
-        public Texture GetTexture(int nameID)
-        {
-            return m_Props.GetTexture(nameID);
-        }
-
-        public void SetMatrix(string name, Matrix4x4 value)
-        {
-            SetMatrix(Shader.PropertyToID(name), value);
-        }
-
-        public void SetMatrix(int nameID, Matrix4x4 value)
-        {
-            m_Props.Matrices[nameID] = value;
-        }
-
-        public Matrix4x4 GetMatrix(string name)
-        {
-            return GetMatrix(Shader.PropertyToID(name));
-        }
-
-        public Matrix4x4 GetMatrix(int nameID)
-        {
-            return m_Props.GetMatrix(nameID);
         }
     }
 }

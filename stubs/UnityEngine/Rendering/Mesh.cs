@@ -61,22 +61,11 @@ namespace UnityEngine
         private Vector2[] m_Uv2 = new Vector2[0];
         private Color[] m_Colors = new Color[0];
         private BoneWeight[] m_BoneWeights = new BoneWeight[0];
-        private Matrix4x4[] m_Bindposes = new Matrix4x4[0];
         private int[][] m_SubMeshes = new int[][] { new int[0] };
         private Bounds m_Bounds;
 
         public Mesh()
         {
-        }
-
-        public bool isReadable
-        {
-            get { return true; }
-        }
-
-        public int vertexCount
-        {
-            get { return m_Vertices.Length; }
         }
 
         public Bounds bounds
@@ -166,12 +155,6 @@ namespace UnityEngine
             set { m_BoneWeights = Channel(value, "boneWeights"); }
         }
 
-        public Matrix4x4[] bindposes
-        {
-            get { return (Matrix4x4[])m_Bindposes.Clone(); }
-            set { m_Bindposes = value == null ? new Matrix4x4[0] : (Matrix4x4[])value.Clone(); }
-        }
-
         public int subMeshCount
         {
             get { return m_SubMeshes.Length; }
@@ -223,11 +206,6 @@ namespace UnityEngine
             return (int[])m_SubMeshes[submesh].Clone();
         }
 
-        public int[] GetIndices(int submesh)
-        {
-            return GetTriangles(submesh);
-        }
-
         public void SetTriangles(int[] triangles, int submesh)
         {
             SetTriangles(triangles, submesh, true);
@@ -252,11 +230,6 @@ namespace UnityEngine
             {
                 RecalculateBounds();
             }
-        }
-
-        public void SetTriangles(List<int> triangles, int submesh)
-        {
-            SetTriangles(triangles == null ? null : triangles.ToArray(), submesh, true);
         }
 
         public void Clear()
@@ -294,38 +267,6 @@ namespace UnityEngine
             Bounds b = new Bounds();
             b.SetMinMax(min, max);
             m_Bounds = b;
-        }
-
-        // Each vertex gets the normalized sum of the area-weighted normals of the triangles that use it.
-        public void RecalculateNormals()
-        {
-            Vector3[] n = new Vector3[m_Vertices.Length];
-            foreach (int[] sub in m_SubMeshes)
-            {
-                for (int i = 0; i + 2 < sub.Length; i += 3)
-                {
-                    int a = sub[i];
-                    int b = sub[i + 1];
-                    int c = sub[i + 2];
-                    Vector3 face = Vector3.Cross(m_Vertices[b] - m_Vertices[a], m_Vertices[c] - m_Vertices[a]);
-                    n[a] += face;
-                    n[b] += face;
-                    n[c] += face;
-                }
-            }
-            for (int i = 0; i < n.Length; i++)
-            {
-                n[i] = n[i].normalized;
-            }
-            m_Normals = n;
-        }
-
-        public void MarkDynamic()
-        {
-        }
-
-        public void UploadMeshData(bool markNoLongerReadable)
-        {
         }
 
         private T[] Channel<T>(T[] value, string channel)

@@ -10,7 +10,6 @@ namespace UnityEngine
         private Material[] m_Materials = new Material[0];
         // Materials this renderer copied for itself through material/materials (as Unity's instanced materials).
         private List<Material> m_Instances = new List<Material>();
-        private MaterialPropertyBlock m_Block;
 
         public Renderer()
         {
@@ -32,29 +31,9 @@ namespace UnityEngine
 
         public int sortingOrder { get; set; }
 
-        public int sortingLayerID { get; set; }
-
-        public string sortingLayerName
-        {
-            get { return sortingLayerID == 0 ? "Default" : m_SortingLayerName; }
-            set
-            {
-                m_SortingLayerName = value;
-                sortingLayerID = string.IsNullOrEmpty(value) || value == "Default" ? 0 : value.GetHashCode();
-            }
-        }
-
-        private string m_SortingLayerName = "Default";
-
         public int lightmapIndex { get; set; } = -1;
 
         public Vector4 lightmapScaleOffset { get; set; } = new Vector4(1f, 1f, 0f, 0f);
-
-        public int realtimeLightmapIndex { get; set; } = -1;
-
-        public Vector4 realtimeLightmapScaleOffset { get; set; } = new Vector4(1f, 1f, 0f, 0f);
-
-        public Transform probeAnchor { get; set; }
 
         public Material sharedMaterial
         {
@@ -100,34 +79,6 @@ namespace UnityEngine
                 if (value != null && !m_Instances.Contains(value))
                 {
                     m_Instances.Add(value);
-                }
-            }
-        }
-
-        public Material[] materials
-        {
-            get
-            {
-                Material[] copy = (Material[])m_Materials.Clone();
-                for (int i = 0; i < copy.Length; i++)
-                {
-                    if (copy[i] != null)
-                    {
-                        copy[i] = Instanced(copy[i]);
-                    }
-                }
-                m_Materials = copy;
-                return (Material[])copy.Clone();
-            }
-            set
-            {
-                sharedMaterials = value;
-                foreach (Material m in m_Materials)
-                {
-                    if (m != null && !m_Instances.Contains(m))
-                    {
-                        m_Instances.Add(m);
-                    }
                 }
             }
         }
@@ -185,30 +136,6 @@ namespace UnityEngine
             return result;
         }
 
-        public void GetPropertyBlock(MaterialPropertyBlock dest)
-        {
-            if (dest == null)
-            {
-                return;
-            }
-            dest.Clear();
-            if (m_Block != null)
-            {
-                dest.m_Props.CopyFrom(m_Block.m_Props);
-            }
-        }
-
-        public void SetPropertyBlock(MaterialPropertyBlock properties)
-        {
-            if (properties == null)
-            {
-                m_Block = null;
-                return;
-            }
-            m_Block = new MaterialPropertyBlock();
-            m_Block.m_Props.CopyFrom(properties.m_Props);
-        }
-
         internal override void ResetClonedState()
         {
             m_Materials = (Material[])m_Materials.Clone();
@@ -243,12 +170,6 @@ namespace UnityEngine
             get { return (Transform[])m_Bones.Clone(); }
             set { m_Bones = value == null ? new Transform[0] : (Transform[])value.Clone(); }
         }
-
-        public SkinQuality quality { get; set; } = SkinQuality.Auto;
-
-        public bool updateWhenOffscreen { get; set; }
-
-        public bool skinnedMotionVectors { get; set; } = true;
 
         public Bounds localBounds
         {
@@ -368,8 +289,6 @@ namespace UnityEngine
 
         public bool useWorldSpace { get; set; } = true;
 
-        public bool loop { get; set; }
-
         public float startWidth { get; set; } = 1f;
 
         public float endWidth { get; set; } = 1f;
@@ -416,28 +335,6 @@ namespace UnityEngine
             return m_Positions[index];
         }
 
-        public void SetPositions(Vector3[] positions)
-        {
-            if (positions == null)
-            {
-                return;
-            }
-            Vector3[] copy = (Vector3[])m_Positions.Clone();
-            Array.Copy(positions, copy, Math.Min(copy.Length, positions.Length));
-            m_Positions = copy;
-        }
-
-        public int GetPositions(Vector3[] positions)
-        {
-            if (positions == null)
-            {
-                return 0;
-            }
-            int n = Math.Min(positions.Length, m_Positions.Length);
-            Array.Copy(m_Positions, positions, n);
-            return n;
-        }
-
         public void SetColors(Color start, Color end)
         {
             startColor = start;
@@ -469,36 +366,6 @@ namespace UnityEngine
             local = b;
             return true;
         }
-    }
-
-    public class TrailRenderer : Renderer
-    {
-        public TrailRenderer()
-        {
-        }
-
-        public float time { get; set; } = 5f;
-
-        public float startWidth { get; set; } = 1f;
-
-        public float endWidth { get; set; } = 1f;
-
-        public bool autodestruct { get; set; }
-
-        public void Clear()
-        {
-        }
-    }
-
-    public class ParticleSystemRenderer : Renderer
-    {
-        public ParticleSystemRenderer()
-        {
-        }
-
-        public ParticleSystemRenderMode renderMode { get; set; } = ParticleSystemRenderMode.Billboard;
-
-        public Mesh mesh { get; set; }
     }
 
     public struct LOD
@@ -533,15 +400,6 @@ namespace UnityEngine
         public int lodCount
         {
             get { return m_Lods.Length; }
-        }
-
-        public LODFadeMode fadeMode { get; set; }
-
-        public bool animateCrossFading { get; set; }
-
-        internal int forcedLod
-        {
-            get { return m_ForcedLod; }
         }
 
         public LOD[] GetLODs()
@@ -632,28 +490,12 @@ namespace UnityEngine
 
         public Material material { get; set; }
 
-        public float nearClipPlane { get; set; } = 0.1f;
-
-        public float farClipPlane { get; set; } = 100f;
-
-        public float fieldOfView { get; set; } = 60f;
-
-        public float aspectRatio { get; set; } = 1f;
-
-        public bool orthographic { get; set; }
-
         public float orthographicSize { get; set; } = 10f;
-
-        public int ignoreLayers { get; set; }
     }
 
     // Nothing is drawn, so there is nothing to batch.
     public static class StaticBatchingUtility
     {
-        public static void Combine(GameObject staticBatchRoot)
-        {
-        }
-
         public static void Combine(GameObject[] gos, GameObject staticBatchRoot)
         {
         }

@@ -55,22 +55,6 @@ namespace UnityEngine
             get { return m_Rect; }
         }
 
-        public Rect textureRect
-        {
-            get { return m_Rect; }
-        }
-
-        public Vector2 textureRectOffset
-        {
-            get { return Vector2.zero; }
-        }
-
-        // In pixels from the bottom-left corner of the rect.
-        public Vector2 pivot
-        {
-            get { return m_PivotPixels; }
-        }
-
         public float pixelsPerUnit
         {
             get { return m_PixelsPerUnit; }
@@ -79,11 +63,6 @@ namespace UnityEngine
         public Vector4 border
         {
             get { return m_Border; }
-        }
-
-        public bool packed
-        {
-            get { return false; }
         }
 
         public Bounds bounds
@@ -128,21 +107,6 @@ namespace UnityEngine
 
         public int maxY { get; set; }
 
-        public int glyphWidth
-        {
-            get { return maxX - minX; }
-        }
-
-        public int glyphHeight
-        {
-            get { return maxY - minY; }
-        }
-
-        public int bearing
-        {
-            get { return minX; }
-        }
-
         public Vector2 uvBottomLeft { get; set; }
 
         public Vector2 uvBottomRight { get; set; }
@@ -162,23 +126,6 @@ namespace UnityEngine
             fontSize = 16;
         }
 
-        public Font(string name) : this()
-        {
-            this.name = name;
-        }
-
-        public static Font CreateDynamicFontFromOSFont(string fontname, int size)
-        {
-            Font f = new Font(fontname);
-            f.fontSize = size;
-            return f;
-        }
-
-        public static Font CreateDynamicFontFromOSFont(string[] fontnames, int size)
-        {
-            return CreateDynamicFontFromOSFont(fontnames != null && fontnames.Length > 0 ? fontnames[0] : string.Empty, size);
-        }
-
         public Material material
         {
             get
@@ -195,31 +142,7 @@ namespace UnityEngine
 
         public int fontSize { get; set; }
 
-        public bool dynamic
-        {
-            get { return true; }
-        }
-
-        public int lineHeight
-        {
-            get { return (int)Math.Ceiling(fontSize * 1.15f); }
-        }
-
-        public int ascent
-        {
-            get { return fontSize; }
-        }
-
-        public bool HasCharacter(char c)
-        {
-            return true;
-        }
-
         public void RequestCharactersInTexture(string characters)
-        {
-        }
-
-        public void RequestCharactersInTexture(string characters, int size)
         {
         }
 

@@ -13,11 +13,6 @@ namespace UnityEngine
             m_ClassName = className;
         }
 
-        internal string ClassName
-        {
-            get { return m_ClassName; }
-        }
-
         public void Call(string methodName, params object[] args)
         {
         }
@@ -27,41 +22,9 @@ namespace UnityEngine
             return default(ReturnType);
         }
 
-        public void CallStatic(string methodName, params object[] args)
-        {
-        }
-
-        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
-        {
-            return default(ReturnType);
-        }
-
-        public FieldType Get<FieldType>(string fieldName)
-        {
-            return default(FieldType);
-        }
-
-        public void Set<FieldType>(string fieldName, FieldType val)
-        {
-        }
-
         public FieldType GetStatic<FieldType>(string fieldName)
         {
             return default(FieldType);
-        }
-
-        public void SetStatic<FieldType>(string fieldName, FieldType val)
-        {
-        }
-
-        public IntPtr GetRawObject()
-        {
-            return IntPtr.Zero;
-        }
-
-        public IntPtr GetRawClass()
-        {
-            return IntPtr.Zero;
         }
 
         public void Dispose()

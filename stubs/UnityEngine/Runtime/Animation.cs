@@ -11,16 +11,8 @@ namespace UnityEngine
         StopAll = 4
     }
 
-    public enum QueueMode
-    {
-        CompleteOthers = 0,
-        PlayNow = 2
-    }
-
     public enum AnimationBlendMode
     {
-        Blend = 0,
-        Additive = 1
     }
 
     public enum AnimationCullingType
@@ -185,12 +177,6 @@ namespace UnityEngine
             }
         }
 
-        public float normalizedTime
-        {
-            get { return length > 0f ? time / length : 0f; }
-            set { time = value * length; }
-        }
-
         public float speed
         {
             get { return m_Speed; }
@@ -202,24 +188,6 @@ namespace UnityEngine
                 m_Stamp = Time.time;
             }
         }
-
-        public float normalizedSpeed
-        {
-            get { return length > 0f ? speed / length : 0f; }
-            set { speed = value * length; }
-        }
-
-        public void AddMixingTransform(Transform mix)
-        {
-        }
-
-        public void AddMixingTransform(Transform mix, bool recursive)
-        {
-        }
-
-        public void RemoveMixingTransform(Transform mix)
-        {
-        }
     }
 
     /// <summary>The legacy animation component: a list of named states, played and stopped by name.</summary>
@@ -230,13 +198,7 @@ namespace UnityEngine
 
         public AnimationClip clip { get; set; }
 
-        public bool playAutomatically { get; set; } = true;
-
-        public bool animatePhysics { get; set; }
-
         public AnimationCullingType cullingType { get; set; }
-
-        public Bounds localBounds { get; set; }
 
         /// <summary>The default wrap mode; setting it sets every state's wrap mode too.</summary>
         public WrapMode wrapMode
@@ -249,21 +211,6 @@ namespace UnityEngine
                 {
                     s.wrapMode = value;
                 }
-            }
-        }
-
-        public bool isPlaying
-        {
-            get
-            {
-                foreach (AnimationState s in m_States)
-                {
-                    if (s.enabled)
-                    {
-                        return true;
-                    }
-                }
-                return false;
             }
         }
 
@@ -302,49 +249,6 @@ namespace UnityEngine
                 s.wrapMode = m_WrapMode;
             }
             m_States.Add(s);
-        }
-
-        public void AddClip(AnimationClip clip, string newName, int firstFrame, int lastFrame)
-        {
-            AddClip(clip, newName);
-        }
-
-        public void AddClip(AnimationClip clip, string newName, int firstFrame, int lastFrame, bool addLoopFrame)
-        {
-            AddClip(clip, newName);
-        }
-
-        public void RemoveClip(AnimationClip clip)
-        {
-            foreach (AnimationState s in m_States.ToArray())
-            {
-                if (s.clip == clip)
-                {
-                    s.m_Removed = true;
-                    m_States.Remove(s);
-                }
-            }
-        }
-
-        public void RemoveClip(string clipName)
-        {
-            AnimationState s = Find(clipName);
-            if (s != null)
-            {
-                s.m_Removed = true;
-                m_States.Remove(s);
-            }
-        }
-
-        public int GetClipCount()
-        {
-            return m_States.Count;
-        }
-
-        public AnimationClip GetClip(string name)
-        {
-            AnimationState s = Find(name);
-            return s == null ? null : s.clip;
         }
 
         private AnimationState DefaultState()
@@ -403,11 +307,6 @@ namespace UnityEngine
             return true;
         }
 
-        public void CrossFade(string animation)
-        {
-            CrossFade(animation, 0.3f, PlayMode.StopSameLayer);
-        }
-
         public void CrossFade(string animation, float fadeLength)
         {
             CrossFade(animation, fadeLength, PlayMode.StopSameLayer);
@@ -422,65 +321,10 @@ namespace UnityEngine
             }
         }
 
-        public void Blend(string animation, float targetWeight = 1f, float fadeLength = 0.3f)
-        {
-            AnimationState s = Find(animation);
-            if (s != null)
-            {
-                if (!s.enabled)
-                {
-                    s.time = 0f;
-                    s.enabled = true;
-                }
-                s.weight = targetWeight;
-            }
-        }
-
-        public void Stop()
-        {
-            foreach (AnimationState s in m_States)
-            {
-                s.enabled = false;
-                s.time = 0f;
-            }
-        }
-
-        public void Stop(string name)
-        {
-            AnimationState s = Find(name);
-            if (s != null)
-            {
-                s.enabled = false;
-                s.time = 0f;
-            }
-        }
-
-        public void Rewind()
-        {
-            foreach (AnimationState s in m_States)
-            {
-                s.time = 0f;
-            }
-        }
-
-        public void Rewind(string name)
-        {
-            AnimationState s = Find(name);
-            if (s != null)
-            {
-                s.time = 0f;
-            }
-        }
-
         public bool IsPlaying(string name)
         {
             AnimationState s = Find(name);
             return s != null && s.enabled;
-        }
-
-        /// <summary>Applies the current states to the object: no curves are held, so nothing changes.</summary>
-        public void Sample()
-        {
         }
 
         public IEnumerator GetEnumerator()

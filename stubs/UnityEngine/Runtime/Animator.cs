@@ -9,22 +9,19 @@ namespace UnityEngine
     {
         Float = 1,
         Int = 3,
-        Bool = 4,
         Trigger = 9
     }
 
     public enum AnimatorCullingMode
     {
         AlwaysAnimate = 0,
-        CullUpdateTransforms = 1,
-        CullCompletely = 2
+        CullUpdateTransforms = 1
     }
 
     public enum AnimatorUpdateMode
     {
         Normal = 0,
-        AnimatePhysics = 1,
-        UnscaledTime = 2
+        AnimatePhysics = 1
     }
 
     public class AnimatorControllerParameter
@@ -99,40 +96,9 @@ namespace UnityEngine
             get { return m_Name; }
         }
 
-        [Obsolete("Use AnimatorStateInfo.fullPathHash instead.")]
-        public int nameHash
-        {
-            get { return m_FullPath; }
-        }
-
         public float normalizedTime
         {
             get { return m_NormalizedTime; }
-        }
-
-        public float length
-        {
-            get { return m_Length; }
-        }
-
-        public float speed
-        {
-            get { return m_Speed; }
-        }
-
-        public float speedMultiplier
-        {
-            get { return 1f; }
-        }
-
-        public int tagHash
-        {
-            get { return m_Tag; }
-        }
-
-        public bool loop
-        {
-            get { return m_Loop; }
         }
 
         /// <summary>True when the name (short or "Layer.State") is this state's.</summary>
@@ -140,11 +106,6 @@ namespace UnityEngine
         {
             int hash = Animator.StringToHash(name);
             return hash == m_FullPath || hash == m_Name;
-        }
-
-        public bool IsTag(string tag)
-        {
-            return Animator.StringToHash(tag) == m_Tag;
         }
     }
 
@@ -168,13 +129,6 @@ namespace UnityEngine
         {
             get { return m_Weight; }
         }
-    }
-
-    public class Avatar : Object
-    {
-        public bool isValid { get; set; } = true;
-
-        public bool isHuman { get; set; }
     }
 
     /// <summary>
@@ -206,12 +160,6 @@ namespace UnityEngine
 
         public AnimatorUpdateMode updateMode { get; set; }
 
-        public bool applyRootMotion { get; set; }
-
-        public Avatar avatar { get; set; }
-
-        public bool keepAnimatorControllerStateOnDisable { get; set; }
-
         public RuntimeAnimatorController runtimeAnimatorController
         {
             get { return m_Controller; }
@@ -224,16 +172,6 @@ namespace UnityEngine
                 m_Controller = value;
                 Rebind();
             }
-        }
-
-        public bool isInitialized
-        {
-            get { return m_Controller != null && gameObject != null && gameObject.activeInHierarchy; }
-        }
-
-        public bool hasBoundPlayables
-        {
-            get { return m_Controller != null; }
         }
 
         private RuntimeAnimatorController Def
@@ -261,25 +199,6 @@ namespace UnityEngine
                 }
                 return def.Parameters.ConvertAll(p => p.Copy()).ToArray();
             }
-        }
-
-        public int parameterCount
-        {
-            get
-            {
-                RuntimeAnimatorController def = Def;
-                return def == null ? 0 : def.Parameters.Count;
-            }
-        }
-
-        public AnimatorControllerParameter GetParameter(int index)
-        {
-            RuntimeAnimatorController def = Def;
-            if (def == null || index < 0 || index >= def.Parameters.Count)
-            {
-                throw new IndexOutOfRangeException("Index must be between 0 and " + parameterCount);
-            }
-            return def.Parameters[index].Copy();
         }
 
         /// <summary>The CRC-32 of the UTF-8 name, as an int. The same name always gives the same hash.</summary>
@@ -370,29 +289,6 @@ namespace UnityEngine
             m_Values[id] = value;
         }
 
-        public void SetFloat(string name, float value, float dampTime, float deltaTime)
-        {
-            SetFloat(StringToHash(name), value, dampTime, deltaTime);
-        }
-
-        public void SetFloat(int id, float value, float dampTime, float deltaTime)
-        {
-            float current = GetFloat(id);
-            float k = dampTime <= 0f ? 1f : Mathf.Clamp01(deltaTime / dampTime);
-            m_Values[id] = current + (value - current) * k;
-        }
-
-        public float GetFloat(string name)
-        {
-            return GetFloat(StringToHash(name));
-        }
-
-        public float GetFloat(int id)
-        {
-            object v = Value(id);
-            return v is IConvertible && !(v is bool) ? Convert.ToSingle(v) : 0f;
-        }
-
         public void SetInteger(string name, int value)
         {
             SetInteger(StringToHash(name), value);
@@ -401,17 +297,6 @@ namespace UnityEngine
         public void SetInteger(int id, int value)
         {
             m_Values[id] = value;
-        }
-
-        public int GetInteger(string name)
-        {
-            return GetInteger(StringToHash(name));
-        }
-
-        public int GetInteger(int id)
-        {
-            object v = Value(id);
-            return v is IConvertible && !(v is bool) ? (int)Convert.ToSingle(v) : 0;
         }
 
         public void SetBool(string name, bool value)
@@ -435,30 +320,9 @@ namespace UnityEngine
             return v is bool && (bool)v;
         }
 
-        /// <summary>Sets the trigger; it stays set (GetBool reads true) until ResetTrigger, as no transition consumes it.</summary>
-        public void SetTrigger(string name)
-        {
-            SetTrigger(StringToHash(name));
-        }
-
         public void SetTrigger(int id)
         {
             m_Values[id] = true;
-        }
-
-        public void ResetTrigger(string name)
-        {
-            ResetTrigger(StringToHash(name));
-        }
-
-        public void ResetTrigger(int id)
-        {
-            m_Values[id] = false;
-        }
-
-        public bool IsParameterControlledByCurve(string name)
-        {
-            return false;
         }
 
         // ---- layers ----
@@ -489,28 +353,6 @@ namespace UnityEngine
             ls.ShortHash = s == null ? 0 : s.ShortHash;
             ls.FullHash = s == null ? 0 : s.FullHash;
             ls.NormalizedTime = 0f;
-        }
-
-        public string GetLayerName(int layerIndex)
-        {
-            RuntimeAnimatorController def = Def;
-            if (def == null || layerIndex < 0 || layerIndex >= def.Layers.Count)
-            {
-                return null;
-            }
-            return def.Layers[layerIndex];
-        }
-
-        public int GetLayerIndex(string layerName)
-        {
-            RuntimeAnimatorController def = Def;
-            return def == null ? -1 : def.Layers.IndexOf(layerName);
-        }
-
-        public float GetLayerWeight(int layerIndex)
-        {
-            LayerState ls = Layer(layerIndex);
-            return ls == null ? 0f : ls.Weight;
         }
 
         public void SetLayerWeight(int layerIndex, float weight)
@@ -559,29 +401,14 @@ namespace UnityEngine
             Enter(stateName, StringToHash(stateName), layer, fixedTime, true);
         }
 
-        public void PlayInFixedTime(int stateNameHash, int layer = -1, float fixedTime = float.NegativeInfinity)
-        {
-            Enter(null, stateNameHash, layer, fixedTime, true);
-        }
-
         public void CrossFade(string stateName, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = float.NegativeInfinity)
         {
             Enter(stateName, StringToHash(stateName), layer, normalizedTimeOffset, false);
         }
 
-        public void CrossFade(int stateHashName, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = float.NegativeInfinity)
-        {
-            Enter(null, stateHashName, layer, normalizedTimeOffset, false);
-        }
-
         public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration, int layer = -1, float fixedTimeOffset = 0f)
         {
             Enter(stateName, StringToHash(stateName), layer, fixedTimeOffset, true);
-        }
-
-        public void CrossFadeInFixedTime(int stateHashName, float fixedTransitionDuration, int layer = -1, float fixedTimeOffset = 0f)
-        {
-            Enter(null, stateHashName, layer, fixedTimeOffset, true);
         }
 
         private void Enter(string name, int hash, int layer, float time, bool fixedTime)
@@ -686,10 +513,6 @@ namespace UnityEngine
             m_Layers.Clear();
         }
 
-        public void StopPlayback()
-        {
-        }
-
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             LayerState ls = Layer(layerIndex);
@@ -701,46 +524,6 @@ namespace UnityEngine
             float stateSpeed = ls.Def == null ? 1f : ls.Def.Speed;
             int tag = StringToHash(ls.Def == null || ls.Def.Tag == null ? string.Empty : ls.Def.Tag);
             return new AnimatorStateInfo(ls.FullHash, ls.ShortHash, ls.NormalizedTime, clip == null ? 0f : clip.length, stateSpeed, tag, clip != null && clip.isLooping);
-        }
-
-        /// <summary>There are no transitions: always an empty state.</summary>
-        public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex)
-        {
-            return default(AnimatorStateInfo);
-        }
-
-        public bool IsInTransition(int layerIndex)
-        {
-            return false;
-        }
-
-        public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex)
-        {
-            LayerState ls = Layer(layerIndex);
-            AnimationClip clip = ls == null ? null : StateClip(ls);
-            return clip == null ? new AnimatorClipInfo[0] : new[] { new AnimatorClipInfo(clip, 1f) };
-        }
-
-        public void GetCurrentAnimatorClipInfo(int layerIndex, List<AnimatorClipInfo> clips)
-        {
-            clips.Clear();
-            clips.AddRange(GetCurrentAnimatorClipInfo(layerIndex));
-        }
-
-        public int GetCurrentAnimatorClipInfoCount(int layerIndex)
-        {
-            return GetCurrentAnimatorClipInfo(layerIndex).Length;
-        }
-
-        public AnimatorClipInfo[] GetNextAnimatorClipInfo(int layerIndex)
-        {
-            return new AnimatorClipInfo[0];
-        }
-
-        public bool HasState(int layerIndex, int stateID)
-        {
-            RuntimeAnimatorController def = Def;
-            return def != null && def.FindState(layerIndex, stateID) != null;
         }
 
         internal override void ResetClonedState()

@@ -53,21 +53,6 @@ namespace UnityEngine
             m_OwnerId = GetInstanceID();
         }
 
-        /// <summary>Stand-in set-up: adds a clip to the controller (once).</summary>
-        public void AddClip(AnimationClip clip)
-        {
-            RuntimeAnimatorController def = Definition;
-            if (def == null || clip == null)
-            {
-                return;
-            }
-            def.Own();
-            if (!def.m_Clips.Contains(clip))
-            {
-                def.m_Clips.Add(clip);
-            }
-        }
-
         /// <summary>Stand-in set-up: declares a parameter.</summary>
         public void AddParameter(AnimatorControllerParameter parameter)
         {
@@ -84,19 +69,6 @@ namespace UnityEngine
         public void AddParameter(string name, AnimatorControllerParameterType type)
         {
             AddParameter(new AnimatorControllerParameter { name = name, type = type });
-        }
-
-        /// <summary>Stand-in set-up: adds a layer and returns its index.</summary>
-        public int AddLayer(string name)
-        {
-            RuntimeAnimatorController def = Definition;
-            if (def == null)
-            {
-                return -1;
-            }
-            def.Own();
-            def.m_Layers.Add(name);
-            return def.m_Layers.Count - 1;
         }
 
         /// <summary>Stand-in set-up: adds a state to a layer. The first state of a layer is its default state.</summary>
@@ -250,28 +222,6 @@ namespace UnityEngine
                 {
                     m_Overrides[name] = value;
                 }
-            }
-        }
-
-        public AnimationClip this[AnimationClip clip]
-        {
-            get { return clip == null ? null : this[clip.name]; }
-            set
-            {
-                if (clip != null)
-                {
-                    this[clip.name] = value;
-                }
-            }
-        }
-
-        /// <summary>Number of original clips that can be overridden.</summary>
-        public int overridesCount
-        {
-            get
-            {
-                RuntimeAnimatorController def = Definition;
-                return def == null ? 0 : def.BaseClips.Count;
             }
         }
 

@@ -5,24 +5,13 @@ namespace UnityEngine
 {
     public enum AudioRolloffMode
     {
-        Logarithmic = 0,
-        Linear = 1,
-        Custom = 2
+        Linear = 1
     }
 
     public enum AudioDataLoadState
     {
-        Unloaded = 0,
-        Loading = 1,
         Loaded = 2,
         Failed = 3
-    }
-
-    public enum AudioClipLoadType
-    {
-        DecompressOnLoad = 0,
-        CompressedInMemory = 1,
-        Streaming = 2
     }
 
     /// <summary>
@@ -61,68 +50,6 @@ namespace UnityEngine
         }
 
         public AudioDataLoadState loadState { get; private set; }
-
-        public AudioClipLoadType loadType
-        {
-            get { return m_Stream ? AudioClipLoadType.Streaming : AudioClipLoadType.DecompressOnLoad; }
-        }
-
-        public bool preloadAudioData
-        {
-            get { return true; }
-        }
-
-        public bool loadInBackground
-        {
-            get { return false; }
-        }
-
-        public bool ambisonic
-        {
-            get { return false; }
-        }
-
-        [Obsolete("Use AudioClip.loadState instead to get more detailed information about the loading process.")]
-        public bool isReadyToPlay
-        {
-            get { return loadState == AudioDataLoadState.Loaded; }
-        }
-
-        public bool LoadAudioData()
-        {
-            loadState = AudioDataLoadState.Loaded;
-            return true;
-        }
-
-        public bool UnloadAudioData()
-        {
-            loadState = AudioDataLoadState.Unloaded;
-            return true;
-        }
-
-        /// <summary>Copies interleaved samples from offsetSamples (wrapping round the clip) into data.</summary>
-        public bool GetData(float[] data, int offsetSamples)
-        {
-            if (data == null)
-            {
-                throw new ArgumentNullException("data");
-            }
-            if (m_Stream || channels <= 0 || m_Data.Length == 0)
-            {
-                return false;
-            }
-            int total = m_Data.Length;
-            int start = (int)(((long)offsetSamples * channels) % total);
-            if (start < 0)
-            {
-                start += total;
-            }
-            for (int i = 0; i < data.Length; i++)
-            {
-                data[i] = m_Data[(start + i) % total];
-            }
-            return true;
-        }
 
         /// <summary>Writes interleaved samples at offsetSamples, wrapping round the clip.</summary>
         public bool SetData(float[] data, int offsetSamples)
@@ -266,20 +193,7 @@ namespace UnityEngine
             set { m_Volume = Mathf.Clamp01(value); }
         }
 
-        public float pitch
-        {
-            get { return m_Pitch; }
-            set
-            {
-                float t = time;
-                m_Pitch = Mathf.Clamp(value, -3f, 3f);
-                time = t;
-            }
-        }
-
         public bool loop { get; set; }
-
-        public bool mute { get; set; }
 
         public bool playOnAwake { get; set; } = true;
 
@@ -287,33 +201,13 @@ namespace UnityEngine
 
         public bool spatialize { get; set; }
 
-        public bool spatializePostEffects { get; set; }
-
         public float spread { get; set; }
-
-        public float panStereo { get; set; }
-
-        public float reverbZoneMix { get; set; } = 1f;
-
-        public int priority { get; set; } = 128;
 
         public float minDistance { get; set; } = 1f;
 
         public float maxDistance { get; set; } = 500f;
 
         public AudioRolloffMode rolloffMode { get; set; }
-
-        public float dopplerLevel { get; set; } = 1f;
-
-        public bool bypassEffects { get; set; }
-
-        public bool bypassListenerEffects { get; set; }
-
-        public bool bypassReverbZones { get; set; }
-
-        public bool ignoreListenerPause { get; set; }
-
-        public bool ignoreListenerVolume { get; set; }
 
         private float Rate
         {
@@ -364,43 +258,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>The play position in seconds.</summary>
-        public float time
-        {
-            get
-            {
-                if (!m_Playing && !m_Paused)
-                {
-                    return 0f;
-                }
-                float len = ClipLength;
-                float e = Elapsed;
-                if (len <= 0f)
-                {
-                    return 0f;
-                }
-                return loop ? e % len : Math.Min(e, len);
-            }
-            set
-            {
-                float rate = Rate;
-                float now = m_Paused ? m_PausedAt : Time.time;
-                m_StartTime = rate > 0f ? now - value / rate : now;
-            }
-        }
-
-        public int timeSamples
-        {
-            get { return clip == null ? 0 : (int)(time * clip.frequency); }
-            set
-            {
-                if (clip != null && clip.frequency > 0)
-                {
-                    time = (float)value / clip.frequency;
-                }
-            }
-        }
-
         public void Play()
         {
             PlayDelayed(0f);
@@ -421,38 +278,6 @@ namespace UnityEngine
             m_Playing = true;
             m_Paused = false;
             m_StartTime = Time.time + Math.Max(0f, delay);
-        }
-
-        public void PlayScheduled(double time)
-        {
-            PlayDelayed(0f);
-        }
-
-        public void SetScheduledStartTime(double time)
-        {
-        }
-
-        public void SetScheduledEndTime(double time)
-        {
-        }
-
-        public void PlayOneShot(AudioClip clip)
-        {
-            PlayOneShot(clip, 1f);
-        }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale)
-        {
-            if (clip == null)
-            {
-                return;
-            }
-            float rate = Rate;
-            float end = Time.time + (rate > 0f ? clip.length / rate : 0f);
-            if (end > m_OneShotEnd)
-            {
-                m_OneShotEnd = end;
-            }
         }
 
         public void Stop()
@@ -480,14 +305,6 @@ namespace UnityEngine
             }
         }
 
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
-        {
-        }
-
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume)
-        {
-        }
-
         internal override void ResetClonedState()
         {
             m_Playing = false;
@@ -499,23 +316,6 @@ namespace UnityEngine
     /// <summary>The listener: its volume and pause flag are stored.</summary>
     public class AudioListener : AudioBehaviour
     {
-        private static float s_Volume = 1f;
-
-        public static float volume
-        {
-            get { return s_Volume; }
-            set { s_Volume = Mathf.Clamp01(value); }
-        }
-
         public static bool pause { get; set; }
-
-        public AudioVelocityUpdateMode velocityUpdateMode { get; set; }
-    }
-
-    public enum AudioVelocityUpdateMode
-    {
-        Auto = 0,
-        Fixed = 1,
-        Dynamic = 2
     }
 }

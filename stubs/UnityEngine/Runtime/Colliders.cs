@@ -3,14 +3,6 @@ using System;
 
 namespace UnityEngine
 {
-    public enum PhysicMaterialCombine
-    {
-        Average = 0,
-        Minimum = 2,
-        Multiply = 1,
-        Maximum = 3
-    }
-
     public class PhysicMaterial : Object
     {
         public PhysicMaterial()
@@ -21,16 +13,6 @@ namespace UnityEngine
         {
             this.name = name;
         }
-
-        public float dynamicFriction { get; set; } = 0.6f;
-
-        public float staticFriction { get; set; } = 0.6f;
-
-        public float bounciness { get; set; }
-
-        public PhysicMaterialCombine frictionCombine { get; set; }
-
-        public PhysicMaterialCombine bounceCombine { get; set; }
     }
 
     /// <summary>
@@ -44,19 +26,6 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
 
         public bool isTrigger { get; set; }
-
-        public float contactOffset { get; set; } = 0.01f;
-
-        public Rigidbody attachedRigidbody
-        {
-            get { return gameObject == null ? null : gameObject.GetComponentInParent<Rigidbody>(); }
-        }
-
-        public PhysicMaterial sharedMaterial
-        {
-            get { return m_Material; }
-            set { m_Material = value; }
-        }
 
         public PhysicMaterial material
         {
@@ -90,20 +59,6 @@ namespace UnityEngine
                 Vector3 size = new Vector3(Math.Abs(local.size.x * s.x), Math.Abs(local.size.y * s.y), Math.Abs(local.size.z * s.z));
                 return new Bounds(transform.TransformPoint(local.center), size);
             }
-        }
-
-        /// <summary>The point of the bounds nearest to position (position itself when inside).</summary>
-        public Vector3 ClosestPoint(Vector3 position)
-        {
-            Bounds b = bounds;
-            Vector3 min = b.min;
-            Vector3 max = b.max;
-            return new Vector3(Mathf.Clamp(position.x, min.x, max.x), Mathf.Clamp(position.y, min.y, max.y), Mathf.Clamp(position.z, min.z, max.z));
-        }
-
-        public Vector3 ClosestPointOnBounds(Vector3 position)
-        {
-            return ClosestPoint(position);
         }
 
         public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
@@ -175,12 +130,6 @@ namespace UnityEngine
     public class MeshCollider : Collider
     {
         public Mesh sharedMesh { get; set; }
-
-        public bool convex { get; set; }
-
-        public bool inflateMesh { get; set; }
-
-        public float skinWidth { get; set; } = 0.01f;
 
         internal override Bounds LocalShape
         {

@@ -7,88 +7,6 @@ using System.Text;
 
 namespace UnityEngine
 {
-    /// <summary>A form body: fields and files encoded as multipart/form-data.</summary>
-    public class WWWForm
-    {
-        private readonly List<KeyValuePair<string, byte[]>> m_Fields = new List<KeyValuePair<string, byte[]>>();
-        private readonly List<string> m_FileNames = new List<string>();
-        private readonly List<string> m_Types = new List<string>();
-        private readonly string m_Boundary = "stand-in-" + Guid.NewGuid().ToString("N");
-
-        public void AddField(string fieldName, string value)
-        {
-            AddField(fieldName, value, Encoding.UTF8);
-        }
-
-        public void AddField(string fieldName, string value, Encoding e)
-        {
-            Add(fieldName, e.GetBytes(value ?? string.Empty), null, "text/plain; charset=\"" + e.WebName + "\"");
-        }
-
-        public void AddField(string fieldName, int i)
-        {
-            AddField(fieldName, i.ToString());
-        }
-
-        public void AddBinaryData(string fieldName, byte[] contents)
-        {
-            AddBinaryData(fieldName, contents, null, null);
-        }
-
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName)
-        {
-            AddBinaryData(fieldName, contents, fileName, null);
-        }
-
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType)
-        {
-            Add(fieldName, contents ?? new byte[0], fileName ?? fieldName + ".dat", mimeType ?? "application/octet-stream");
-        }
-
-        private void Add(string name, byte[] data, string fileName, string type)
-        {
-            m_Fields.Add(new KeyValuePair<string, byte[]>(name, data));
-            m_FileNames.Add(fileName);
-            m_Types.Add(type);
-        }
-
-        public Dictionary<string, string> headers
-        {
-            get
-            {
-                Dictionary<string, string> h = new Dictionary<string, string>();
-                h["Content-Type"] = "multipart/form-data; boundary=\"" + m_Boundary + "\"";
-                return h;
-            }
-        }
-
-        public byte[] data
-        {
-            get
-            {
-                MemoryStream ms = new MemoryStream();
-                for (int i = 0; i < m_Fields.Count; i++)
-                {
-                    StringBuilder head = new StringBuilder();
-                    head.Append("--").Append(m_Boundary).Append("\r\n");
-                    head.Append("Content-Disposition: form-data; name=\"").Append(m_Fields[i].Key).Append('"');
-                    if (m_FileNames[i] != null)
-                    {
-                        head.Append("; filename=\"").Append(m_FileNames[i]).Append('"');
-                    }
-                    head.Append("\r\nContent-Type: ").Append(m_Types[i]).Append("\r\n\r\n");
-                    byte[] h = Encoding.UTF8.GetBytes(head.ToString());
-                    ms.Write(h, 0, h.Length);
-                    ms.Write(m_Fields[i].Value, 0, m_Fields[i].Value.Length);
-                    ms.Write(new byte[] { 13, 10 }, 0, 2);
-                }
-                byte[] end = Encoding.UTF8.GetBytes("--" + m_Boundary + "--\r\n");
-                ms.Write(end, 0, end.Length);
-                return ms.ToArray();
-            }
-        }
-    }
-
     /// <summary>
     /// Loads a URL in its constructor and is done at once. http/https: a real GET (or POST when there is post
     /// data) with the given headers; a status outside 2xx sets error ("404 Not Found") and keeps the body.
@@ -104,17 +22,8 @@ namespace UnityEngine
         private string m_LocalPath;
         private readonly Dictionary<string, string> m_ResponseHeaders = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         private Texture2D m_Texture;
-        private AssetBundle m_Bundle;
 
         public WWW(string url) : this(url, (byte[])null, null)
-        {
-        }
-
-        public WWW(string url, byte[] postData) : this(url, postData, null)
-        {
-        }
-
-        public WWW(string url, WWWForm form) : this(url, form == null ? null : form.data, form == null ? null : form.headers)
         {
         }
 
@@ -216,21 +125,6 @@ namespace UnityEngine
             get { return true; }
         }
 
-        public float progress
-        {
-            get { return 1f; }
-        }
-
-        public float uploadProgress
-        {
-            get { return 1f; }
-        }
-
-        public int bytesDownloaded
-        {
-            get { return m_Bytes.Length; }
-        }
-
         /// <summary>Null when the request succeeded.</summary>
         public string error
         {
@@ -252,11 +146,6 @@ namespace UnityEngine
             }
         }
 
-        public Dictionary<string, string> responseHeaders
-        {
-            get { return new Dictionary<string, string>(m_ResponseHeaders); }
-        }
-
         /// <summary>The body decoded as an image (a blank 2x2 texture when it is not one).</summary>
         public Texture2D texture
         {
@@ -272,42 +161,6 @@ namespace UnityEngine
                 }
                 return m_Texture;
             }
-        }
-
-        public Texture2D textureNonReadable
-        {
-            get { return texture; }
-        }
-
-        public void LoadImageIntoTexture(Texture2D tex)
-        {
-            if (tex != null && m_Bytes.Length > 0)
-            {
-                tex.LoadImage(m_Bytes);
-            }
-        }
-
-        /// <summary>A file:// URL of a bundle folder opens it as an asset bundle; anything else gives null.</summary>
-        public AssetBundle assetBundle
-        {
-            get
-            {
-                if (m_Bundle == null && m_LocalPath != null && Directory.Exists(m_LocalPath))
-                {
-                    m_Bundle = AssetBundle.LoadFromFile(m_LocalPath);
-                }
-                return m_Bundle;
-            }
-        }
-
-        public static string EscapeURL(string s)
-        {
-            return s == null ? null : Uri.EscapeDataString(s);
-        }
-
-        public static string UnEscapeURL(string s)
-        {
-            return s == null ? null : Uri.UnescapeDataString(s.Replace('+', ' '));
         }
 
         public void Dispose()

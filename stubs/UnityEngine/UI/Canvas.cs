@@ -31,8 +31,6 @@ namespace UnityEngine
     {
         public delegate void WillRenderCanvases();
 
-        public static event WillRenderCanvases willRenderCanvases;
-
         private RenderMode m_RenderMode = RenderMode.ScreenSpaceOverlay;
         private Camera m_WorldCamera;
         private float m_ScaleFactor = 1f;
@@ -74,23 +72,11 @@ namespace UnityEngine
             }
         }
 
-        public float planeDistance
-        {
-            get { return m_PlaneDistance; }
-            set
-            {
-                m_PlaneDistance = value;
-                ApplyScreenLayout();
-            }
-        }
-
         public float referencePixelsPerUnit { get; set; }
 
         public bool pixelPerfect { get; set; }
 
         public bool overrideSorting { get; set; }
-
-        public bool overridePixelPerfect { get; set; }
 
         public int sortingOrder { get; set; }
 
@@ -98,14 +84,10 @@ namespace UnityEngine
 
         public int sortingLayerID { get; set; }
 
-        public int targetDisplay { get; set; }
-
         public int renderOrder
         {
             get { return 0; }
         }
-
-        public float normalizedSortingGridSize { get; set; }
 
         public bool isRootCanvas
         {
@@ -122,36 +104,6 @@ namespace UnityEngine
                     c = p;
                 }
                 return c;
-            }
-        }
-
-        public Rect pixelRect
-        {
-            get { return new Rect(0f, 0f, Screen.width, Screen.height); }
-        }
-
-        public static void ForceUpdateCanvases()
-        {
-            UpdateRootCanvases();
-            LayoutRebuilder.RebuildPending();
-            SendWillRenderCanvases();
-        }
-
-        public static Material GetDefaultCanvasMaterial()
-        {
-            return Graphic.defaultGraphicMaterial;
-        }
-
-        public static Material GetETC1SupportedCanvasMaterial()
-        {
-            return Graphic.defaultGraphicMaterial;
-        }
-
-        internal static void SendWillRenderCanvases()
-        {
-            if (willRenderCanvases != null)
-            {
-                willRenderCanvases();
             }
         }
 
@@ -320,34 +272,7 @@ namespace UnityEngine
 
         public bool cull { get; set; }
 
-        public bool cullTransparentMesh { get; set; }
-
-        public bool hasMoved
-        {
-            get { return false; }
-        }
-
-        public int absoluteDepth { get; internal set; }
-
-        public int relativeDepth { get; internal set; }
-
         public bool hasRectClipping { get; private set; }
-
-        public int materialCount
-        {
-            get { return m_Materials.Count; }
-            set
-            {
-                while (m_Materials.Count < value)
-                {
-                    m_Materials.Add(null);
-                }
-                if (m_Materials.Count > value)
-                {
-                    m_Materials.RemoveRange(value, m_Materials.Count - value);
-                }
-            }
-        }
 
         public void SetColor(Color color)
         {
@@ -364,59 +289,6 @@ namespace UnityEngine
             m_Color.a = alpha;
         }
 
-        public float GetAlpha()
-        {
-            return m_Color.a;
-        }
-
-        /// <summary>The alpha after the CanvasGroups above this object (multiplied, as Unity draws it).</summary>
-        public float GetInheritedAlpha()
-        {
-            float a = m_Color.a;
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                CanvasGroup g = t.gameObject.GetComponent<CanvasGroup>();
-                if (g != null && g.enabled)
-                {
-                    a *= g.alpha;
-                    if (g.ignoreParentGroups)
-                    {
-                        break;
-                    }
-                }
-            }
-            return a;
-        }
-
-        public void SetMaterial(Material material, int index)
-        {
-            if (index < 0)
-            {
-                return;
-            }
-            if (m_Materials.Count <= index)
-            {
-                materialCount = index + 1;
-            }
-            m_Materials[index] = material;
-        }
-
-        public void SetMaterial(Material material, Texture texture)
-        {
-            SetMaterial(material, 0);
-            m_Texture = texture;
-        }
-
-        public Material GetMaterial()
-        {
-            return GetMaterial(0);
-        }
-
-        public Material GetMaterial(int index)
-        {
-            return index >= 0 && index < m_Materials.Count ? m_Materials[index] : null;
-        }
-
         public void SetTexture(Texture texture)
         {
             m_Texture = texture;
@@ -431,11 +303,6 @@ namespace UnityEngine
         {
             hasRectClipping = false;
         }
-
-        public void Clear()
-        {
-            m_Texture = null;
-        }
     }
 }
 
@@ -443,12 +310,7 @@ namespace UnityEngine.UI
 {
     public enum CanvasUpdate
     {
-        Prelayout = 0,
-        Layout = 1,
-        PostLayout = 2,
-        PreRender = 3,
-        LatePreRender = 4,
-        MaxUpdateValue = 5
+        PreRender = 3
     }
 
     public interface ICanvasElement
@@ -487,8 +349,7 @@ namespace UnityEngine.UI
             Centimeters = 0,
             Millimeters = 1,
             Inches = 2,
-            Points = 3,
-            Picas = 4
+            Points = 3
         }
 
         [SerializeField] private ScaleMode m_UiScaleMode = ScaleMode.ConstantPixelSize;
@@ -500,18 +361,11 @@ namespace UnityEngine.UI
         [SerializeField] private Unit m_PhysicalUnit = Unit.Points;
         [SerializeField] private float m_FallbackScreenDPI = 96f;
         [SerializeField] private float m_DefaultSpriteDPI = 96f;
-        [SerializeField] private float m_DynamicPixelsPerUnit = 1f;
 
         public ScaleMode uiScaleMode
         {
             get { return m_UiScaleMode; }
             set { m_UiScaleMode = value; Handle(); }
-        }
-
-        public float scaleFactor
-        {
-            get { return m_ScaleFactor; }
-            set { m_ScaleFactor = Mathf.Max(0.01f, value); Handle(); }
         }
 
         public Vector2 referenceResolution
@@ -524,42 +378,6 @@ namespace UnityEngine.UI
         {
             get { return m_ScreenMatchMode; }
             set { m_ScreenMatchMode = value; Handle(); }
-        }
-
-        public float matchWidthOrHeight
-        {
-            get { return m_MatchWidthOrHeight; }
-            set { m_MatchWidthOrHeight = value; Handle(); }
-        }
-
-        public float referencePixelsPerUnit
-        {
-            get { return m_ReferencePixelsPerUnit; }
-            set { m_ReferencePixelsPerUnit = value; Handle(); }
-        }
-
-        public Unit physicalUnit
-        {
-            get { return m_PhysicalUnit; }
-            set { m_PhysicalUnit = value; Handle(); }
-        }
-
-        public float fallbackScreenDPI
-        {
-            get { return m_FallbackScreenDPI; }
-            set { m_FallbackScreenDPI = value; Handle(); }
-        }
-
-        public float defaultSpriteDPI
-        {
-            get { return m_DefaultSpriteDPI; }
-            set { m_DefaultSpriteDPI = Mathf.Max(1f, value); Handle(); }
-        }
-
-        public float dynamicPixelsPerUnit
-        {
-            get { return m_DynamicPixelsPerUnit; }
-            set { m_DynamicPixelsPerUnit = value; Handle(); }
         }
 
         protected override void OnEnable()

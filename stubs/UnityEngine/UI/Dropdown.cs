@@ -86,22 +86,11 @@ namespace UnityEngine.UI
         [SerializeField] private int m_Value;
         [SerializeField] private OptionDataList m_Options = new OptionDataList();
         [SerializeField] private DropdownEvent m_OnValueChanged = new DropdownEvent();
-        [SerializeField] private float m_AlphaFadeSpeed = 0.15f;
 
         private GameObject m_Dropdown;
 
         public Dropdown()
         {
-        }
-
-        public RectTransform template
-        {
-            get { return m_Template; }
-            set
-            {
-                m_Template = value;
-                RefreshShownValue();
-            }
         }
 
         public Text captionText
@@ -124,26 +113,6 @@ namespace UnityEngine.UI
             }
         }
 
-        public Text itemText
-        {
-            get { return m_ItemText; }
-            set
-            {
-                m_ItemText = value;
-                RefreshShownValue();
-            }
-        }
-
-        public Image itemImage
-        {
-            get { return m_ItemImage; }
-            set
-            {
-                m_ItemImage = value;
-                RefreshShownValue();
-            }
-        }
-
         public List<OptionData> options
         {
             get { return m_Options.options; }
@@ -160,26 +129,10 @@ namespace UnityEngine.UI
             set { m_OnValueChanged = value; }
         }
 
-        public float alphaFadeSpeed
-        {
-            get { return m_AlphaFadeSpeed; }
-            set { m_AlphaFadeSpeed = value; }
-        }
-
         public int value
         {
             get { return m_Value; }
             set { Set(value, true); }
-        }
-
-        public bool IsExpanded
-        {
-            get { return m_Dropdown != null; }
-        }
-
-        public void SetValueWithoutNotify(int input)
-        {
-            Set(input, false);
         }
 
         private void Set(int input, bool sendCallback)
@@ -240,24 +193,9 @@ namespace UnityEngine.UI
             }
         }
 
-        public void AddOptions(List<OptionData> options)
-        {
-            this.options.AddRange(options);
-            RefreshShownValue();
-        }
-
         public void AddOptions(List<string> options)
         {
             foreach (string s in options)
-            {
-                this.options.Add(new OptionData(s));
-            }
-            RefreshShownValue();
-        }
-
-        public void AddOptions(List<Sprite> options)
-        {
-            foreach (Sprite s in options)
             {
                 this.options.Add(new OptionData(s));
             }
@@ -428,9 +366,7 @@ namespace UnityEngine.UI
 
         public enum LineType
         {
-            SingleLine = 0,
-            MultiLineSubmit = 1,
-            MultiLineNewline = 2
+            SingleLine = 0
         }
 
         public delegate char OnValidateInput(string text, int charIndex, char addedChar);
@@ -456,12 +392,7 @@ namespace UnityEngine.UI
         [SerializeField] private SubmitEvent m_OnEndEdit = new SubmitEvent();
         [SerializeField] private OnChangeEvent m_OnValueChanged = new OnChangeEvent();
         [SerializeField] private OnValidateInput m_OnValidateInput;
-        [SerializeField] private Color m_CaretColor = new Color(0.19607843f, 0.19607843f, 0.19607843f, 1f);
-        [SerializeField] private Color m_SelectionColor = new Color(0.65882355f, 0.80784315f, 1f, 0.7529412f);
         [SerializeField] protected string m_Text = string.Empty;
-        [SerializeField] private float m_CaretBlinkRate = 0.85f;
-        [SerializeField] private int m_CaretWidth = 1;
-        [SerializeField] private bool m_ReadOnly;
 
         private bool m_HasFocus;
         private int m_CaretPosition;
@@ -477,11 +408,6 @@ namespace UnityEngine.UI
             set { SetText(value, true); }
         }
 
-        public void SetTextWithoutNotify(string input)
-        {
-            SetText(input, false);
-        }
-
         public Text textComponent
         {
             get { return m_TextComponent; }
@@ -492,168 +418,7 @@ namespace UnityEngine.UI
             }
         }
 
-        public Graphic placeholder
-        {
-            get { return m_Placeholder; }
-            set
-            {
-                m_Placeholder = value;
-                UpdateLabel();
-            }
-        }
-
-        public ContentType contentType
-        {
-            get { return m_ContentType; }
-            set
-            {
-                m_ContentType = value;
-                EnforceContentType();
-            }
-        }
-
-        public InputType inputType
-        {
-            get { return m_InputType; }
-            set
-            {
-                m_InputType = value;
-                m_ContentType = ContentType.Custom;
-                UpdateLabel();
-            }
-        }
-
-        public LineType lineType
-        {
-            get { return m_LineType; }
-            set
-            {
-                m_LineType = value;
-                if (m_ContentType != ContentType.Standard && m_ContentType != ContentType.Autocorrected)
-                {
-                    m_ContentType = ContentType.Custom;
-                }
-            }
-        }
-
-        public CharacterValidation characterValidation
-        {
-            get { return m_CharacterValidation; }
-            set
-            {
-                m_CharacterValidation = value;
-                m_ContentType = ContentType.Custom;
-            }
-        }
-
-        public bool multiLine
-        {
-            get { return m_LineType != LineType.SingleLine; }
-        }
-
-        public char asteriskChar
-        {
-            get { return m_AsteriskChar; }
-            set
-            {
-                m_AsteriskChar = value;
-                UpdateLabel();
-            }
-        }
-
-        public int characterLimit
-        {
-            get { return m_CharacterLimit; }
-            set
-            {
-                m_CharacterLimit = Math.Max(0, value);
-                if (m_CharacterLimit > 0 && m_Text.Length > m_CharacterLimit)
-                {
-                    SetText(m_Text, true);
-                }
-            }
-        }
-
-        public bool readOnly
-        {
-            get { return m_ReadOnly; }
-            set { m_ReadOnly = value; }
-        }
-
-        public bool isFocused
-        {
-            get { return m_HasFocus; }
-        }
-
         public bool wasCanceled { get; private set; }
-
-        public bool shouldHideMobileInput { get; set; }
-
-        public Color caretColor
-        {
-            get { return m_CaretColor; }
-            set { m_CaretColor = value; }
-        }
-
-        public bool customCaretColor { get; set; }
-
-        public Color selectionColor
-        {
-            get { return m_SelectionColor; }
-            set { m_SelectionColor = value; }
-        }
-
-        public float caretBlinkRate
-        {
-            get { return m_CaretBlinkRate; }
-            set { m_CaretBlinkRate = value; }
-        }
-
-        public int caretWidth
-        {
-            get { return m_CaretWidth; }
-            set { m_CaretWidth = value; }
-        }
-
-        public int caretPosition
-        {
-            get { return m_CaretPosition; }
-            set
-            {
-                m_CaretPosition = Mathf.Clamp(value, 0, m_Text.Length);
-                m_SelectAnchor = m_CaretPosition;
-            }
-        }
-
-        public int selectionAnchorPosition
-        {
-            get { return m_SelectAnchor; }
-            set { m_SelectAnchor = Mathf.Clamp(value, 0, m_Text.Length); }
-        }
-
-        public int selectionFocusPosition
-        {
-            get { return m_CaretPosition; }
-            set { m_CaretPosition = Mathf.Clamp(value, 0, m_Text.Length); }
-        }
-
-        public SubmitEvent onEndEdit
-        {
-            get { return m_OnEndEdit; }
-            set { m_OnEndEdit = value; }
-        }
-
-        public OnChangeEvent onValueChanged
-        {
-            get { return m_OnValueChanged; }
-            set { m_OnValueChanged = value; }
-        }
-
-        public OnValidateInput onValidateInput
-        {
-            get { return m_OnValidateInput; }
-            set { m_OnValidateInput = value; }
-        }
 
         private bool IsPasswordField
         {
@@ -788,12 +553,6 @@ namespace UnityEngine.UI
             }
         }
 
-        /// <summary>Shows the text in textComponent (asterisks for a password) and the placeholder when empty.</summary>
-        public void ForceLabelUpdate()
-        {
-            UpdateLabel();
-        }
-
         protected void UpdateLabel()
         {
             if (m_TextComponent != null)
@@ -842,24 +601,6 @@ namespace UnityEngine.UI
             m_HasFocus = false;
             m_SelectAnchor = m_CaretPosition;
             m_OnEndEdit.Invoke(m_Text);
-        }
-
-        public void MoveTextEnd(bool shift)
-        {
-            m_CaretPosition = m_Text.Length;
-            if (!shift)
-            {
-                m_SelectAnchor = m_CaretPosition;
-            }
-        }
-
-        public void MoveTextStart(bool shift)
-        {
-            m_CaretPosition = 0;
-            if (!shift)
-            {
-                m_SelectAnchor = 0;
-            }
         }
 
         public override void OnSelect(BaseEventData eventData)

@@ -57,10 +57,6 @@ namespace UnityEngine.EventSystems
         {
         }
 
-        protected virtual void OnBeforeTransformParentChanged()
-        {
-        }
-
         protected virtual void OnTransformParentChanged()
         {
         }
@@ -70,10 +66,6 @@ namespace UnityEngine.EventSystems
         }
 
         protected virtual void OnCanvasGroupChanged()
-        {
-        }
-
-        protected virtual void OnCanvasHierarchyChanged()
         {
         }
 
@@ -162,11 +154,6 @@ namespace UnityEngine.EventSystems
     {
         protected bool m_Used;
 
-        public virtual bool used
-        {
-            get { return m_Used; }
-        }
-
         public virtual void Reset()
         {
             m_Used = false;
@@ -185,18 +172,6 @@ namespace UnityEngine.EventSystems
         public BaseEventData(EventSystem eventSystem)
         {
             m_EventSystem = eventSystem;
-        }
-
-        public GameObject selectedObject
-        {
-            get { return m_EventSystem == null ? null : m_EventSystem.currentSelectedGameObject; }
-            set
-            {
-                if (m_EventSystem != null)
-                {
-                    m_EventSystem.SetSelectedGameObject(value, this);
-                }
-            }
         }
     }
 
@@ -226,17 +201,7 @@ namespace UnityEngine.EventSystems
     {
         public enum InputButton
         {
-            Left = 0,
-            Right = 1,
-            Middle = 2
-        }
-
-        public enum FramePressState
-        {
-            Pressed = 0,
-            Released = 1,
-            PressedAndReleased = 2,
-            NotChanged = 3
+            Left = 0
         }
 
         private GameObject m_PointerPress;
@@ -306,11 +271,6 @@ namespace UnityEngine.EventSystems
             get { return pointerCurrentRaycast.worldNormal; }
         }
 
-        public Camera enterEventCamera
-        {
-            get { return pointerCurrentRaycast.module == null ? null : pointerCurrentRaycast.module.eventCamera; }
-        }
-
         public Camera pressEventCamera
         {
             get { return pointerPressRaycast.module == null ? null : pointerPressRaycast.module.eventCamera; }
@@ -333,11 +293,6 @@ namespace UnityEngine.EventSystems
         public bool IsPointerMoving()
         {
             return delta.sqrMagnitude > 0f;
-        }
-
-        public bool IsScrolling()
-        {
-            return scrollDelta.sqrMagnitude > 0f;
         }
 
         public override string ToString()
@@ -383,11 +338,6 @@ namespace UnityEngine.EventSystems
         public bool isValid
         {
             get { return module != null && gameObject != null; }
-        }
-
-        public void Clear()
-        {
-            this = new RaycastResult();
         }
 
         public override string ToString()
@@ -497,37 +447,15 @@ namespace UnityEngine.EventSystems
             }
         }
 
-        public bool sendNavigationEvents
-        {
-            get { return m_SendNavigationEvents; }
-            set { m_SendNavigationEvents = value; }
-        }
-
         public int pixelDragThreshold
         {
             get { return m_DragThreshold; }
             set { m_DragThreshold = value; }
         }
 
-        public GameObject firstSelectedGameObject
-        {
-            get { return m_FirstSelected; }
-            set { m_FirstSelected = value; }
-        }
-
         public GameObject currentSelectedGameObject
         {
             get { return m_CurrentSelected; }
-        }
-
-        public GameObject lastSelectedGameObject
-        {
-            get { return null; }
-        }
-
-        public bool isFocused
-        {
-            get { return true; }
         }
 
         public bool alreadySelecting
@@ -620,16 +548,6 @@ namespace UnityEngine.EventSystems
                 return lhs.distance.CompareTo(rhs.distance);
             }
             return lhs.index.CompareTo(rhs.index);
-        }
-
-        public bool IsPointerOverGameObject()
-        {
-            return IsPointerOverGameObject(-1);
-        }
-
-        public bool IsPointerOverGameObject(int pointerId)
-        {
-            return PointerSimulator.IsPointerOver(pointerId);
         }
 
         protected override void OnEnable()

@@ -146,24 +146,9 @@ namespace UnityEngine.UI
             }
         }
 
-        public virtual Material materialForRendering
-        {
-            get { return material; }
-        }
-
         public virtual Texture mainTexture
         {
             get { return null; }
-        }
-
-        public bool isDirtyVertices
-        {
-            get { return m_VertsDirty; }
-        }
-
-        public bool isDirtyMaterial
-        {
-            get { return m_MaterialDirty; }
         }
 
         public virtual void SetAllDirty()
@@ -211,10 +196,6 @@ namespace UnityEngine.UI
         }
 
         public virtual void SetNativeSize()
-        {
-        }
-
-        public virtual void OnCullingChanged()
         {
         }
 
@@ -272,16 +253,6 @@ namespace UnityEngine.UI
                 }
             }
             return true;
-        }
-
-        public Vector2 PixelAdjustPoint(Vector2 point)
-        {
-            return RectTransformUtility.PixelAdjustPoint(point, transform, canvas);
-        }
-
-        public Rect GetPixelAdjustedRect()
-        {
-            return rectTransform == null ? new Rect() : rectTransform.rect;
         }
 
         public virtual void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha)
@@ -360,96 +331,8 @@ namespace UnityEngine.UI
         {
         }
 
-        [SerializeField] private bool m_Maskable = true;
-        [SerializeField] private CullStateChangedEvent m_OnCullStateChanged = new CullStateChangedEvent();
-
         protected MaskableGraphic()
         {
-        }
-
-        public bool maskable
-        {
-            get { return m_Maskable; }
-            set
-            {
-                if (m_Maskable == value)
-                {
-                    return;
-                }
-                m_Maskable = value;
-                SetMaterialDirty();
-            }
-        }
-
-        public bool isMaskingGraphic { get; set; }
-
-        public CullStateChangedEvent onCullStateChanged
-        {
-            get { return m_OnCullStateChanged; }
-            set { m_OnCullStateChanged = value; }
-        }
-
-        public virtual Material GetModifiedMaterial(Material baseMaterial)
-        {
-            return baseMaterial;
-        }
-
-        public virtual void Cull(Rect clipRect, bool validRect)
-        {
-            bool cull = !validRect || !Overlaps(clipRect);
-            CanvasRenderer cr = canvasRenderer;
-            if (cr != null && cr.cull != cull)
-            {
-                cr.cull = cull;
-                m_OnCullStateChanged.Invoke(cull);
-                OnCullingChanged();
-            }
-        }
-
-        public virtual void SetClipRect(Rect clipRect, bool validRect)
-        {
-            CanvasRenderer cr = canvasRenderer;
-            if (cr == null)
-            {
-                return;
-            }
-            if (validRect)
-            {
-                cr.EnableRectClipping(clipRect);
-            }
-            else
-            {
-                cr.DisableRectClipping();
-            }
-        }
-
-        public virtual void RecalculateClipping()
-        {
-        }
-
-        public virtual void RecalculateMasking()
-        {
-            SetMaterialDirty();
-        }
-
-        private bool Overlaps(Rect clipRect)
-        {
-            RectTransform rt = rectTransform;
-            if (rt == null)
-            {
-                return false;
-            }
-            Vector3[] corners = new Vector3[4];
-            rt.GetWorldCorners(corners);
-            float xmin = float.MaxValue, ymin = float.MaxValue, xmax = float.MinValue, ymax = float.MinValue;
-            foreach (Vector3 c in corners)
-            {
-                xmin = Mathf.Min(xmin, c.x);
-                ymin = Mathf.Min(ymin, c.y);
-                xmax = Mathf.Max(xmax, c.x);
-                ymax = Mathf.Max(ymax, c.y);
-            }
-            return Rect.MinMaxRect(xmin, ymin, xmax, ymax).Overlaps(clipRect, true);
         }
     }
 
@@ -463,29 +346,12 @@ namespace UnityEngine.UI
     {
         public enum BlockingObjects
         {
-            None = 0,
-            TwoD = 1,
-            ThreeD = 2,
-            All = 3
         }
 
         [SerializeField] private bool m_IgnoreReversedGraphics = true;
-        [SerializeField] private BlockingObjects m_BlockingObjects = BlockingObjects.None;
 
         public GraphicRaycaster()
         {
-        }
-
-        public bool ignoreReversedGraphics
-        {
-            get { return m_IgnoreReversedGraphics; }
-            set { m_IgnoreReversedGraphics = value; }
-        }
-
-        public BlockingObjects blockingObjects
-        {
-            get { return m_BlockingObjects; }
-            set { m_BlockingObjects = value; }
         }
 
         private Canvas OwnCanvas
@@ -617,103 +483,6 @@ namespace UnityEngine.UI
         }
     }
 
-    /// <summary>Clips its children to its rect: raycasts outside the rect do not reach them.</summary>
-    [RequireComponent(typeof(RectTransform))]
-    public class Mask : UIBehaviour, ICanvasRaycastFilter
-    {
-        [SerializeField] private bool m_ShowMaskGraphic = true;
-
-        public Mask()
-        {
-        }
-
-        public RectTransform rectTransform
-        {
-            get { return transform as RectTransform; }
-        }
-
-        public bool showMaskGraphic
-        {
-            get { return m_ShowMaskGraphic; }
-            set { m_ShowMaskGraphic = value; }
-        }
-
-        public Graphic graphic
-        {
-            get { return GetComponent<Graphic>(); }
-        }
-
-        public virtual bool MaskEnabled()
-        {
-            return IsActive() && graphic != null;
-        }
-
-        public virtual bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera)
-        {
-            if (!isActiveAndEnabled)
-            {
-                return true;
-            }
-            return RectTransformUtility.RectangleContainsScreenPoint(rectTransform, sp, eventCamera);
-        }
-
-        public virtual Material GetModifiedMaterial(Material baseMaterial)
-        {
-            return baseMaterial;
-        }
-    }
-
-    [RequireComponent(typeof(RectTransform))]
-    public class RectMask2D : UIBehaviour, ICanvasRaycastFilter
-    {
-        public RectMask2D()
-        {
-        }
-
-        public RectTransform rectTransform
-        {
-            get { return transform as RectTransform; }
-        }
-
-        public Rect canvasRect
-        {
-            get
-            {
-                RectTransform rt = rectTransform;
-                Canvas c = GetComponentInParent<Canvas>();
-                if (rt == null)
-                {
-                    return new Rect();
-                }
-                Vector3[] corners = new Vector3[4];
-                rt.GetWorldCorners(corners);
-                if (c != null)
-                {
-                    for (int i = 0; i < 4; i++)
-                    {
-                        corners[i] = c.transform.InverseTransformPoint(corners[i]);
-                    }
-                }
-                return Rect.MinMaxRect(corners[0].x, corners[0].y, corners[2].x, corners[2].y);
-            }
-        }
-
-        public Vector4 padding { get; set; }
-
-        public virtual bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera)
-        {
-            if (!isActiveAndEnabled)
-            {
-                return true;
-            }
-            return RectTransformUtility.RectangleContainsScreenPoint(rectTransform, sp, eventCamera);
-        }
-
-        public virtual void PerformClipping()
-        {
-        }
-    }
-
     /// <summary>Base of effects that change a Graphic's mesh; there is no mesh here, so only their settings are kept.</summary>
     [ExecuteInEditMode]
     public abstract class BaseMeshEffect : UIBehaviour
@@ -754,7 +523,6 @@ namespace UnityEngine.UI
 
         [SerializeField] private Color m_EffectColor = new Color(0f, 0f, 0f, 0.5f);
         [SerializeField] private Vector2 m_EffectDistance = new Vector2(1f, -1f);
-        [SerializeField] private bool m_UseGraphicAlpha = true;
 
         public Shadow()
         {
@@ -778,16 +546,6 @@ namespace UnityEngine.UI
                 m_EffectDistance = new Vector2(
                     Mathf.Clamp(value.x, -k_MaxEffectDistance, k_MaxEffectDistance),
                     Mathf.Clamp(value.y, -k_MaxEffectDistance, k_MaxEffectDistance));
-                Dirty();
-            }
-        }
-
-        public bool useGraphicAlpha
-        {
-            get { return m_UseGraphicAlpha; }
-            set
-            {
-                m_UseGraphicAlpha = value;
                 Dirty();
             }
         }

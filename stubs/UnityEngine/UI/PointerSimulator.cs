@@ -54,26 +54,11 @@ namespace UnityEngine.EventSystems
             return results.Count > 0 ? results[0].gameObject : null;
         }
 
-        /// <summary>Presses and releases at a screen point; returns the object that got the click, or null.</summary>
-        public static GameObject Click(Vector2 screenPos)
-        {
-            Down(screenPos);
-            return Up(screenPos);
-        }
-
         /// <summary>Presses and releases on the object itself (no raycast); returns the object that got the click.</summary>
         public static GameObject Click(GameObject target)
         {
             Down(target);
             return Up(target);
-        }
-
-        /// <summary>Presses at a screen point; returns the object that took the press (or the click handler).</summary>
-        public static GameObject Down(Vector2 screenPos)
-        {
-            PointerEventData data = GetPointer(MousePointerId);
-            GameObject over = MoveTo(data, screenPos, null);
-            return Press(data, over);
         }
 
         public static GameObject Down(GameObject target)
@@ -135,21 +120,6 @@ namespace UnityEngine.EventSystems
             Release(data, over);
         }
 
-        /// <summary>Sends a scroll at a screen point; returns the object that handled it, or null.</summary>
-        public static GameObject Scroll(Vector2 screenPos, Vector2 scrollDelta)
-        {
-            PointerEventData data = GetPointer(MousePointerId);
-            GameObject over = MoveTo(data, screenPos, null);
-            return SendScroll(data, over, scrollDelta);
-        }
-
-        public static GameObject Scroll(GameObject target, Vector2 scrollDelta)
-        {
-            PointerEventData data = GetPointer(MousePointerId);
-            GameObject over = MoveTo(data, ScreenPointOf(target), target);
-            return SendScroll(data, over, scrollDelta);
-        }
-
         /// <summary>Moves the pointer to a screen point: exit/enter go to the objects left and entered.</summary>
         public static GameObject Enter(Vector2 screenPos)
         {
@@ -157,50 +127,6 @@ namespace UnityEngine.EventSystems
             GameObject over = MoveTo(data, screenPos, null);
             ProcessDrag(data);
             return over;
-        }
-
-        /// <summary>Moves the pointer onto the object (no raycast).</summary>
-        public static void Enter(GameObject target)
-        {
-            PointerEventData data = GetPointer(MousePointerId);
-            MoveTo(data, ScreenPointOf(target), target);
-        }
-
-        /// <summary>Moves the pointer off the object (and everything else it hovered).</summary>
-        public static void Exit(GameObject target)
-        {
-            PointerEventData data = GetPointer(MousePointerId);
-            if (data.pointerEnter != null && target != null && !data.hovered.Contains(target))
-            {
-                return;
-            }
-            HoverChange(data, null);
-            data.pointerCurrentRaycast = new RaycastResult();
-        }
-
-        /// <summary>Moves the pointer off every UI object.</summary>
-        public static void Exit()
-        {
-            PointerEventData data = GetPointer(MousePointerId);
-            HoverChange(data, null);
-            data.pointerCurrentRaycast = new RaycastResult();
-        }
-
-        internal static bool IsPointerOver(int pointerId)
-        {
-            PointerEventData data;
-            if (pointerId == MousePointerId && !s_Pointers.ContainsKey(MousePointerId))
-            {
-                foreach (PointerEventData d in s_Pointers.Values)
-                {
-                    if (d.pointerEnter != null)
-                    {
-                        return true;
-                    }
-                }
-                return false;
-            }
-            return s_Pointers.TryGetValue(pointerId, out data) && data.pointerEnter != null;
         }
 
         /// <summary>The screen point at the centre of an object's rect (through its canvas camera if any).</summary>
@@ -421,15 +347,6 @@ namespace UnityEngine.EventSystems
             data.dragging = false;
             data.pointerDrag = null;
             return clicked;
-        }
-
-        private static GameObject SendScroll(PointerEventData data, GameObject over, Vector2 scrollDelta)
-        {
-            data.scrollDelta = scrollDelta;
-            GameObject handler = ExecuteEvents.GetEventHandler<IScrollHandler>(over);
-            GameObject result = ExecuteEvents.ExecuteHierarchy(handler, data, ExecuteEvents.scrollHandler);
-            data.scrollDelta = Vector2.zero;
-            return result;
         }
     }
 }

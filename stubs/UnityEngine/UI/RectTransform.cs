@@ -18,17 +18,7 @@ namespace UnityEngine
             Vertical = 1
         }
 
-        public enum Edge
-        {
-            Left = 0,
-            Right = 1,
-            Top = 2,
-            Bottom = 3
-        }
-
         public delegate void ReapplyDrivenProperties(RectTransform driven);
-
-        public static event ReapplyDrivenProperties reapplyDrivenProperties;
 
         private Vector2 m_AnchorMin = new Vector2(0.5f, 0.5f);
         private Vector2 m_AnchorMax = new Vector2(0.5f, 0.5f);
@@ -147,30 +137,6 @@ namespace UnityEngine
             }
         }
 
-        public Vector2 offsetMin
-        {
-            get { return anchoredPosition - Vector2.Scale(m_SizeDelta, m_Pivot); }
-            set
-            {
-                Vector2 shift = value - offsetMin;
-                Vector2 ap = anchoredPosition + Vector2.Scale(shift, Vector2.one - m_Pivot);
-                SetAll(m_AnchorMin, m_AnchorMax, m_SizeDelta - shift, m_Pivot, ap);
-            }
-        }
-
-        public Vector2 offsetMax
-        {
-            get { return anchoredPosition + Vector2.Scale(m_SizeDelta, Vector2.one - m_Pivot); }
-            set
-            {
-                Vector2 shift = value - offsetMax;
-                Vector2 ap = anchoredPosition + Vector2.Scale(shift, m_Pivot);
-                SetAll(m_AnchorMin, m_AnchorMax, m_SizeDelta + shift, m_Pivot, ap);
-            }
-        }
-
-        public Object drivenByObject { get; internal set; }
-
         public void SetSizeWithCurrentAnchors(Axis axis, float size)
         {
             int i = (int)axis;
@@ -178,22 +144,6 @@ namespace UnityEngine
             Vector2 sd = m_SizeDelta;
             sd[i] = size - parentSize[i] * (m_AnchorMax[i] - m_AnchorMin[i]);
             sizeDelta = sd;
-        }
-
-        public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
-        {
-            int i = (edge == Edge.Top || edge == Edge.Bottom) ? 1 : 0;
-            bool far = edge == Edge.Top || edge == Edge.Right;
-            float anchor = far ? 1f : 0f;
-            Vector2 amin = m_AnchorMin;
-            Vector2 amax = m_AnchorMax;
-            amin[i] = anchor;
-            amax[i] = anchor;
-            Vector2 sd = m_SizeDelta;
-            sd[i] = size;
-            Vector2 ap = anchoredPosition;
-            ap[i] = far ? -inset - size * (1f - m_Pivot[i]) : inset + size * m_Pivot[i];
-            SetAll(amin, amax, sd, m_Pivot, ap);
         }
 
         public void GetLocalCorners(Vector3[] fourCornersArray)
@@ -223,15 +173,6 @@ namespace UnityEngine
             for (int i = 0; i < 4; i++)
             {
                 fourCornersArray[i] = m.MultiplyPoint3x4(fourCornersArray[i]);
-            }
-        }
-
-        /// <summary>Positions are always current in the stand-in; this only lets drivers re-apply.</summary>
-        public void ForceUpdateRectTransforms()
-        {
-            if (reapplyDrivenProperties != null)
-            {
-                reapplyDrivenProperties(this);
             }
         }
 
@@ -413,16 +354,6 @@ namespace UnityEngine
             get { return top + bottom; }
         }
 
-        public Rect Add(Rect rect)
-        {
-            return new Rect(rect.x - left, rect.y - top, rect.width + horizontal, rect.height + vertical);
-        }
-
-        public Rect Remove(Rect rect)
-        {
-            return new Rect(rect.x + left, rect.y + top, rect.width - horizontal, rect.height - vertical);
-        }
-
         public override string ToString()
         {
             return "RectOffset (l:" + left + " r:" + right + " t:" + top + " b:" + bottom + ")";
@@ -475,11 +406,6 @@ namespace UnityEngine
             return true;
         }
 
-        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint)
-        {
-            return RectangleContainsScreenPoint(rect, screenPoint, null);
-        }
-
         public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
         {
             Vector2 local;
@@ -498,28 +424,6 @@ namespace UnityEngine
             }
             Vector3 sp = cam.WorldToScreenPoint(worldPoint);
             return new Vector2(sp.x, sp.y);
-        }
-
-        public static Ray ScreenPointToRay(Camera cam, Vector2 screenPos)
-        {
-            Vector3 origin;
-            Vector3 direction;
-            ScreenPointToRay(cam, screenPos, out origin, out direction);
-            return new Ray(origin, direction);
-        }
-
-        public static Vector2 PixelAdjustPoint(Vector2 point, Transform elementTransform, Canvas canvas)
-        {
-            if (canvas == null || !canvas.pixelPerfect || canvas.renderMode == RenderMode.WorldSpace)
-            {
-                return point;
-            }
-            return new Vector2(Mathf.Round(point.x), Mathf.Round(point.y));
-        }
-
-        public static Rect PixelAdjustRect(RectTransform rectTransform, Canvas canvas)
-        {
-            return rectTransform == null ? new Rect() : rectTransform.rect;
         }
 
         public static void FlipLayoutOnAxis(RectTransform rect, int axis, bool keepPositioning, bool recursive)
