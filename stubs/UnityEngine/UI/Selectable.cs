@@ -100,8 +100,6 @@ namespace UnityEngine.UI
 
         public Mode mode { get; set; }
 
-        public bool wrapAround { get; set; }
-
         public Selectable selectOnUp { get; set; }
 
         public Selectable selectOnDown { get; set; }
@@ -160,10 +158,8 @@ namespace UnityEngine.UI
     {
         public enum Transition
         {
-            None = 0,
             ColorTint = 1,
-            SpriteSwap = 2,
-            Animation = 3
+            SpriteSwap = 2
         }
 
         protected enum SelectionState
@@ -181,7 +177,6 @@ namespace UnityEngine.UI
         [SerializeField] private Transition m_Transition = Transition.ColorTint;
         [SerializeField] private ColorBlock m_Colors = ColorBlock.defaultColorBlock;
         [SerializeField] private SpriteState m_SpriteState;
-        [SerializeField] private AnimationTriggers m_AnimationTriggers = new AnimationTriggers();
         [SerializeField] private bool m_Interactable = true;
         [SerializeField] private Graphic m_TargetGraphic;
 
@@ -193,69 +188,12 @@ namespace UnityEngine.UI
         {
         }
 
-        public static Selectable[] allSelectablesArray
-        {
-            get { return s_Selectables.ToArray(); }
-        }
-
-        public static int allSelectableCount
-        {
-            get { return s_Selectables.Count; }
-        }
-
-        public static List<Selectable> allSelectables
-        {
-            get { return s_Selectables; }
-        }
-
-        public Navigation navigation
-        {
-            get { return m_Navigation; }
-            set { m_Navigation = value; }
-        }
-
-        public Transition transition
-        {
-            get { return m_Transition; }
-            set
-            {
-                m_Transition = value;
-                OnSetProperty();
-            }
-        }
-
         public ColorBlock colors
         {
             get { return m_Colors; }
             set
             {
                 m_Colors = value;
-                OnSetProperty();
-            }
-        }
-
-        public SpriteState spriteState
-        {
-            get { return m_SpriteState; }
-            set
-            {
-                m_SpriteState = value;
-                OnSetProperty();
-            }
-        }
-
-        public AnimationTriggers animationTriggers
-        {
-            get { return m_AnimationTriggers; }
-            set { m_AnimationTriggers = value; }
-        }
-
-        public Graphic targetGraphic
-        {
-            get { return m_TargetGraphic; }
-            set
-            {
-                m_TargetGraphic = value;
                 OnSetProperty();
             }
         }
@@ -283,24 +221,6 @@ namespace UnityEngine.UI
         {
             get { return m_TargetGraphic as Image; }
             set { m_TargetGraphic = value; }
-        }
-
-        protected bool isPointerInside
-        {
-            get { return m_PointerInside; }
-            set { m_PointerInside = value; }
-        }
-
-        protected bool isPointerDown
-        {
-            get { return m_PointerDown; }
-            set { m_PointerDown = value; }
-        }
-
-        protected bool hasSelection
-        {
-            get { return m_HasSelection; }
-            set { m_HasSelection = value; }
         }
 
         protected SelectionState currentSelectionState
@@ -487,16 +407,6 @@ namespace UnityEngine.UI
             DoStateTransition(currentSelectionState, false);
         }
 
-        protected bool IsHighlighted()
-        {
-            return IsActive() && IsInteractable() && m_PointerInside && !m_PointerDown && !m_HasSelection;
-        }
-
-        protected bool IsPressed()
-        {
-            return IsActive() && IsInteractable() && m_PointerDown;
-        }
-
         public virtual Selectable FindSelectableOnLeft()
         {
             return m_Navigation.mode == Navigation.Mode.Explicit ? m_Navigation.selectOnLeft : null;
@@ -600,55 +510,6 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Button : Selectable, IPointerClickHandler, ISubmitHandler
-    {
-        [Serializable]
-        public class ButtonClickedEvent : UnityEvent
-        {
-        }
-
-        [SerializeField] private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
-
-        public Button()
-        {
-        }
-
-        public ButtonClickedEvent onClick
-        {
-            get { return m_OnClick; }
-            set { m_OnClick = value; }
-        }
-
-        private void Press()
-        {
-            if (!IsActive() || !IsInteractable())
-            {
-                return;
-            }
-            m_OnClick.Invoke();
-        }
-
-        public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            if (eventData.button != PointerEventData.InputButton.Left)
-            {
-                return;
-            }
-            Press();
-        }
-
-        public virtual void OnSubmit(BaseEventData eventData)
-        {
-            Press();
-            if (!IsActive() || !IsInteractable())
-            {
-                return;
-            }
-            DoStateTransition(SelectionState.Pressed, false);
-            DoStateTransition(currentSelectionState, false);
-        }
-    }
-
     public class Toggle : Selectable, IPointerClickHandler, ISubmitHandler, ICanvasElement
     {
         public enum ToggleTransition
@@ -673,16 +534,6 @@ namespace UnityEngine.UI
 
         public Toggle()
         {
-        }
-
-        public ToggleGroup group
-        {
-            get { return m_Group; }
-            set
-            {
-                SetToggleGroup(value, true);
-                PlayEffect(true);
-            }
         }
 
         public bool isOn
@@ -902,37 +753,9 @@ namespace UnityEngine.UI
             return m_Toggles.Find(t => t.isOn) != null;
         }
 
-        public IEnumerable<Toggle> ActiveToggles()
-        {
-            return m_Toggles.FindAll(t => t.isOn);
-        }
-
         public Toggle GetFirstActiveToggle()
         {
             return m_Toggles.Find(t => t.isOn);
-        }
-
-        public void SetAllTogglesOff()
-        {
-            SetAllTogglesOff(true);
-        }
-
-        public void SetAllTogglesOff(bool sendCallback)
-        {
-            bool old = m_AllowSwitchOff;
-            m_AllowSwitchOff = true;
-            foreach (Toggle t in m_Toggles.ToArray())
-            {
-                if (sendCallback)
-                {
-                    t.isOn = false;
-                }
-                else
-                {
-                    t.SetIsOnWithoutNotify(false);
-                }
-            }
-            m_AllowSwitchOff = old;
         }
     }
 
@@ -943,7 +766,6 @@ namespace UnityEngine.UI
         {
             LeftToRight = 0,
             RightToLeft = 1,
-            BottomToTop = 2,
             TopToBottom = 3
         }
 
@@ -963,26 +785,6 @@ namespace UnityEngine.UI
 
         public Slider()
         {
-        }
-
-        public RectTransform fillRect
-        {
-            get { return m_FillRect; }
-            set
-            {
-                m_FillRect = value;
-                UpdateVisuals();
-            }
-        }
-
-        public RectTransform handleRect
-        {
-            get { return m_HandleRect; }
-            set
-            {
-                m_HandleRect = value;
-                UpdateVisuals();
-            }
         }
 
         public Direction direction
@@ -1063,26 +865,6 @@ namespace UnityEngine.UI
         {
             get { return m_OnValueChanged; }
             set { m_OnValueChanged = value; }
-        }
-
-        public virtual void SetValueWithoutNotify(float input)
-        {
-            Set(input, false);
-        }
-
-        public virtual void SetDirection(Direction direction, bool includeRectLayouts)
-        {
-            Direction old = m_Direction;
-            m_Direction = direction;
-            if (includeRectLayouts && AxisOf(old) != AxisOf(direction))
-            {
-                RectTransformUtility.FlipLayoutAxes(transform as RectTransform, true, true);
-            }
-            if (includeRectLayouts && ReverseOf(old) != ReverseOf(direction))
-            {
-                RectTransformUtility.FlipLayoutOnAxis(transform as RectTransform, AxisOf(direction), true, true);
-            }
-            UpdateVisuals();
         }
 
         public virtual void Rebuild(CanvasUpdate executing)

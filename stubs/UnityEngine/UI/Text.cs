@@ -8,35 +8,22 @@ namespace UnityEngine
 {
     public enum FontStyle
     {
-        Normal = 0,
-        Bold = 1,
-        Italic = 2,
-        BoldAndItalic = 3
+        Normal = 0
     }
 
     public enum TextAnchor
     {
         UpperLeft = 0,
-        UpperCenter = 1,
-        UpperRight = 2,
-        MiddleLeft = 3,
-        MiddleCenter = 4,
-        MiddleRight = 5,
-        LowerLeft = 6,
-        LowerCenter = 7,
-        LowerRight = 8
+        MiddleCenter = 4
     }
 
     public enum HorizontalWrapMode
     {
-        Wrap = 0,
-        Overflow = 1
+        Wrap = 0
     }
 
     public enum VerticalWrapMode
     {
-        Truncate = 0,
-        Overflow = 1
     }
 }
 
@@ -53,15 +40,9 @@ namespace UnityEngine.UI
         [SerializeField] protected string m_Text = string.Empty;
         [SerializeField] private Font m_Font;
         [SerializeField] private int m_FontSize = 14;
-        [SerializeField] private FontStyle m_FontStyle = FontStyle.Normal;
-        [SerializeField] private bool m_BestFit;
-        [SerializeField] private int m_MinSize = 10;
-        [SerializeField] private int m_MaxSize = 40;
         [SerializeField] private TextAnchor m_Alignment = TextAnchor.UpperLeft;
-        [SerializeField] private bool m_AlignByGeometry;
         [SerializeField] private bool m_RichText = true;
         [SerializeField] private HorizontalWrapMode m_HorizontalOverflow = HorizontalWrapMode.Wrap;
-        [SerializeField] private VerticalWrapMode m_VerticalOverflow = VerticalWrapMode.Truncate;
         [SerializeField] private float m_LineSpacing = 1f;
 
         public Text()
@@ -104,73 +85,16 @@ namespace UnityEngine.UI
             set { SetLayoutValue(ref m_FontSize, value); }
         }
 
-        public FontStyle fontStyle
-        {
-            get { return m_FontStyle; }
-            set { SetLayoutValue(ref m_FontStyle, value); }
-        }
-
-        public bool resizeTextForBestFit
-        {
-            get { return m_BestFit; }
-            set { SetLayoutValue(ref m_BestFit, value); }
-        }
-
-        public int resizeTextMinSize
-        {
-            get { return m_MinSize; }
-            set { SetLayoutValue(ref m_MinSize, value); }
-        }
-
-        public int resizeTextMaxSize
-        {
-            get { return m_MaxSize; }
-            set { SetLayoutValue(ref m_MaxSize, value); }
-        }
-
         public TextAnchor alignment
         {
             get { return m_Alignment; }
             set { SetLayoutValue(ref m_Alignment, value); }
         }
 
-        public bool alignByGeometry
-        {
-            get { return m_AlignByGeometry; }
-            set { SetLayoutValue(ref m_AlignByGeometry, value); }
-        }
-
         public bool supportRichText
         {
             get { return m_RichText; }
             set { SetLayoutValue(ref m_RichText, value); }
-        }
-
-        public HorizontalWrapMode horizontalOverflow
-        {
-            get { return m_HorizontalOverflow; }
-            set { SetLayoutValue(ref m_HorizontalOverflow, value); }
-        }
-
-        public VerticalWrapMode verticalOverflow
-        {
-            get { return m_VerticalOverflow; }
-            set { SetLayoutValue(ref m_VerticalOverflow, value); }
-        }
-
-        public float lineSpacing
-        {
-            get { return m_LineSpacing; }
-            set { SetLayoutValue(ref m_LineSpacing, value); }
-        }
-
-        public float pixelsPerUnit
-        {
-            get
-            {
-                Canvas c = canvas;
-                return c == null ? 1f : c.scaleFactor;
-            }
         }
 
         public override Texture mainTexture
@@ -257,11 +181,6 @@ namespace UnityEngine.UI
         {
         }
 
-        public void FontTextureChanged()
-        {
-            SetVerticesDirty();
-        }
-
         private float CharWidth
         {
             get { return m_FontSize * 0.5f; }
@@ -295,67 +214,19 @@ namespace UnityEngine.UI
         public enum Type
         {
             Simple = 0,
-            Sliced = 1,
-            Tiled = 2,
             Filled = 3
         }
 
         public enum FillMethod
         {
             Horizontal = 0,
-            Vertical = 1,
-            Radial90 = 2,
-            Radial180 = 3,
-            Radial360 = 4
-        }
-
-        public enum OriginHorizontal
-        {
-            Left = 0,
-            Right = 1
-        }
-
-        public enum OriginVertical
-        {
-            Bottom = 0,
-            Top = 1
-        }
-
-        public enum Origin90
-        {
-            BottomLeft = 0,
-            TopLeft = 1,
-            TopRight = 2,
-            BottomRight = 3
-        }
-
-        public enum Origin180
-        {
-            Bottom = 0,
-            Left = 1,
-            Top = 2,
-            Right = 3
-        }
-
-        public enum Origin360
-        {
-            Bottom = 0,
-            Right = 1,
-            Top = 2,
-            Left = 3
+            Vertical = 1
         }
 
         [SerializeField] private Sprite m_Sprite;
         [NonSerialized] private Sprite m_OverrideSprite;
         [SerializeField] private Type m_Type = Type.Simple;
-        [SerializeField] private bool m_PreserveAspect;
-        [SerializeField] private bool m_FillCenter = true;
-        [SerializeField] private FillMethod m_FillMethod = FillMethod.Radial360;
         [SerializeField] private float m_FillAmount = 1f;
-        [SerializeField] private bool m_FillClockwise = true;
-        [SerializeField] private int m_FillOrigin;
-        [SerializeField] private bool m_UseSpriteMesh;
-        [SerializeField] private float m_PixelsPerUnitMultiplier = 1f;
 
         public Image()
         {
@@ -399,41 +270,6 @@ namespace UnityEngine.UI
             }
         }
 
-        public bool preserveAspect
-        {
-            get { return m_PreserveAspect; }
-            set
-            {
-                m_PreserveAspect = value;
-                SetVerticesDirty();
-            }
-        }
-
-        public bool fillCenter
-        {
-            get { return m_FillCenter; }
-            set
-            {
-                m_FillCenter = value;
-                SetVerticesDirty();
-            }
-        }
-
-        public FillMethod fillMethod
-        {
-            get { return m_FillMethod; }
-            set
-            {
-                if (m_FillMethod == value)
-                {
-                    return;
-                }
-                m_FillMethod = value;
-                m_FillOrigin = 0;
-                SetVerticesDirty();
-            }
-        }
-
         public float fillAmount
         {
             get { return m_FillAmount; }
@@ -441,49 +277,6 @@ namespace UnityEngine.UI
             {
                 m_FillAmount = Mathf.Clamp01(value);
                 SetVerticesDirty();
-            }
-        }
-
-        public bool fillClockwise
-        {
-            get { return m_FillClockwise; }
-            set
-            {
-                m_FillClockwise = value;
-                SetVerticesDirty();
-            }
-        }
-
-        public int fillOrigin
-        {
-            get { return m_FillOrigin; }
-            set
-            {
-                m_FillOrigin = value;
-                SetVerticesDirty();
-            }
-        }
-
-        public bool useSpriteMesh
-        {
-            get { return m_UseSpriteMesh; }
-            set { m_UseSpriteMesh = value; }
-        }
-
-        public float pixelsPerUnitMultiplier
-        {
-            get { return m_PixelsPerUnitMultiplier; }
-            set { m_PixelsPerUnitMultiplier = Mathf.Max(0.01f, value); }
-        }
-
-        public float alphaHitTestMinimumThreshold { get; set; }
-
-        public bool hasBorder
-        {
-            get
-            {
-                Sprite s = overrideSprite;
-                return s != null && s.border.sqrMagnitude > 0f;
             }
         }
 
@@ -610,20 +403,6 @@ namespace UnityEngine.UI
                 m_Texture = value;
                 SetVerticesDirty();
                 SetMaterialDirty();
-            }
-        }
-
-        public Rect uvRect
-        {
-            get { return m_UVRect; }
-            set
-            {
-                if (m_UVRect == value)
-                {
-                    return;
-                }
-                m_UVRect = value;
-                SetVerticesDirty();
             }
         }
 
