@@ -40,6 +40,8 @@ public static class LuaBinder
         MUModule_Story_DialogInfoWrap.Register(L);
         MUModule_Story_JsonObjectWrap.Register(L);
         MUModule_Story_LHStoryConfigWrap.Register(L);
+        MUModule_Story_PortraitInfoWrap.Register(L);
+        MUModule_Story_StoryConfigWrap.Register(L);
         L.EndModule();
         L.EndModule();
         L.BeginModule("Utils");
