@@ -79,7 +79,8 @@ namespace MUModule.Story
                     return;
                 }
                 _spriteAsset = obj;
-                _image.sprite = obj as Sprite;
+                Texture2D tex = obj as Texture2D;
+                _image.sprite = tex == null ? null : Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
                 _image.SetNativeSize();
             });
         }
