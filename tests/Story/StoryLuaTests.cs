@@ -16,7 +16,8 @@ namespace Tests.Story
     public class StoryLuaTests : IDisposable
     {
         // The game's story manager as Lua writes it: it hears the story's lifecycle, hands out
-        // actor handlers (the hero and NPC 5 are live scene entities) and shows subtitles.
+        // actor handlers (the hero and NPC 5 are live scene entities), shows subtitles and
+        // answers a speaker's portrait.
         private const string MANAGER = @"
             heard = {}
             destroyed = {}
@@ -50,6 +51,12 @@ namespace Tests.Story
             function StoryMgr:ShowUI(name, param) end
             function StoryMgr:HideUI(name) end
             function StoryMgr:ChangePhase(id) end
+            function StoryMgr:GetPortraitInfo(sn)
+                local p = MUModule.Story.PortraitInfo.New()
+                p.CharacterName = 'Elder ' .. sn
+                p.ImageAssetName = 'elder.png'
+                return p
+            end
         ";
 
         private readonly EngineTestHost _host = new EngineTestHost();
@@ -63,7 +70,7 @@ namespace Tests.Story
         {
             _uiCamera.AddComponent<Camera>();
             UnityEngine.Object.DontDestroyOnLoad(_uiCamera);
-            ActorTests.AddFiles(_host, "ui.bundle", "scene_name.png");
+            ActorTests.AddFiles(_host, "ui.bundle", "scene_name.png", "ui.bundle", "elder.png", "ui.bundle", StoryDialogUI.ASSET_NAME);
             WriteStory("full", 60,
                 new[]
                 {
@@ -74,6 +81,7 @@ namespace Tests.Story
                 Item("JsonSubtitleEvent", "{\"StartFrame\":3,\"Length\":9,\"SubtitleText\":\"from lua\"}"),
                 Item("JsonCenterTextEvent", "{\"StartFrame\":15,\"Length\":9,\"Text\":\"centre\",\"Width\":500,\"FadeInTime\":1}"),
                 Item("JsonShowSceneNameEvent", "{\"StartFrame\":27,\"Length\":9,\"SpriteAssetName\":\"scene_name.png\"}"),
+                Item("JsonAdvancedDialogEvent", "{\"StartFrame\":27,\"Length\":9,\"DialogSequence\":[{\"CharacterSN\":7}]}"),
                 Item("JsonFogEvent", "{\"StartFrame\":0,\"Length\":60,\"KeyFrames\":[" +
                     "{\"Frame\":0,\"FogStart\":10,\"FogEnd\":100,\"FogColor\":\"1,0,0,1\"}," +
                     "{\"Frame\":30,\"FogStart\":20,\"FogEnd\":200,\"FogColor\":\"0,0,1,1\"}]}"),
@@ -145,6 +153,28 @@ namespace Tests.Story
             return canvas == null ? null : canvas.GetComponentInChildren<Text>(true);
         }
 
+        // The dialog box's prefab as the game exports it: a canvas with the parts StoryDialogUI
+        // finds by name.
+        private static void MakeDialogPrefab()
+        {
+            GameObject ui = EngineTestHost.BundleAsset("ui.bundle", StoryDialogUI.ASSET_NAME);
+            ui.AddComponent<Canvas>();
+            Child(ui.transform, "Button-TiaoGuo-Parent");
+            Child(ui.transform, "Image-Dianji");
+            Transform back = Child(ui.transform, "Image-DuihuaBack");
+            Child(Child(back, "Image-NameBack"), "Text").gameObject.AddComponent<Text>();
+            Child(back, "Text-Duihua").gameObject.AddComponent<Text>();
+            Child(back, "Image-Banshen").gameObject.AddComponent<RawImage>();
+            Child(back, "Text-tishi");
+        }
+
+        private static Transform Child(Transform parent, string name)
+        {
+            Transform child = new GameObject(name).transform;
+            child.SetParent(parent);
+            return child;
+        }
+
         private static bool Shown(string canvasName)
         {
             Transform canvas = StoryUIManager.UIRoot.transform.Find(canvasName);
@@ -160,7 +190,10 @@ namespace Tests.Story
             DepthOfField dof = MURoot.MUCamera.Camera.gameObject.AddComponent<DepthOfField>();
             dof.focalLength = 7f;
 
-            StoryLua2CS.PlayStory(new LHStoryConfig { StoryName = "full", StorySN = 9 });
+            MakeDialogPrefab();
+
+            _lua.DoString("cfg = MUModule.Story.LHStoryConfig.New() cfg.StoryName = 'full' cfg.StorySN = 9");
+            StoryLua2CS.PlayStory((StoryConfig)_lua["cfg"]);
             Assert.True(StoryLua2CS.IsLoadingStory);
             Frames(2);
             Assert.Equal("LoadStarted 9,FadeInStarted,PrePlayStarted,PlayStarted", Heard());
@@ -190,6 +223,12 @@ namespace Tests.Story
             Frames(12);
             Assert.False(Shown("CenterText"));
             Assert.True(Shown("SceneName"));
+            Assert.Equal("scene_name", StoryUIManager.UIRoot.transform.Find("SceneName").GetComponentInChildren<Image>(true).sprite.texture.name);
+            // the speaker with no OverrideName is named and shown as Lua's GetPortraitInfo answers
+            Transform dialog = StoryUIManager.UIRoot.transform.Find("UI-MainDuihua(Clone)/Image-DuihuaBack");
+            Assert.True(dialog.gameObject.activeInHierarchy);
+            Assert.Equal("Elder 7", dialog.Find("Image-NameBack/Text").GetComponent<Text>().text);
+            Assert.Equal("elder", dialog.Find("Image-Banshen").GetComponent<RawImage>().texture.name);
             Assert.Equal(20f, _light.FogStart);
 
             Frames(31);
