@@ -21,6 +21,8 @@ internal static class Program
         start.AddComponent<MUGame.Main>();
         EngineLoop.RunFrames(Frames);
         Debug.Log("Quality after the preload check: " + MUGame.GameConfig.TestDeviceInfo);
+        Transform view = GameObject.Find("UI-Loading(Clone)").transform;
+        Debug.Log("Loading view: " + view.Find("Image-JinduBack/Text-Loading").GetComponent<UnityEngine.UI.Text>().text + " " + view.Find("Text-Tips1").GetComponent<UnityEngine.UI.Text>().text);
         return 0;
     }
 

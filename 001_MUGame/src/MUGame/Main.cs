@@ -7,8 +7,9 @@ namespace MUGame
 {
     /// <summary>
     /// The start component, the one GameObject of the first scene. On Awake it starts the engine,
-    /// gives it the game module, creates the modules and enters PRELOAD; every frame it updates
-    /// the modules and runs what was queued for the next frame, and after all updates lets
+    /// gives it the game module, creates the modules, shows the loading view joined to the
+    /// resource progress and enters PRELOAD; every frame it updates the modules and the view's
+    /// background timer and runs what was queued for the next frame, and after all updates lets
     /// GameMod do its late work.
     /// </summary>
     public class Main : MonoBehaviour
@@ -32,12 +33,15 @@ namespace MUGame
             ModuleFactory.CreateModules();
             // The loading view is part of the first scene; LoadingScreen.reinit finds it by the same name.
             LoadingScreen.Create(GameObject.Find("UI-Loading(Clone)"));
+            LoadingScreen.ShowLoading();
+            LoadingScreen.InitProgress();
             GameState.EnterState(States.PRELOAD);
         }
 
         void Update()
         {
             ModuleMgr.Instance.Update();
+            LoadingScreen.OnTimerUpdate();
             // Taken off first, so what these queue runs on the next frame.
             Action next = Events.Common.NextFrameExecute;
             Events.Common.NextFrameExecute = null;
