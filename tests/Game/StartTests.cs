@@ -72,6 +72,7 @@ namespace Tests.Game
         public void Main_StartsTheEnginePreloadsInOrderAndRunsLuasMain()
         {
             GameObject ui = UINodes.LoadingPrefab("Loading/bg1", "Loading/bg2");
+            GameConfig.TestDeviceInfo = QualityType.Low;
             new GameObject("Main").AddComponent<Main>();
             Assert.True(At("Main: engine started") >= 0);
             Assert.Equal(-1, At("Start Preload"));
@@ -89,7 +90,8 @@ namespace Tests.Game
             Assert.Equal("80%", ui.transform.Find("Image-JinduBack/Text-Loading").GetComponent<Text>().text);
             Assert.Equal("正在整理遊戲資源（不消耗流量）", ui.transform.Find("Text-Tips1").GetComponent<Text>().text);
             Assert.True(conf >= 0 && conf < shader && shader < lua && lua < font && font < end && end < luaMain, string.Join("\n", mLog));
-            Assert.True(GameConfig.TestDeviceInfo >= QualityType.Middle);
+            // The device's Low and a fast conf load's High meet at Middle: the higher comes down two levels at most.
+            Assert.Equal(QualityType.Middle, GameConfig.TestDeviceInfo);
 
             // Half a second after the view showed, the other background takes over; Lua's hide lets both go.
             Image back1 = ui.transform.Find("Image-Back1").GetComponent<Image>();

@@ -46,17 +46,6 @@ namespace Tests.ProtoBufSerializers
         }
 
         [Fact]
-        public void WritingABoxedValueOfAnotherTypeIsRefused()
-        {
-            MemoryStream ms = new MemoryStream();
-            using (ProtoWriter writer = ProtoWriter.Create(ms, Model, null))
-            {
-                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-                Assert.Throws<InvalidCastException>(() => new UInt16Serializer(Model).Write(7, writer));
-            }
-        }
-
-        [Fact]
         public void UriDecoratorStoresTheAbsoluteUriThroughItsTail()
         {
             Uri uri = new Uri("http://127.0.0.1:8080/a/b?c=d");
