@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using MUEngine;
 using MUGame;
+using Tests.Engine;
 using UnityEngine;
 using Utils;
 using Xunit;
@@ -149,6 +151,30 @@ namespace Tests.Game
             finally
             {
                 ModuleMgr.Instance.Dispose();
+            }
+        }
+
+        [Fact]
+        public void GuideEffect_SitsAtItsOffsetFromTheUIObjectUntilRemovedById()
+        {
+            using (EngineTestHost host = new EngineTestHost())
+            {
+                host.AddFile("guide.bundle", "guide.prefab", "");
+                GameObject button = new GameObject("Button-Bag", typeof(RectTransform));
+                button.transform.position = new Vector3(100, 50, 0);
+                new GuideMod();
+                Entity first = LuaUtil.AddGuideEffect(button, "guide.prefab", 10, 20, 3);
+                Entity second = LuaUtil.AddGuideEffect(button, "guide.prefab", 10, 20, 3);
+                EngineLoop.RunFrames(3);
+                Assert.Same(button.transform, second.GameObject.transform.parent);
+                Assert.Equal(new Vector3(110, 70, 0), second.GameObject.transform.position);
+
+                LuaUtil.RemoveGuideEffect(first.ID);
+                Assert.Null(MURoot.Scene.GetEntityByID(first.ID));
+                Assert.Same(second, MURoot.Scene.GetEntityByID(second.ID));
+                GuideMod.Instance.Dispose();
+                Assert.Null(MURoot.Scene.GetEntityByID(second.ID));
+                UnityEngine.Object.DestroyImmediate(button);
             }
         }
     }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using GOGUI;
 using MUGame;
 using UnityEngine;
@@ -86,6 +88,31 @@ namespace Tests.UI
             PointerSimulator.Reset();
             Object.DestroyImmediate(listObj);
             Object.DestroyImmediate(es);
+        }
+
+        [Fact]
+        public void LayoutYPlacesItemsInRowsAndResizesTheContentToFit()
+        {
+            RectTransform viewport = (RectTransform)Node("Viewport", null).transform;
+            viewport.sizeDelta = new Vector2(300, 60);
+            RectTransform content = (RectTransform)Node("Content", viewport).transform;
+            List<ItemData> items = new List<ItemData>();
+            foreach (float height in new[] { 30f, 40f, 20f, 50f })
+            {
+                items.Add(new ItemData { width = 90, height = height });
+            }
+            LayoutY layout = new LayoutY();
+            layout.Init(content, viewport);
+
+            // Rows of three: the first row is as tall as its tallest item (40), then a gap of 10.
+            float total;
+            layout.CalculateAndAdjust(items, 3, 5, 10, false, out total);
+            Assert.Equal(100f, total);
+            Assert.Equal(100f, content.rect.height);
+            Assert.Equal(new[] { 0f, 95f, 190f, 0f }, items.Select(i => i.x));
+            Assert.Equal(new[] { 0f, 0f, 0f, 50f }, items.Select(i => i.y));
+            Assert.Equal(60f, layout.GetViewport());
+            Object.DestroyImmediate(viewport.gameObject);
         }
 
         [Fact]

@@ -1,5 +1,7 @@
 using LuaInterface;
+using MUEngine;
 using MUGame;
+using Tests.Engine;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -48,13 +50,17 @@ namespace Tests.UI
             GameTexture texture = GameUIComponent.Make<GameTexture>(texObj);
             ICommonListItemUI item = new ICommonListItemUI();
 
+            using (EngineTestHost host = new EngineTestHost())
             using (LuaState lua = new LuaState())
             {
+                host.AddFile("icons.bundle", "icon_a.png", "");
                 LuaBinder.Bind(lua);
                 lua.DoString(@"
                     function run(tw, tex, it)
                         tw:TweenFillAmmount(0, 0.5, 1)
                         noCache = tex.NoCache
+                        tex.TextureName = 'icon_a'
+                        name = tex.TextureName
                         tex.NoCache = false
                         it.name = 'slot'
                         it.typeid = 3
@@ -64,6 +70,7 @@ namespace Tests.UI
                 lua.GetFunction("run").Call(tween, texture, item);
 
                 Assert.Equal(true, lua["noCache"]);
+                Assert.Equal("icon_a", lua["name"]);
                 Assert.False(texture.NoCache);
                 Assert.Equal("slot", item.name);
                 Assert.Equal(3, item.typeid);
@@ -75,6 +82,15 @@ namespace Tests.UI
                 Assert.InRange(image.fillAmount, 0.2f, 0.3f);
                 EngineLoop.RunFrames(20);
                 Assert.Equal(0.5f, image.fillAmount, 3);
+
+                // Released, the uncached load leaves nothing behind, so the cached load after it is a fresh one.
+                Texture uncached = uiTex.texture;
+                Assert.Equal("icon_a", uncached.name);
+                MURoot.ResMgr.ReleaseAsset("icon_a.png", uncached);
+                MURoot.ResMgr.ForceGCCache();
+                texture.TextureName = "icon_a";
+                EngineLoop.RunFrame();
+                Assert.NotSame(uncached, uiTex.texture);
             }
             Object.DestroyImmediate(go);
             Object.DestroyImmediate(texObj);

@@ -21,8 +21,11 @@ namespace MUGame
 
         public Entity AddEffect(GameObject go, string name, int x, int y, int order)
         {
-            Entity effect = MURoot.Scene.AddEffect(name, go.transform.position + new Vector3(x, y, 0), Quaternion.identity);
+            Vector3 offset = new Vector3(x, y, 0);
+            Entity effect = MURoot.Scene.AddEffect(name, go.transform.position + offset, Quaternion.identity);
             effect.Parent = go.transform;
+            // A parented entity loads at its parent's origin, so the offset is put back once loaded.
+            effect.OnLoadResource = () => effect.Position = go.transform.position + offset;
             effect.SetEffectOrderInLayer(order);
             mEffects[effect.ID] = effect;
             return effect;

@@ -5,8 +5,8 @@ namespace MUGame
 {
     /// <summary>
     /// Base of LayoutX and LayoutY: places the ItemData of a virtualised list inside the content
-    /// RectTransform mCurtrans that scrolls in mViewport. mAnchoredPosition is the content
-    /// position; mLast is the position CheckDeltaChange compares with.
+    /// RectTransform mCurtrans that scrolls in mViewport, both given by Init. mAnchoredPosition is
+    /// the content position; mLast is the position CheckDeltaChange compares with.
     /// </summary>
     public abstract class Layout
     {
@@ -14,6 +14,13 @@ namespace MUGame
         protected RectTransform mViewport;
         protected Vector2 mAnchoredPosition;
         protected float mLast;
+
+        /// <summary>The list gives the layout its content and the viewport it scrolls in.</summary>
+        public void Init(RectTransform content, RectTransform viewport)
+        {
+            mCurtrans = content;
+            mViewport = viewport;
+        }
 
         /// <summary>
         /// Lays the items out forward or, with isReverse, from the far end; totalsize is the

@@ -7,12 +7,13 @@ namespace MUGame
     /// <summary>
     /// A RawImage that shows a texture loaded by file. A file starting with NOCACHE_SHADER is
     /// loaded without keeping it in the resource cache, one starting with CACHE_SHADER is kept;
-    /// mShader is the material used to draw it.
+    /// mShader is the material used to draw it. The prefixes are folders, so GameTexture.TextureName
+    /// strips them with the folder.
     /// </summary>
     public class UITexture : RawImage
     {
-        public const string NOCACHE_SHADER = "nocache:";
-        public const string CACHE_SHADER = "cache:";
+        public const string NOCACHE_SHADER = "nocache/";
+        public const string CACHE_SHADER = "cache/";
 
         public Material mShader;
 
