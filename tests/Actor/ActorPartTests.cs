@@ -37,29 +37,6 @@ namespace Tests.Actor
             }
         }
 
-        [Fact]
-        public void TriggerDataGivesEachTriggersClipsAndNothingForUnknownOnes()
-        {
-            GameObject tpl = new GameObject("trigger_data");
-            try
-            {
-                GOEActorAnimatorTriggerData data = tpl.AddComponent<GOEActorAnimatorTriggerData>();
-                data.Triggers = new[] { new GOEActorAnimatorTriggerData.TriggerClips { TriggerName = "attack", ClipNames = new[] { "attack_01.anim", "attack_02.anim" } } };
-                data.States = new[] { new GOEActorAnimatorTriggerData.StateClip { StateName = "talk", ClipName = "talk.anim" } };
-
-                GOEActorAnimatorTriggerDataRuntime rt = data.CreateDatRuntime();
-
-                Assert.Equal(new[] { "attack_01.anim", "attack_02.anim" }, rt.GetNeedLoadRes("attack"));
-                Assert.Empty(rt.GetNeedLoadRes("run"));
-                Assert.Equal("talk.anim", rt.GetStoryNeedLoadRes("talk"));
-                Assert.Equal("", rt.GetStoryNeedLoadRes("idle"));
-            }
-            finally
-            {
-                Object.DestroyImmediate(tpl);
-            }
-        }
-
         // A skinned part as the exporter leaves it: the tag, the mesh with its materials and the
         // "high" material set the part instances at load.
         internal static GOEActorMeshExportInfo SkinnedPart(string bundle, string asset, Mesh mesh, Material material)

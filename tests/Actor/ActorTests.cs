@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using LuaInterface;
 using MUEngine;
 using Tests.Engine;
 using UnityEngine;
@@ -44,6 +45,40 @@ namespace Tests.Actor
                 EngineLoop.RunFrames(5);
 
                 Assert.Equal(1, all);
+            }
+        }
+
+        [Fact]
+        public void HeadFaceToTargetFromLuaTurnsTheHeadOfALoadedActorAndOfOneStillLoading()
+        {
+            using (EngineTestHost host = new EngineTestHost())
+            using (LuaState lua = new LuaState())
+            {
+                AddFiles(host, "horse.bundle", "horse.prefab");
+                new GameObject("Bip01 Head").transform.SetParent(EngineTestHost.BundleAsset("hero.bundle", "hero.prefab").transform, false);
+                GameObject look = new GameObject("t_look");
+                look.transform.SetParent(EngineTestHost.BundleAsset("horse.bundle", "horse.prefab").transform, false);
+                look.transform.localPosition = new Vector3(5f, 0f, 0f);
+                LuaBinder.Bind(lua);
+                lua["scene"] = MURoot.Scene;
+                lua["hero"] = LoadedActor();
+                lua["horse"] = MURoot.Scene.AddEntity("horse.prefab");
+                EngineLoop.RunFrames(3);
+
+                // The scripts put an actor in the scene's late update, where its head turns.
+                lua.DoString("hero:HeadFaceToTarget('Bip01 Head', horse:FindBone('t_look'))\n" +
+                    "late = scene:AddActor('hero.prefab')\n" +
+                    "late:HeadFaceToTarget('Bip01 Head', horse:FindBone('t_look'))\n" +
+                    "scene:AddLateUpdatComponet(hero)\n" +
+                    "scene:AddLateUpdatComponet(late)");
+                EngineLoop.RunFrames(3);
+
+                // Facing +x, the rig's head bone points its up axis at the target.
+                foreach (string name in new[] { "hero", "late" })
+                {
+                    Vector3 up = ((Entity)lua[name]).FindBone("Bip01 Head").up;
+                    Assert.Equal(1f, Vector3.Dot(up, Vector3.right), 3);
+                }
             }
         }
 

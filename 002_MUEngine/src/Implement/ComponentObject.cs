@@ -24,6 +24,12 @@ namespace MUEngine.Implement
             comp.LifeOver = false;
             mListComponent.Add(comp);
             comp.Start();
+            // an entity component added after its entity's GameObject loaded gets the load hook at once
+            Entity entity = this as Entity;
+            if (entity != null && entity.GameObject != null && comp is MUEntityComponent)
+            {
+                ((MUEntityComponent)comp).OnLoadGameObject();
+            }
         }
 
         public T GetComponent<T>() where T : class

@@ -80,6 +80,10 @@ namespace MUEngine.Implement
 
         Transform FindBone( string bone_name )
         {
+            if (mEntity == null)
+            {
+                return null;
+            }
             Transform root_transform = mEntity.GameObject.transform;
             Transform bone = FindBone_Recursive(root_transform, bone_name);
             return bone;
