@@ -110,13 +110,39 @@ namespace MUEngine
             set { SetHero(value); }
         }
 
+        /// <summary>The hero's transform goes to the dynamic area and the terrain, again whenever it loads.</summary>
         public void SetHero(Entity hero)
         {
             mHero = hero;
-            MUSceneDynamicArea area = GetComponent<MUSceneDynamicArea>();
-            if (area != null && hero != null && hero.GameObject != null)
+            if (hero != null)
             {
-                area.SetHero(hero.GameObject.transform);
+                hero.OnLoadResource -= OnHeroLoaded;
+                hero.OnLoadResource += OnHeroLoaded;
+                OnHeroLoaded();
+            }
+        }
+
+        private void OnHeroLoaded()
+        {
+            if (mHero == null || mHero.GameObject == null)
+            {
+                return;
+            }
+            Transform tm = mHero.GameObject.transform;
+            MUSceneDynamicArea area = GetComponent<MUSceneDynamicArea>();
+            if (area != null)
+            {
+                area.SetHero(tm);
+            }
+            TerrainBehaviour tb = MUInstance.TerrainBhr;
+            if (mTempHero != null)
+            {
+                // the temporary terrain hero stands in until ClearTempTerrain gives this one back
+                mHeroBeforeTemp = tm;
+            }
+            else if (tb != null)
+            {
+                tb.Hero = tm;
             }
         }
 
@@ -691,6 +717,15 @@ namespace MUEngine
             if (tb != null)
             {
                 tb.enabled = true;
+                // the chunks shown in full go back to the levels the rings around the hero gave them
+                for (int id = 0; id < tb.mHorizontalChunkNum * tb.mVerticalChunkNum; id++)
+                {
+                    ChunkBeh chunk = tb.GetChunkBeh(id);
+                    if (chunk != null)
+                    {
+                        chunk.CurLod = chunk.cacheLOD;
+                    }
+                }
                 if (mTempHero != null)
                 {
                     tb.Hero = mHeroBeforeTemp;

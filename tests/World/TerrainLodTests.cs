@@ -1,3 +1,6 @@
+using LuaInterface;
+using MUEngine;
+using Tests.Engine;
 using UnityEngine;
 using Xunit;
 
@@ -74,6 +77,54 @@ namespace Tests.World
             Assert.Equal(1, Level(layers, 0, 3));
             Object.DestroyImmediate(root);
             Object.DestroyImmediate(hero);
+        }
+
+        // The levels row by row, '-' for a hidden chunk.
+        private static string Grid(Renderer[,] layers)
+        {
+            string grid = "";
+            for (int row = 0; row < 4; row++)
+            {
+                for (int col = 0; col < 4; col++)
+                {
+                    int level = Level(layers, row, col);
+                    grid += level < 0 ? "-" : level.ToString();
+                }
+                grid += row < 3 ? "/" : "";
+            }
+            return grid;
+        }
+
+        [Fact]
+        public void TheScenesHeroFromLuaCentresTheRingsAlsoAfterTheTemporaryFullTerrain()
+        {
+            using (EngineTestHost host = new EngineTestHost())
+            using (LuaState lua = new LuaState())
+            {
+                host.AddFile("nav_flat.bundle", "flat_nav.bytes", "-50 -50 50 50 1 1");
+                host.AddFile("x.bundle", "x.prefab", "");
+                GameObject root;
+                Renderer[,] layers;
+                MakeTerrain(out root, out layers, null, new ELod[] { ELod.LOD_3, ELod.LOD_2 });
+                Object.DontDestroyOnLoad(root);
+                EngineTestHost.LoadFlatScene();
+                LuaBinder.Bind(lua);
+                lua["scene"] = MURoot.Scene;
+
+                // The hero's GameObject loads after it is made the hero: row 2, column 1.
+                lua.DoString("e = scene:AddEntity('x.prefab')\n" +
+                    "e.Position = { x = 24, y = 0, z = 40 }\n" +
+                    "scene.Hero = e");
+                EngineLoop.RunFrames(3);
+                Assert.Equal("----/222-/232-/222-", Grid(layers));
+
+                lua.DoString("scene:ShowAllTerrainAsTemp()");
+                EngineLoop.RunFrame();
+                Assert.Equal("3333/3333/3333/3333", Grid(layers));
+                lua.DoString("scene:ClearTempTerrain()");
+                EngineLoop.RunFrame();
+                Assert.Equal("----/222-/232-/222-", Grid(layers));
+            }
         }
 
         [Fact]
