@@ -107,9 +107,10 @@ namespace MUEngine
                 if (withDetour)
                 {
                     // The ".bytes" suffix is added before the compare with _curNavMesh, which
-                    // stores the suffixed name, so an unchanged navmesh is not loaded again.
+                    // stores the suffixed name, so an unchanged navmesh is not loaded again within
+                    // the scene; a new scene loads it again, as leaving unloads it.
                     navmesh = navmesh + ".bytes";
-                    if (_curNavMesh != navmesh)
+                    if (_curNavMesh != navmesh || _curSceneName != name)
                     {
                         LoadNavMesh(navmesh);
                     }
@@ -173,6 +174,7 @@ namespace MUEngine
         {
             terrain = null;
             cn.UnLoadNavMesh();
+            _curNavMesh = "";
         }
 
         /// <summary>

@@ -19,7 +19,6 @@ namespace Tests.Engine
                 Assert.NotNull(MURoot.MUQualityMgr);
                 Assert.NotNull(MURoot.ResMgr);
                 long frame = MURoot.FrameNum;
-                float delay = -1f;
                 Entity e = MURoot.Scene.AddEntity();
                 e.AutoDestory(0.2f);
 
@@ -54,6 +53,17 @@ namespace Tests.Engine
                 Assert.Equal(2, MURoot.Scene.GetPath(new Vector3(-10f, 0f, 0f), new Vector3(10f, 0f, 5f), out path));
                 Assert.Equal(new Vector3(10f, 2f, 5f), path[1]);
                 Assert.Equal(0, MURoot.Scene.GetPath(Vector3.zero, new Vector3(80f, 0f, 0f), out path));
+
+                // Leaving a scene unloads its navmesh: a new scene on the same one loads it again,
+                // and so does a scene left without one.
+                MURoot.Scene.LoadScene("village", "town_nav");
+                EngineLoop.RunFrames(3);
+                Assert.Equal(2f, MURoot.Scene.GetHeight(new Vector3(0f, 10f, 0f)), 3);
+                MURoot.Scene.LoadScene("field");
+                MURoot.Scene.LoadScene("field", "town_nav");
+                EngineLoop.RunFrames(3);
+                Assert.Equal(2f, MURoot.Scene.GetHeight(new Vector3(0f, 10f, 0f)), 3);
+                Assert.Equal(new[] { "town", "village", "field" }, entered);
             }
         }
 
