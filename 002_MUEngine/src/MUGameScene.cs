@@ -585,10 +585,28 @@ namespace MUEngine
         #endregion
 
         #region weather, terrain
+        /// <summary>
+        /// The scene's weather, whose per-frame drive (WeatherSysMod) starts here as the GM command
+        /// starts it; a WeatherManager's hold keeps it off until released.
+        /// </summary>
+        private static WeatherDynamic DrivenWeather()
+        {
+            WeatherManager wm = UnityEngine.Object.FindObjectOfType<WeatherManager>();
+            if (wm != null)
+            {
+                wm.AutoUpdateOn();
+            }
+            else
+            {
+                WeatherDynamic.IsAutoUpdate = true;
+            }
+            return UnityEngine.Object.FindObjectOfType<WeatherDynamic>();
+        }
+
         /// <summary>Enters the weather state at that index of the scene's weather machine.</summary>
         public void StartChangeWeather(int index)
         {
-            WeatherDynamic wd = UnityEngine.Object.FindObjectOfType<WeatherDynamic>();
+            WeatherDynamic wd = DrivenWeather();
             if (wd != null && wd.weatherMachine != null && index >= 0 && index < wd.weatherMachine.states.Count)
             {
                 wd.ChangeWeather(wd.weatherMachine.states[index].stateID);
@@ -601,7 +619,7 @@ namespace MUEngine
         /// </summary>
         public void UpdateSkyBoxColor(float timeOfDay, int index, bool immediately = false)
         {
-            WeatherDynamic wd = UnityEngine.Object.FindObjectOfType<WeatherDynamic>();
+            WeatherDynamic wd = DrivenWeather();
             if (wd != null && wd.weatherMachine != null && index >= 0 && index < wd.weatherMachine.states.Count)
             {
                 Weather.State state = wd.weatherMachine.states[index];
@@ -615,7 +633,7 @@ namespace MUEngine
         /// </summary>
         public void OpenRain(float duration, float fadeTime = 0.1f)
         {
-            WeatherDynamic wd = UnityEngine.Object.FindObjectOfType<WeatherDynamic>();
+            WeatherDynamic wd = DrivenWeather();
             if (wd == null || wd.weatherMachine == null)
             {
                 return;
@@ -632,7 +650,7 @@ namespace MUEngine
         /// <summary>Turns the weather back to its initial state.</summary>
         public void CloseRain()
         {
-            WeatherDynamic wd = UnityEngine.Object.FindObjectOfType<WeatherDynamic>();
+            WeatherDynamic wd = DrivenWeather();
             if (wd != null && wd.weatherMachine != null)
             {
                 wd.ChangeWeather(wd.weatherMachine.InitialName);

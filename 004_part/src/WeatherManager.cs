@@ -29,6 +29,13 @@ public class WeatherManager : MonoBehaviour
         Apply();
     }
 
+    /// <summary>Turns the weather's per-frame update on, or, while held, on at the release.</summary>
+    public void AutoUpdateOn()
+    {
+        mAutoUpdateBeforeHold = true;
+        WeatherDynamic.IsAutoUpdate = !mHeld;
+    }
+
     private void Apply()
     {
         bool hold = mIsStay || mQuality == TerrainXQualityLevel.Low;

@@ -1,3 +1,4 @@
+using LuaInterface;
 using MUEngine;
 using MUGame;
 using Tests.Engine;
@@ -39,35 +40,43 @@ namespace Tests.World
         }
 
         [Fact]
-        public void SceneOpenRainFadesIntoTheRainStateWithItsPrefabAndCloseRainGoesBackToTheDay()
+        public void TheScenesWeatherEntriesFromLuaStartTheDriveAfterAHoldAndRainFadesInAndBackToTheDay()
         {
             using (EngineTestHost host = new EngineTestHost())
+            using (LuaState lua = new LuaState())
             {
                 host.AddFile("rain.bundle", "PPRain.prefab", "");
                 Material rainMat = new Material(Shader.Find("PPRain"));
                 EngineTestHost.BundleAsset("rain.bundle", "PPRain.prefab").AddComponent<MeshRenderer>().sharedMaterial = rainMat;
                 GameObject sun = new GameObject("sun");
                 Machine m = MakeMachine();
+                m.states[1].fogIntensity = AnimationCurve.Linear(0f, 0.8f, 1f, 0.8f);
                 GameObject go = new GameObject("weather");
-                WeatherDynamic wd = go.AddComponent<WeatherDynamic>();
-                wd.weatherMachine = m;
-                wd.OnEnterStage(8f, null, 0f);
+                go.AddComponent<WeatherDynamic>().weatherMachine = m;
+                // A story holds the weather.
+                WeatherManager hold = go.AddComponent<WeatherManager>();
+                hold.isStay = true;
+                LuaBinder.Bind(lua);
+                lua["scene"] = MURoot.Scene;
                 try
                 {
+                    lua.DoString("scene:UpdateSkyBoxColor(8, 0)");
                     Frames(30);
                     Assert.Equal(8f, m.curTime, 2);
-                    WeatherDynamic.IsAutoUpdate = true;
+                    Assert.Same(m.skyboxSetting.SkyMaterial, RenderSettings.skybox);
+                    hold.isStay = false;
                     Frames(30);
                     Assert.Equal(9f, m.curTime, 1);
 
-                    MURoot.Scene.OpenRain(0.5f, 0.1f);
+                    lua.DoString("scene:OpenRain(0.5, 0.1)");
                     Frames(12);
                     Assert.Equal("rain", m.currentState.stateID);
+                    Assert.Equal(0.8f, Shader.GetGlobalFloat("_FogIntensity"), 3);
                     Transform drops = Camera.main.transform.Find("PPRain(Clone)");
                     Assert.NotNull(drops);
                     Assert.True(rainMat.GetFloat("_Density") > 0.5f);
 
-                    MURoot.Scene.CloseRain();
+                    lua.DoString("scene:CloseRain()");
                     Frames(2);
                     Assert.Equal("day", m.currentState.stateID);
                     Assert.Equal(0f, rainMat.GetFloat("_Density"));
