@@ -52,6 +52,7 @@ namespace MUEngine
             mCameraObj.tag = "MainCamera";
             UnityEngine.Object.DontDestroyOnLoad(mCameraObj);
             mCamera = mCameraObj.AddComponent<Camera>();
+            mCameraObj.AddComponent<LightFaceEffect>();
             mController = AddComponent<GOECameraControllerComponent>();
         }
 
@@ -232,6 +233,7 @@ namespace MUEngine
             if (target != null && target.GameObject != null)
             {
                 mController.LookAt(target.GameObject.transform);
+                LightFaceEffect.LookAtTarget = target.GameObject.transform;
             }
             // the game refocuses its depth of field on the new target
             if (target != null && MURoot.GameMod != null)
@@ -674,10 +676,12 @@ namespace MUEngine
             {
                 return;
             }
-            // the look target may load after LookAt was called
+            // the look target may load after LookAt was called; the light effect's fog areas, light
+            // areas and depth of field follow it too
             if (mLookAtTarget != null && mLookAtTarget.GameObject != null)
             {
                 mController.LookAt(mLookAtTarget.GameObject.transform);
+                LightFaceEffect.LookAtTarget = mLookAtTarget.GameObject.transform;
             }
             UpdateTweens();
             base.Update();

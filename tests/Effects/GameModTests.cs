@@ -22,7 +22,7 @@ namespace Tests.Effects
                 GameObject camGo = MURoot.MUCamera.Camera.gameObject;
                 TerrainXQualityLevel oldQuality = LightFaceEffect.GetQuality();
                 TerrainXQualityLevel oldFeature = EngineFeatureMgr.quality;
-                LightFaceEffect light = camGo.AddComponent<LightFaceEffect>();
+                LightFaceEffect light = camGo.GetComponent<LightFaceEffect>();
                 light.TerrainXQulity = TerrainXQualityLevel.High;
                 GameObject glass = new GameObject("glass");
                 Material mat = new Material(Shader.Find("GOE/AlphaBlend(unlit)"));

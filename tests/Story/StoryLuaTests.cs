@@ -101,7 +101,7 @@ namespace Tests.Story
             _hero = MURoot.Scene.AddActor("hero.prefab");
             _npc = MURoot.Scene.AddActor("hero.prefab");
             EngineLoop.RunFrames(3);
-            _light = MURoot.MUCamera.Camera.gameObject.AddComponent<LightFaceEffect>();
+            _light = MURoot.MUCamera.Camera.gameObject.GetComponent<LightFaceEffect>();
 
             LuaBinder.Bind(_lua);
             _lua.DoString(MANAGER);

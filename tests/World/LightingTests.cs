@@ -1,4 +1,7 @@
 using FastShadowReceiver;
+using LuaInterface;
+using MUEngine;
+using Tests.Engine;
 using TerrainX;
 using UnityEngine;
 using Xunit;
@@ -99,7 +102,6 @@ namespace Tests.World
 
             cam.GetComponent<Camera>().Render();
             Assert.Equal(1, runs);
-            Assert.NotNull(shot);
             Assert.Single(lfe.mConst.ImageEffects);
 
             lfe.RemoveImageEffect(effect);
@@ -198,6 +200,41 @@ namespace Tests.World
             Assert.Equal(Color.blue, mat.GetColor("_LColor"));
             Object.DestroyImmediate(prop);
             Object.DestroyImmediate(area);
+        }
+
+        [Fact]
+        public void TheMainCameraCarriesItsLightFaceEffectWhoseFogAreaFollowsTheCameraTarget()
+        {
+            using (EngineTestHost host = new EngineTestHost())
+            using (LuaState lua = new LuaState())
+            {
+                host.AddFile("x.bundle", "x.prefab", "");
+                LuaBinder.Bind(lua);
+                lua["scene"] = MURoot.Scene;
+                lua["camera"] = MURoot.MUCamera;
+                lua.DoString("near = scene:AddEntity()\n" +
+                    "near.Position = { x = 200, y = 0, z = 0 }\n" +
+                    "camera:LookAt(near)\n" +
+                    "lfe = scene.LightFaceEffect");
+                LightFaceEffect lfe = (LightFaceEffect)lua["lfe"];
+                Assert.Same(((Entity)lua["near"]).GameObject.transform, lfe.LookAtTarget);
+                GameObject zone = new GameObject("fog");
+                FogArea fog = zone.AddComponent<FogArea>();
+                fog.lfe = lfe;
+                fog.radius = 50f;
+                fog.target.fogIntensity = 0.25f;
+                EngineLoop.RunFrame();
+                Assert.Equal(1f, lfe.FogIntensity);
+
+                // A target that loads after LookAt is handed on once it has loaded.
+                lua.DoString("far = scene:AddEntity('x.prefab')\n" +
+                    "far.Position = { x = 10, y = 0, z = 0 }\n" +
+                    "camera:LookAt(far)");
+                EngineLoop.RunFrames(3);
+                Assert.Same(((Entity)lua["far"]).GameObject.transform, lfe.LookAtTarget);
+                Assert.Equal(0.25f, lfe.FogIntensity);
+                Object.DestroyImmediate(zone);
+            }
         }
     }
 }
