@@ -98,7 +98,8 @@ namespace Tests.World
             int runs = 0;
             EffectImage effect = (src, dst) => { runs++; Graphics.Blit(src, dst); };
             lfe.AddImageEffect(effect);
-            Texture shot = lfe.ScreenShot;
+            // Asking for the screenshot adds a one-shot effect that copies the next frame.
+            _ = lfe.ScreenShot;
 
             cam.GetComponent<Camera>().Render();
             Assert.Equal(1, runs);
