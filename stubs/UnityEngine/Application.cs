@@ -83,6 +83,12 @@ namespace UnityEngine
             return (s_Granted & mode) == mode;
         }
 
+        // Set by the host or a test: what the user has allowed (the camera for WebCam); nothing until then.
+        public static void SetUserAuthorization(UserAuthorization granted)
+        {
+            s_Granted = granted;
+        }
+
         public static void OpenURL(string url)
         {
             Debug.Log("OpenURL " + url);

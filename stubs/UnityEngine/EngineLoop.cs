@@ -1,9 +1,10 @@
 // Stand-in for Unity's player loop (host engine): calls Awake/OnEnable/Start/Update/LateUpdate/OnDisable/OnDestroy,
 // OnBecameVisible/OnBecameInvisible as renderers show and hide, coroutines, Invoke/InvokeRepeating and delayed Destroy on
-// live MonoBehaviours, and advances Time. Own code.
+// live MonoBehaviours, renders each enabled camera once a frame in depth order, and advances Time. Own code.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -69,6 +70,14 @@ namespace UnityEngine
                     r.gameObject.SendMessage(r.m_ReportedVisible ? "OnBecameVisible" : "OnBecameInvisible", SendMessageOptions.DontRequireReceiver);
                 }
             }
+            DestroyDue();
+            foreach (Camera cam in Object.FindObjectsOfType<Camera>().OrderBy(c => c.depth))
+            {
+                if (cam.isActiveAndEnabled)
+                {
+                    cam.Render();
+                }
+            }
             foreach (MonoBehaviour mb in all)
             {
                 if (Alive(mb) && mb.gameObject.activeInHierarchy)
@@ -76,6 +85,13 @@ namespace UnityEngine
                     RunCoroutines(mb, true);
                 }
             }
+            DestroyDue();
+            Time.EndFrame();
+        }
+
+        // Objects whose Destroy time has come go before the cameras render, and again after the end-of-frame coroutines.
+        private static void DestroyDue()
+        {
             foreach (PendingDestroy p in s_PendingDestroy.ToArray())
             {
                 if (p.Time <= Time.time)
@@ -87,7 +103,6 @@ namespace UnityEngine
                     }
                 }
             }
-            Time.EndFrame();
         }
 
         /// <summary>Runs the given number of frames.</summary>

@@ -15,6 +15,30 @@ namespace Tests.Services
         }
 
         [Fact]
+        public void ACodeHeldBeforeTheCameraReachesTheScanCallback()
+        {
+            string seen = null;
+            System.Action<string> onCode = text => seen = text;
+            Application.SetUserAuthorization(UserAuthorization.WebCam);
+            WebCamTexture.SetDevice("back", QRUtil.GetQRTexture("mu://scan?id=7", 200, 2));
+            QRUtil.Instance.AddDecoderCallBack(onCode);
+            try
+            {
+                QRUtil.Instance.SetBaseInfo(null, new Vector2(200, 200), new Vector2(200, 200));
+                QRUtil.Instance.StartScan();
+                EngineLoop.RunFrames(30);
+                Assert.Equal("mu://scan?id=7", seen);
+            }
+            finally
+            {
+                QRUtil.Instance.RemoveDecoderCallBack(onCode);
+                QRUtil.Instance.StopScan();
+                WebCamTexture.SetDevice(null, null);
+                Application.SetUserAuthorization(0);
+            }
+        }
+
+        [Fact]
         public void AnImageWithoutACodeDecodesToEmpty()
         {
             Color32[] blank = new Color32[64 * 64];

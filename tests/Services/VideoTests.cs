@@ -40,5 +40,28 @@ namespace Tests.Services
                 Directory.Delete(dir, true);
             }
         }
+
+        [Fact]
+        public void StoppingTheOpeningMovieEndsItOnce()
+        {
+            int ends = 0;
+            System.Action onEnd = () => ends++;
+            VideoPlayer.OnMovieEnd += onEnd;
+            GameObject go = new GameObject("Video");
+            try
+            {
+                VideoPlayer player = go.AddComponent<VideoPlayer>();
+                EngineLoop.RunFrame();
+                player.stopVideo();
+                EngineLoop.RunFrames(3);
+                Assert.Equal(1, ends);
+                Assert.True(player == null);
+            }
+            finally
+            {
+                VideoPlayer.OnMovieEnd -= onEnd;
+                UnityEngine.Object.DestroyImmediate(go);
+            }
+        }
     }
 }

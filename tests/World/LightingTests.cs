@@ -101,12 +101,12 @@ namespace Tests.World
             // Asking for the screenshot adds a one-shot effect that copies the next frame.
             _ = lfe.ScreenShot;
 
-            cam.GetComponent<Camera>().Render();
+            EngineLoop.RunFrame();
             Assert.Equal(1, runs);
             Assert.Single(lfe.mConst.ImageEffects);
 
             lfe.RemoveImageEffect(effect);
-            cam.GetComponent<Camera>().Render();
+            EngineLoop.RunFrame();
             Assert.Equal(1, runs);
             Reset(cam);
         }
@@ -130,7 +130,7 @@ namespace Tests.World
             // Low, the starting tier, switches mirrors off; they register again when High enables them.
             LightFaceEffect.SetQuality(TerrainXQualityLevel.High);
 
-            cam.GetComponent<Camera>().Render();
+            EngineLoop.RunFrame();
             Texture tex = nearMat.GetTexture("_ReflectionTex");
             Assert.NotNull(tex);
             Assert.Same(tex, farMat.GetTexture("_ReflectionTex"));

@@ -385,9 +385,11 @@ namespace UnityEngine
         public string name { get; internal set; }
     }
 
-    // A camera with no device behind it: it plays, but every frame is blank.
+    // A camera on the device the host or a test set with SetDevice: while it plays, every frame shows that device's picture.
     public class WebCamTexture : Texture
     {
+        private static string s_DeviceName;
+        private static Texture2D s_Picture;
         private bool m_Playing;
 
         public WebCamTexture() : this(string.Empty, 0, 0)
@@ -408,9 +410,16 @@ namespace UnityEngine
             m_Height = requestedHeight > 0 ? requestedHeight : 480;
         }
 
+        // Sets the one camera device and the picture held before it; a null picture takes the device away.
+        public static void SetDevice(string name, Texture2D picture)
+        {
+            s_DeviceName = name;
+            s_Picture = picture;
+        }
+
         public static WebCamDevice[] devices
         {
-            get { return new WebCamDevice[0]; }
+            get { return s_Picture == null ? new WebCamDevice[0] : new[] { new WebCamDevice { name = s_DeviceName } }; }
         }
 
         public string deviceName { get; set; }
@@ -431,9 +440,20 @@ namespace UnityEngine
             m_Playing = false;
         }
 
+        // The picture's pixels in the block, row by row; blank outside the picture, with no device or while stopped.
         public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
         {
-            return new Color[Math.Max(0, blockWidth) * Math.Max(0, blockHeight)];
+            Color[] result = new Color[Math.Max(0, blockWidth) * Math.Max(0, blockHeight)];
+            for (int i = 0; i < result.Length && m_Playing && s_Picture != null; i++)
+            {
+                int px = x + i % blockWidth;
+                int py = y + i / blockWidth;
+                if (px >= 0 && py >= 0 && px < s_Picture.width && py < s_Picture.height)
+                {
+                    result[i] = s_Picture.ReadTexel(px, py);
+                }
+            }
+            return result;
         }
     }
 }
