@@ -31,8 +31,6 @@ namespace RenderHeads.Media.AVProVideo
     {
         public enum FileLocation
         {
-            AbsolutePathOrURL,
-            RelativeToProjectFolder,
             RelativeToStreamingAssetsFolder,
             RelativeToDataFolder,
             RelativeToPeristentDataFolder,

@@ -1,5 +1,5 @@
 // Stands in for the Aliyun OSS SDK's OssClient (Aliyun.OSS): no cloud. Objects are files kept in a local folder,
-// <Application.persistentDataPath>/AliyunOSS/<bucket>/<key>; the endpoint and keys are kept but not used.
+// <Application.persistentDataPath>/AliyunOSS/<bucket>/<key>; the endpoint and keys are not used.
 using System.IO;
 using UnityEngine;
 
@@ -9,13 +9,7 @@ namespace Aliyun.OSS
     {
         public OssClient(string endpoint, string accessKeyId, string accessKeySecret)
         {
-            Endpoint = endpoint;
-            AccessKeyId = accessKeyId;
         }
-
-        public string Endpoint { get; private set; }
-
-        public string AccessKeyId { get; private set; }
 
         public static string LocalFolder
         {

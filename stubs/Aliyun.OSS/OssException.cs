@@ -1,4 +1,4 @@
-// Stands in for the Aliyun OSS SDK's OssException (Aliyun.OSS): a failed request and its error code.
+// Stands in for the Aliyun OSS SDK's OssException (Aliyun.OSS): a failed request.
 using System;
 
 namespace Aliyun.OSS
@@ -7,9 +7,6 @@ namespace Aliyun.OSS
     {
         public OssException(string errorCode, string message) : base(message)
         {
-            ErrorCode = errorCode;
         }
-
-        public string ErrorCode { get; private set; }
     }
 }

@@ -1,4 +1,4 @@
-// Stands in for the Aliyun OSS SDK's OssObject (Aliyun.OSS): a stored object's key and content stream.
+// Stands in for the Aliyun OSS SDK's OssObject (Aliyun.OSS): a stored object's content stream.
 using System;
 using System.IO;
 
@@ -8,11 +8,8 @@ namespace Aliyun.OSS
     {
         public OssObject(string key, Stream content)
         {
-            Key = key;
             Content = content;
         }
-
-        public string Key { get; private set; }
 
         public Stream Content { get; private set; }
 

@@ -209,7 +209,7 @@ namespace HedgehogTeam.EasyTouch
             finger.startTime = Time.realtimeSinceStartup;
             if (allowUIDetection)
             {
-                finger.pickedUIElement = PointerSimulator.Pick(position);
+                finger.pickedUIElement = EventSystem.Pick(position);
             }
             if (finger.pickedUIElement == null && pickCamera != null)
             {
@@ -265,12 +265,9 @@ namespace HedgehogTeam.EasyTouch
         {
             Gesture gesture = new Gesture();
             gesture.fingerIndex = finger.index;
-            gesture.touchCount = mFingers.Count;
             gesture.startPosition = finger.startPosition;
             gesture.position = finger.position;
             gesture.deltaPosition = delta;
-            gesture.actionTime = Time.realtimeSinceStartup - finger.startTime;
-            gesture.deltaTime = Time.deltaTime;
             gesture.pickedObject = finger.pickedObject;
             gesture.pickedUIElement = finger.pickedUIElement;
             gesture.isOverGui = finger.pickedUIElement != null;

@@ -6,12 +6,9 @@ namespace HedgehogTeam.EasyTouch
     public class Gesture
     {
         public int fingerIndex;
-        public int touchCount;
         public Vector2 startPosition;
         public Vector2 position;
         public Vector2 deltaPosition;
-        public float actionTime;
-        public float deltaTime;
         /// <summary>Change of the distance between the two pinching fingers since the last frame (always positive).</summary>
         public float deltaPinch;
         public GameObject pickedObject;

@@ -9,10 +9,5 @@ namespace LuaInterface
         {
             buffer = buf;
         }
-
-        public int Length
-        {
-            get { return buffer == null ? 0 : buffer.Length; }
-        }
     }
 }

@@ -4,17 +4,13 @@ using System;
 namespace LuaInterface
 {
     /// <summary>
-    /// Marks a method that native Lua calls back into. It only records the delegate type; on .NET the
-    /// method needs no extra treatment.
+    /// Marks a method that native Lua calls back into; on .NET the method needs no extra treatment.
     /// </summary>
     [AttributeUsage(AttributeTargets.Method)]
     public sealed class MonoPInvokeCallbackAttribute : Attribute
     {
         public MonoPInvokeCallbackAttribute(Type type)
         {
-            DelegateType = type;
         }
-
-        public Type DelegateType { get; private set; }
     }
 }

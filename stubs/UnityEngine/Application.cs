@@ -1,6 +1,5 @@
 // Stand-in for Unity's UnityEngine.Application and Debug (host engine API): paths settable by the host, logs to the console. Own code.
 using System;
-using System.Collections;
 using System.IO;
 
 namespace UnityEngine
@@ -87,11 +86,6 @@ namespace UnityEngine
         public static void SetUserAuthorization(UserAuthorization granted)
         {
             s_Granted = granted;
-        }
-
-        public static void OpenURL(string url)
-        {
-            Debug.Log("OpenURL " + url);
         }
 
         internal static void RaiseLog(string condition, string stackTrace, LogType type)

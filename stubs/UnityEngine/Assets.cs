@@ -9,10 +9,6 @@ namespace UnityEngine
 {
     public class AsyncOperation : YieldInstruction
     {
-        public AsyncOperation()
-        {
-        }
-
         internal AsyncOperation(bool done)
         {
             isDone = done;
@@ -25,13 +21,8 @@ namespace UnityEngine
     {
         private readonly byte[] m_Bytes;
 
-        public TextAsset() : this(string.Empty)
+        public TextAsset() : this(new byte[0])
         {
-        }
-
-        public TextAsset(string text)
-        {
-            m_Bytes = Encoding.UTF8.GetBytes(text ?? string.Empty);
         }
 
         internal TextAsset(byte[] bytes)

@@ -35,16 +35,6 @@ namespace UnityEngine.SceneManagement
         {
             return m_Handle;
         }
-
-        public static bool operator ==(Scene a, Scene b)
-        {
-            return a.m_Handle == b.m_Handle;
-        }
-
-        public static bool operator !=(Scene a, Scene b)
-        {
-            return a.m_Handle != b.m_Handle;
-        }
     }
 
     public static class SceneManager

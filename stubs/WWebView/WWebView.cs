@@ -10,11 +10,8 @@ namespace ICODES.STUDIO.WWebView
         public event Action<WWebView, string> OnStartNavigation;
         public event Action<WWebView, string> OnNavigationCompleted;
 
-        public string Url { get; private set; }
-
         public void Navigate(string url)
         {
-            Url = url;
             if (OnStartNavigation != null)
             {
                 OnStartNavigation(this, url);

@@ -40,22 +40,9 @@ namespace YouMe
 
     public enum YOUME_RTC_SERVER_REGION
     {
-        RTC_CN_SERVER = 0,
-        RTC_HK_SERVER = 1,
-        RTC_US_SERVER = 2,
-        RTC_SG_SERVER = 3,
-        RTC_EXT_SERVER = 10000,
-        RTC_DEFAULT_SERVER = 10001,
     }
 
     public enum YouMeUserRole
     {
-        YOUME_USER_NONE = 0,
-        YOUME_USER_TALKER_FREE = 1,
-        YOUME_USER_TALKER_ON_DEMAND = 2,
-        YOUME_USER_LISTENER = 3,
-        YOUME_USER_COMMANDER = 4,
-        YOUME_USER_HOST = 5,
-        YOUME_USER_GUSET = 6,
     }
 }

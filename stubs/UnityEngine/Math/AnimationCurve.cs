@@ -15,8 +15,7 @@ namespace UnityEngine
 
     public enum WeightedMode
     {
-        None = 0,
-        Both = 3
+        None = 0
     }
 
     public struct Keyframe
@@ -51,18 +50,6 @@ namespace UnityEngine
             m_InWeight = 1f / 3f;
             m_OutWeight = 1f / 3f;
             m_WeightedMode = WeightedMode.None;
-            m_TangentMode = 0;
-        }
-
-        public Keyframe(float time, float value, float inTangent, float outTangent, float inWeight, float outWeight)
-        {
-            m_Time = time;
-            m_Value = value;
-            m_InTangent = inTangent;
-            m_OutTangent = outTangent;
-            m_InWeight = inWeight;
-            m_OutWeight = outWeight;
-            m_WeightedMode = WeightedMode.Both;
             m_TangentMode = 0;
         }
 

@@ -1,5 +1,4 @@
 // Stand-in for Unity's UnityEngine.LayerMask (host engine API): own code over a fixed table of layer names.
-using System;
 
 namespace UnityEngine
 {
@@ -15,12 +14,6 @@ namespace UnityEngine
         };
 
         private int m_Mask;
-
-        public int value
-        {
-            get { return m_Mask; }
-            set { m_Mask = value; }
-        }
 
         public static implicit operator int(LayerMask mask)
         {

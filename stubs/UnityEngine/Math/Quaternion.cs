@@ -339,11 +339,6 @@ namespace UnityEngine
             return ToString("F1", CultureInfo.InvariantCulture);
         }
 
-        public string ToString(string format)
-        {
-            return ToString(format, CultureInfo.InvariantCulture);
-        }
-
         public string ToString(string format, IFormatProvider formatProvider)
         {
             if (string.IsNullOrEmpty(format))

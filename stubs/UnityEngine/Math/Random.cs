@@ -1,5 +1,4 @@
 // Stand-in for Unity's UnityEngine.Random (host engine API): real maths over System.Random, own code.
-using System;
 
 namespace UnityEngine
 {
@@ -19,11 +18,6 @@ namespace UnityEngine
                 // 2^24 + 1 equally likely steps so that 1 itself can come up, as in Unity.
                 return s_Random.Next(0, 16777217) / 16777216f;
             }
-        }
-
-        public static float value
-        {
-            get { return Next01(); }
         }
 
         // Float range: min and max both included.

@@ -24,13 +24,8 @@ namespace UnityEngine
         private Matrix4x4 m_Projection = Matrix4x4.identity;
         private bool m_CustomWorldToCamera;
         private Matrix4x4 m_WorldToCamera = Matrix4x4.identity;
-        private float[] m_LayerCullDistances = new float[32];
         private Shader m_ReplacementShader;
         private string m_ReplacementTag;
-
-        public Camera()
-        {
-        }
 
         // The first enabled camera on an active object tagged "MainCamera".
         public static Camera main
@@ -90,39 +85,19 @@ namespace UnityEngine
 
         public int cullingMask { get; set; } = -1;
 
-        public int eventMask { get; set; } = -1;
-
         public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
 
-        public Color backgroundColor { get; set; } = new Color(0.19215687f, 0.3019608f, 0.4745098f, 0f);
+        public Color backgroundColor { get; set; }
 
         public RenderTexture targetTexture { get; set; }
 
         public DepthTextureMode depthTextureMode { get; set; }
 
-        public RenderingPath renderingPath { get; set; } = RenderingPath.UsePlayerSettings;
-
         public bool allowHDR { get; set; }
 
-        public bool allowMSAA { get; set; } = true;
+        public bool allowMSAA { get; set; }
 
-        public bool useOcclusionCulling { get; set; } = true;
-
-        public bool layerCullSpherical { get; set; }
-
-        public float[] layerCullDistances
-        {
-            get { return (float[])m_LayerCullDistances.Clone(); }
-            set
-            {
-                if (value == null || value.Length != 32)
-                {
-                    Debug.LogError("Array needs to contain exactly 32 floats for layerCullDistances.");
-                    return;
-                }
-                m_LayerCullDistances = (float[])value.Clone();
-            }
-        }
+        public bool useOcclusionCulling { get; set; }
 
         public Rect pixelRect
         {
@@ -412,34 +387,25 @@ namespace UnityEngine
             m_Projection = other.m_Projection;
             m_CustomWorldToCamera = other.m_CustomWorldToCamera;
             m_WorldToCamera = other.m_WorldToCamera;
-            m_LayerCullDistances = (float[])other.m_LayerCullDistances.Clone();
             m_ReplacementShader = other.m_ReplacementShader;
             m_ReplacementTag = other.m_ReplacementTag;
             orthographic = other.orthographic;
             orthographicSize = other.orthographicSize;
             depth = other.depth;
             cullingMask = other.cullingMask;
-            eventMask = other.eventMask;
             clearFlags = other.clearFlags;
             backgroundColor = other.backgroundColor;
             targetTexture = other.targetTexture;
             depthTextureMode = other.depthTextureMode;
-            renderingPath = other.renderingPath;
             allowHDR = other.allowHDR;
             allowMSAA = other.allowMSAA;
             useOcclusionCulling = other.useOcclusionCulling;
-            layerCullSpherical = other.layerCullSpherical;
             if (transform != null && other.transform != null)
             {
                 transform.position = other.transform.position;
                 transform.rotation = other.transform.rotation;
                 gameObject.layer = other.gameObject.layer;
             }
-        }
-
-        internal override void ResetClonedState()
-        {
-            m_LayerCullDistances = (float[])m_LayerCullDistances.Clone();
         }
     }
 }

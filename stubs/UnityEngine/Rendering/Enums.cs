@@ -6,7 +6,6 @@ namespace UnityEngine
     public enum CameraClearFlags
     {
         Skybox = 1,
-        Color = 2,
         SolidColor = 2
     }
 
@@ -16,16 +15,6 @@ namespace UnityEngine
         None = 0,
         Depth = 1,
         DepthNormals = 2
-    }
-
-    public enum RenderingPath
-    {
-        UsePlayerSettings = -1
-    }
-
-    public enum LightType
-    {
-        Point = 2
     }
 
     public enum LightShadows
@@ -46,12 +35,6 @@ namespace UnityEngine
         ARGB32 = 5
     }
 
-    public enum TextureWrapMode
-    {
-        Repeat = 0,
-        Clamp = 1
-    }
-
     public enum FilterMode
     {
         Bilinear = 1
@@ -65,13 +48,7 @@ namespace UnityEngine
 
     public enum RenderTextureReadWrite
     {
-        Default = 0,
-        sRGB = 2
-    }
-
-    public enum FogMode
-    {
-        ExponentialSquared = 3
+        Default = 0
     }
 
     public enum ShadowResolution
@@ -87,54 +64,15 @@ namespace UnityEngine
         StableFit = 1
     }
 
-    public enum ShadowQuality
-    {
-        All = 2
-    }
-
     public enum BlendWeights
     {
         TwoBones = 2,
         FourBones = 4
     }
 
-    public enum AnisotropicFiltering
-    {
-        Enable = 1
-    }
-
     public enum ScreenOrientation
     {
         LandscapeLeft = 3
-    }
-
-    public enum LODFadeMode
-    {
-    }
-
-    public enum ParticleSystemScalingMode
-    {
-        Local = 1
-    }
-
-    public enum ParticleSystemSimulationSpace
-    {
-        Local = 0
-    }
-
-    public enum ParticleSystemRenderMode
-    {
-        Billboard = 0
-    }
-
-    public enum SkinQuality
-    {
-        Auto = 0
-    }
-
-    public static class SleepTimeout
-    {
-        public const int SystemSetting = -2;
     }
 }
 
@@ -150,20 +88,5 @@ namespace UnityEngine.Rendering
     {
         Geometry = 2000,
         Transparent = 3000
-    }
-
-    public enum AmbientMode
-    {
-        Skybox = 0
-    }
-
-    public enum DefaultReflectionMode
-    {
-        Skybox = 0
-    }
-
-    public enum GraphicsDeviceType
-    {
-        Null = 4
     }
 }

@@ -3,12 +3,6 @@ namespace UnityEngine
 {
     public class Light : Behaviour
     {
-        public Light()
-        {
-        }
-
-        public LightType type { get; set; } = LightType.Point;
-
         public Color color { get; set; } = new Color(1f, 1f, 1f, 1f);
 
         public LightShadows shadows { get; set; } = LightShadows.None;

@@ -1,5 +1,4 @@
 // Stand-in for Unity's UnityEngine.Material, MaterialPropertyBlock, Shader and ShaderVariantCollection (host engine API): properties are stored and read back, nothing is drawn. Own code.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -46,16 +45,6 @@ namespace UnityEngine
             Keywords.UnionWith(other.Keywords);
         }
 
-        internal void Clear()
-        {
-            Floats.Clear();
-            Vectors.Clear();
-            Textures.Clear();
-            Matrices.Clear();
-            TextureST.Clear();
-            Keywords.Clear();
-        }
-
         internal bool Has(int id)
         {
             return Floats.ContainsKey(id) || Vectors.ContainsKey(id) || Textures.ContainsKey(id) || Matrices.ContainsKey(id) || TextureST.ContainsKey(id);
@@ -95,12 +84,9 @@ namespace UnityEngine
 
         internal Shader()
         {
-            maximumLOD = -1;
         }
 
         public static int globalMaximumLOD { get; set; } = int.MaxValue;
-
-        public int maximumLOD { get; set; }
 
         public int renderQueue
         {
@@ -225,10 +211,6 @@ namespace UnityEngine
     {
         private bool m_WarmedUp;
 
-        public ShaderVariantCollection()
-        {
-        }
-
         public int shaderCount
         {
             get { return 0; }
@@ -302,12 +284,6 @@ namespace UnityEngine
         {
             get { return m_RenderQueue >= 0 ? m_RenderQueue : (m_Shader != null ? m_Shader.renderQueue : (int)Rendering.RenderQueue.Geometry); }
             set { m_RenderQueue = value; }
-        }
-
-        public Color color
-        {
-            get { return GetColor(s_ColorId); }
-            set { SetColor(s_ColorId, value); }
         }
 
         public Texture mainTexture
@@ -441,16 +417,6 @@ namespace UnityEngine
         {
             Vector4 st = m_Props.GetTextureST(nameID);
             return new Vector2(st.z, st.w);
-        }
-    }
-
-    public sealed class MaterialPropertyBlock
-    {
-        internal ShaderProperties m_Props = new ShaderProperties();
-
-        public void Clear()
-        {
-            m_Props.Clear();
         }
     }
 }

@@ -1,6 +1,5 @@
 // Stand-in for Unity's UnityEngine.Mesh and BoneWeight (host engine API): real vertex arrays, bounds and normals, nothing is drawn. Own code.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -37,16 +36,6 @@ namespace UnityEngine
         {
             return boneIndex0.GetHashCode() ^ (boneIndex1.GetHashCode() << 2) ^ (boneIndex2.GetHashCode() >> 2) ^ (boneIndex3.GetHashCode() >> 1)
                 ^ (weight0.GetHashCode() << 5) ^ (weight1.GetHashCode() << 4) ^ (weight2.GetHashCode() >> 4) ^ (weight3.GetHashCode() >> 3);
-        }
-
-        public static bool operator ==(BoneWeight lhs, BoneWeight rhs)
-        {
-            return lhs.Equals(rhs);
-        }
-
-        public static bool operator !=(BoneWeight lhs, BoneWeight rhs)
-        {
-            return !lhs.Equals(rhs);
         }
     }
 
@@ -123,38 +112,6 @@ namespace UnityEngine
             set { m_Colors = Channel(value, "colors"); }
         }
 
-        public Color32[] colors32
-        {
-            get
-            {
-                Color32[] result = new Color32[m_Colors.Length];
-                for (int i = 0; i < result.Length; i++)
-                {
-                    result[i] = m_Colors[i];
-                }
-                return result;
-            }
-            set
-            {
-                Color[] c = null;
-                if (value != null)
-                {
-                    c = new Color[value.Length];
-                    for (int i = 0; i < c.Length; i++)
-                    {
-                        c[i] = value[i];
-                    }
-                }
-                m_Colors = Channel(c, "colors32");
-            }
-        }
-
-        public BoneWeight[] boneWeights
-        {
-            get { return (BoneWeight[])m_BoneWeights.Clone(); }
-            set { m_BoneWeights = Channel(value, "boneWeights"); }
-        }
-
         public int subMeshCount
         {
             get { return m_SubMeshes.Length; }
@@ -170,29 +127,6 @@ namespace UnityEngine
                     subs[i] = i < m_SubMeshes.Length ? m_SubMeshes[i] : new int[0];
                 }
                 m_SubMeshes = subs;
-            }
-        }
-
-        public int[] triangles
-        {
-            get
-            {
-                List<int> all = new List<int>();
-                foreach (int[] sub in m_SubMeshes)
-                {
-                    all.AddRange(sub);
-                }
-                return all.ToArray();
-            }
-            set
-            {
-                int[] t = value == null ? new int[0] : (int[])value.Clone();
-                if (!CheckIndices(t))
-                {
-                    return;
-                }
-                m_SubMeshes = new int[][] { t };
-                RecalculateBounds();
             }
         }
 

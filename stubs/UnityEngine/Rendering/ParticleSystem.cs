@@ -1,22 +1,7 @@
 // Stand-in for Unity's UnityEngine.ParticleSystem (host engine API): play state and settings are stored, no particles are simulated. Own code.
-using System;
 
 namespace UnityEngine
 {
-    public enum ParticleSystemCurveMode
-    {
-        Constant = 0,
-        Curve = 1,
-        TwoConstants = 3
-    }
-
-    public enum ParticleSystemGradientMode
-    {
-        Color = 0,
-        Gradient = 1,
-        TwoColors = 2
-    }
-
     public class ParticleSystem : Component
     {
         private enum PlayState
@@ -30,102 +15,6 @@ namespace UnityEngine
         private PlayState m_State = PlayState.Unset;
         private float m_Time;
         private float m_PlayedAt;
-
-        public ParticleSystem()
-        {
-        }
-
-        public struct MinMaxCurve
-        {
-            private ParticleSystemCurveMode m_Mode;
-            private float m_ConstantMin;
-            private float m_ConstantMax;
-            private float m_Multiplier;
-            private AnimationCurve m_CurveMin;
-            private AnimationCurve m_CurveMax;
-
-            public MinMaxCurve(float constant)
-            {
-                m_Mode = ParticleSystemCurveMode.Constant;
-                m_ConstantMin = 0f;
-                m_ConstantMax = constant;
-                m_Multiplier = 1f;
-                m_CurveMin = null;
-                m_CurveMax = null;
-            }
-
-            public MinMaxCurve(float min, float max)
-            {
-                m_Mode = ParticleSystemCurveMode.TwoConstants;
-                m_ConstantMin = min;
-                m_ConstantMax = max;
-                m_Multiplier = 1f;
-                m_CurveMin = null;
-                m_CurveMax = null;
-            }
-
-            public MinMaxCurve(float multiplier, AnimationCurve curve)
-            {
-                m_Mode = ParticleSystemCurveMode.Curve;
-                m_ConstantMin = 0f;
-                m_ConstantMax = 0f;
-                m_Multiplier = multiplier;
-                m_CurveMin = null;
-                m_CurveMax = curve;
-            }
-
-            public static implicit operator MinMaxCurve(float constant)
-            {
-                return new MinMaxCurve(constant);
-            }
-        }
-
-        public struct MinMaxGradient
-        {
-            private ParticleSystemGradientMode m_Mode;
-            private Color m_ColorMin;
-            private Color m_ColorMax;
-            private Gradient m_GradientMin;
-            private Gradient m_GradientMax;
-
-            public MinMaxGradient(Color color)
-            {
-                m_Mode = ParticleSystemGradientMode.Color;
-                m_ColorMin = Color.black;
-                m_ColorMax = color;
-                m_GradientMin = null;
-                m_GradientMax = null;
-            }
-
-            public MinMaxGradient(Color min, Color max)
-            {
-                m_Mode = ParticleSystemGradientMode.TwoColors;
-                m_ColorMin = min;
-                m_ColorMax = max;
-                m_GradientMin = null;
-                m_GradientMax = null;
-            }
-
-            public MinMaxGradient(Gradient gradient)
-            {
-                m_Mode = ParticleSystemGradientMode.Gradient;
-                m_ColorMin = Color.black;
-                m_ColorMax = Color.black;
-                m_GradientMin = null;
-                m_GradientMax = gradient;
-            }
-
-            public Color color
-            {
-                get { return m_ColorMax; }
-                set { m_ColorMax = value; }
-            }
-
-            public static implicit operator MinMaxGradient(Color color)
-            {
-                return new MinMaxGradient(color);
-            }
-        }
 
         public bool playOnAwake { get; set; } = true;
 

@@ -11,10 +11,6 @@ namespace UnityEngine
         // Materials this renderer copied for itself through material/materials (as Unity's instanced materials).
         private List<Material> m_Instances = new List<Material>();
 
-        public Renderer()
-        {
-        }
-
         public bool enabled { get; set; } = true;
 
         public bool isVisible
@@ -146,9 +142,6 @@ namespace UnityEngine
 
     public class MeshRenderer : Renderer
     {
-        public MeshRenderer()
-        {
-        }
     }
 
     public class SkinnedMeshRenderer : Renderer
@@ -156,10 +149,6 @@ namespace UnityEngine
         private Transform[] m_Bones = new Transform[0];
         private bool m_HasLocalBounds;
         private Bounds m_LocalBounds;
-
-        public SkinnedMeshRenderer()
-        {
-        }
 
         public Mesh sharedMesh { get; set; }
 
@@ -233,10 +222,6 @@ namespace UnityEngine
         private Mesh m_Mesh;
         private bool m_OwnsMesh;
 
-        public MeshFilter()
-        {
-        }
-
         public Mesh sharedMesh
         {
             get { return m_Mesh; }
@@ -283,41 +268,20 @@ namespace UnityEngine
     {
         private Vector3[] m_Positions = new Vector3[0];
 
-        public LineRenderer()
-        {
-        }
-
         public bool useWorldSpace { get; set; } = true;
-
-        public float startWidth { get; set; } = 1f;
-
-        public float endWidth { get; set; } = 1f;
-
-        public Color startColor { get; set; } = Color.white;
-
-        public Color endColor { get; set; } = Color.white;
-
-        public int positionCount
-        {
-            get { return m_Positions.Length; }
-            set
-            {
-                Vector3[] resized = new Vector3[Math.Max(0, value)];
-                Array.Copy(m_Positions, resized, Math.Min(resized.Length, m_Positions.Length));
-                m_Positions = resized;
-            }
-        }
 
         public void SetVertexCount(int count)
         {
-            positionCount = count;
+            Vector3[] resized = new Vector3[Math.Max(0, count)];
+            Array.Copy(m_Positions, resized, Math.Min(resized.Length, m_Positions.Length));
+            m_Positions = resized;
         }
 
         public void SetPosition(int index, Vector3 position)
         {
             if (index < 0 || index >= m_Positions.Length)
             {
-                Debug.LogError("LineRenderer.SetPosition index out of bounds!");
+                Debug.LogError("The line has no point " + index + ".");
                 return;
             }
             Vector3[] copy = (Vector3[])m_Positions.Clone();
@@ -325,26 +289,13 @@ namespace UnityEngine
             m_Positions = copy;
         }
 
-        public Vector3 GetPosition(int index)
-        {
-            if (index < 0 || index >= m_Positions.Length)
-            {
-                Debug.LogError("LineRenderer.GetPosition index out of bounds!");
-                return Vector3.zero;
-            }
-            return m_Positions[index];
-        }
-
+        // Nothing is drawn: colours and widths are not kept.
         public void SetColors(Color start, Color end)
         {
-            startColor = start;
-            endColor = end;
         }
 
         public void SetWidth(float start, float end)
         {
-            startWidth = start;
-            endWidth = end;
         }
 
         internal override bool TryGetLocalBounds(out Bounds local)
@@ -371,15 +322,7 @@ namespace UnityEngine
     public struct LOD
     {
         public float screenRelativeTransitionHeight;
-        public float fadeTransitionWidth;
         public Renderer[] renderers;
-
-        public LOD(float screenRelativeTransitionHeight, Renderer[] renderers)
-        {
-            this.screenRelativeTransitionHeight = screenRelativeTransitionHeight;
-            this.fadeTransitionWidth = 0f;
-            this.renderers = renderers;
-        }
     }
 
     public class LODGroup : Component
@@ -387,15 +330,9 @@ namespace UnityEngine
         private LOD[] m_Lods = new LOD[0];
         private int m_ForcedLod = -1;
 
-        public LODGroup()
-        {
-        }
-
         public bool enabled { get; set; } = true;
 
         public float size { get; set; } = 1f;
-
-        public Vector3 localReferencePoint { get; set; }
 
         public int lodCount
         {
@@ -468,7 +405,6 @@ namespace UnityEngine
                 return;
             }
             Transform t = transform;
-            localReferencePoint = t == null ? world.center : t.InverseTransformPoint(world.center);
             Vector3 s = world.size;
             Vector3 scale = t == null ? Vector3.one : t.lossyScale;
             float largestScale = Math.Max(Math.Abs(scale.x), Math.Max(Math.Abs(scale.y), Math.Abs(scale.z)));
@@ -484,10 +420,6 @@ namespace UnityEngine
 
     public class Projector : Behaviour
     {
-        public Projector()
-        {
-        }
-
         public Material material { get; set; }
 
         public float orthographicSize { get; set; } = 10f;

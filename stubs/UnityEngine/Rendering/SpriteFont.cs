@@ -1,5 +1,4 @@
 // Stand-in for Unity's UnityEngine.Sprite, Font and CharacterInfo (host engine API): plain state with simple fixed-size glyphs, nothing is drawn. Own code.
-using System;
 
 namespace UnityEngine
 {
@@ -9,7 +8,6 @@ namespace UnityEngine
         private Rect m_Rect;
         private Vector2 m_PivotPixels;
         private float m_PixelsPerUnit = 100f;
-        private Vector4 m_Border;
 
         internal Sprite()
         {
@@ -59,46 +57,10 @@ namespace UnityEngine
         {
             get { return m_PixelsPerUnit; }
         }
-
-        public Vector4 border
-        {
-            get { return m_Border; }
-        }
-
-        public Bounds bounds
-        {
-            get
-            {
-                Vector2 size = new Vector2(m_Rect.width / m_PixelsPerUnit, m_Rect.height / m_PixelsPerUnit);
-                Vector2 center = new Vector2((m_Rect.width * 0.5f - m_PivotPixels.x) / m_PixelsPerUnit, (m_Rect.height * 0.5f - m_PivotPixels.y) / m_PixelsPerUnit);
-                return new Bounds(new Vector3(center.x, center.y, 0f), new Vector3(size.x, size.y, 0f));
-            }
-        }
-
-        public Vector2[] uv
-        {
-            get
-            {
-                float w = m_Texture == null || m_Texture.width == 0 ? 1f : m_Texture.width;
-                float h = m_Texture == null || m_Texture.height == 0 ? 1f : m_Texture.height;
-                return new Vector2[]
-                {
-                    new Vector2(m_Rect.xMin / w, m_Rect.yMax / h),
-                    new Vector2(m_Rect.xMax / w, m_Rect.yMax / h),
-                    new Vector2(m_Rect.xMax / w, m_Rect.yMin / h),
-                    new Vector2(m_Rect.xMin / w, m_Rect.yMin / h)
-                };
-            }
-        }
     }
 
     public struct CharacterInfo
     {
-        public int index;
-        public int size;
-
-        public int advance { get; set; }
-
         public int minX { get; set; }
 
         public int maxX { get; set; }
@@ -106,14 +68,6 @@ namespace UnityEngine
         public int minY { get; set; }
 
         public int maxY { get; set; }
-
-        public Vector2 uvBottomLeft { get; set; }
-
-        public Vector2 uvBottomRight { get; set; }
-
-        public Vector2 uvTopLeft { get; set; }
-
-        public Vector2 uvTopRight { get; set; }
     }
 
     // Every glyph is a plain box: full width for wide (CJK, fullwidth) characters, half width otherwise.
@@ -160,17 +114,10 @@ namespace UnityEngine
                 w = 0;
             }
             info = new CharacterInfo();
-            info.index = ch;
-            info.size = size;
-            info.advance = w;
             info.minX = 0;
             info.maxX = w;
             info.minY = 0;
             info.maxY = char.IsControl(ch) ? 0 : s;
-            info.uvBottomLeft = new Vector2(0f, 0f);
-            info.uvBottomRight = new Vector2(1f, 0f);
-            info.uvTopLeft = new Vector2(0f, 1f);
-            info.uvTopRight = new Vector2(1f, 1f);
             return true;
         }
 

@@ -1,8 +1,6 @@
 // Stand-in for Unity's UnityEngine.Texture, Texture2D, RenderTexture, Cubemap and WebCamTexture (host engine API): real RGBA pixel arrays, nothing is drawn. Own code.
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.IO.Compression;
 
 namespace UnityEngine
 {
@@ -141,17 +139,6 @@ namespace UnityEngine
         {
         }
 
-        // No image decoder is available: the texture keeps its size and pixels.
-        public bool LoadImage(byte[] data)
-        {
-            return LoadImage(data, false);
-        }
-
-        public bool LoadImage(byte[] data, bool markNonReadable)
-        {
-            return data != null && data.Length > 0;
-        }
-
         // Copies from the active render texture's stored pixels; with no active render texture the screen reads as black.
         public void ReadPixels(Rect source, int destX, int destY)
         {
@@ -254,12 +241,6 @@ namespace UnityEngine
             }
         }
 
-        public int depth
-        {
-            get { return m_Depth; }
-            set { m_Depth = value; }
-        }
-
         public int antiAliasing { get; set; }
 
         public static RenderTexture GetTemporary(int width, int height)
@@ -300,13 +281,6 @@ namespace UnityEngine
                 s_Active = null;
             }
             s_TemporaryPool.Add(temp);
-        }
-
-        public bool Create()
-        {
-            m_Created = true;
-            Pixels();
-            return true;
         }
 
         public void DiscardContents()
@@ -366,17 +340,10 @@ namespace UnityEngine
 
     public class Cubemap : Texture
     {
-        private TextureFormat m_Format;
-
-        internal Cubemap() : this(4, TextureFormat.RGBA32, false)
+        internal Cubemap()
         {
-        }
-
-        public Cubemap(int size, TextureFormat format, bool mipmap)
-        {
-            m_Width = size;
-            m_Height = size;
-            m_Format = format;
+            m_Width = 4;
+            m_Height = 4;
         }
     }
 
@@ -392,20 +359,12 @@ namespace UnityEngine
         private static Texture2D s_Picture;
         private bool m_Playing;
 
-        public WebCamTexture() : this(string.Empty, 0, 0)
-        {
-        }
-
         public WebCamTexture(string deviceName, int requestedWidth, int requestedHeight) : this(deviceName, requestedWidth, requestedHeight, 30)
         {
         }
 
         public WebCamTexture(string deviceName, int requestedWidth, int requestedHeight, int requestedFPS)
         {
-            this.deviceName = deviceName;
-            this.requestedWidth = requestedWidth;
-            this.requestedHeight = requestedHeight;
-            this.requestedFPS = requestedFPS;
             m_Width = requestedWidth > 0 ? requestedWidth : 640;
             m_Height = requestedHeight > 0 ? requestedHeight : 480;
         }
@@ -421,14 +380,6 @@ namespace UnityEngine
         {
             get { return s_Picture == null ? new WebCamDevice[0] : new[] { new WebCamDevice { name = s_DeviceName } }; }
         }
-
-        public string deviceName { get; set; }
-
-        public int requestedWidth { get; set; }
-
-        public int requestedHeight { get; set; }
-
-        public float requestedFPS { get; set; }
 
         public void Play()
         {

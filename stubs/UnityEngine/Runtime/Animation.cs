@@ -17,8 +17,6 @@ namespace UnityEngine
 
     public enum AnimationCullingType
     {
-        AlwaysAnimate = 0,
-        BasedOnRenderers = 1
     }
 
     /// <summary>A reference to an engine-side record; it is false once the record is gone.</summary>
@@ -196,8 +194,6 @@ namespace UnityEngine
         private List<AnimationState> m_States = new List<AnimationState>();
         private WrapMode m_WrapMode;
 
-        public AnimationClip clip { get; set; }
-
         public AnimationCullingType cullingType { get; set; }
 
         /// <summary>The default wrap mode; setting it sets every state's wrap mode too.</summary>
@@ -249,32 +245,6 @@ namespace UnityEngine
                 s.wrapMode = m_WrapMode;
             }
             m_States.Add(s);
-        }
-
-        private AnimationState DefaultState()
-        {
-            if (clip == null)
-            {
-                return null;
-            }
-            AnimationState s = Find(clip.name);
-            if (s == null)
-            {
-                AddClip(clip, clip.name);
-                s = Find(clip.name);
-            }
-            return s;
-        }
-
-        public bool Play()
-        {
-            return Play(PlayMode.StopSameLayer);
-        }
-
-        public bool Play(PlayMode mode)
-        {
-            AnimationState s = DefaultState();
-            return s != null && Start(s, mode);
         }
 
         public bool Play(string animation)

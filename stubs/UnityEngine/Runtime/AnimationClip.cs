@@ -1,12 +1,7 @@
 // Stand-in for Unity's UnityEngine.AnimationClip and AnimationEvent (host engine API): plain state, nothing is simulated. Own code.
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public sealed class AnimationEvent
-    {
-    }
-
     /// <summary>
     /// A clip holds no curves. Its length is settable here (Unity computes it from the curves), so the host or a
     /// test can give a placeholder clip a length; a clip loaded from a bundle has length 0.

@@ -114,12 +114,6 @@ namespace UnityEngine
         private AnimationClip m_Clip;
         private float m_Weight;
 
-        internal AnimatorClipInfo(AnimationClip clip, float weight)
-        {
-            m_Clip = clip;
-            m_Weight = weight;
-        }
-
         public AnimationClip clip
         {
             get { return m_Clip; }
@@ -379,16 +373,6 @@ namespace UnityEngine
         public void Play(string stateName, int layer, float normalizedTime)
         {
             Enter(stateName, StringToHash(stateName), layer, normalizedTime, false);
-        }
-
-        public void Play(int stateNameHash)
-        {
-            Play(stateNameHash, -1, float.NegativeInfinity);
-        }
-
-        public void Play(int stateNameHash, int layer)
-        {
-            Play(stateNameHash, layer, float.NegativeInfinity);
         }
 
         public void Play(int stateNameHash, int layer, float normalizedTime)

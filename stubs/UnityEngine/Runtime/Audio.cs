@@ -10,8 +10,7 @@ namespace UnityEngine
 
     public enum AudioDataLoadState
     {
-        Loaded = 2,
-        Failed = 3
+        Loaded = 2
     }
 
     /// <summary>
@@ -92,11 +91,6 @@ namespace UnityEngine
             return Create(name, lengthSamples, channels, frequency, stream, null, null);
         }
 
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream, PCMReaderCallback pcmreadercallback)
-        {
-            return Create(name, lengthSamples, channels, frequency, stream, pcmreadercallback, null);
-        }
-
         /// <summary>
         /// Makes a clip. A clip that is not streamed holds its samples; when a reader is given it is called to
         /// fill them. A streamed clip holds the callbacks only.
@@ -152,18 +146,6 @@ namespace UnityEngine
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool _3D, bool stream)
         {
             return Create(name, lengthSamples, channels, frequency, stream);
-        }
-
-        [Obsolete("The _3D argument of AudioClip is deprecated. Use the spatialBlend property of AudioSource instead to morph between 2D and 3D playback.")]
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool _3D, bool stream, PCMReaderCallback pcmreadercallback)
-        {
-            return Create(name, lengthSamples, channels, frequency, stream, pcmreadercallback, null);
-        }
-
-        [Obsolete("The _3D argument of AudioClip is deprecated. Use the spatialBlend property of AudioSource instead to morph between 2D and 3D playback.")]
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool _3D, bool stream, PCMReaderCallback pcmreadercallback, PCMSetPositionCallback pcmsetpositioncallback)
-        {
-            return Create(name, lengthSamples, channels, frequency, stream, pcmreadercallback, pcmsetpositioncallback);
         }
     }
 
@@ -263,12 +245,6 @@ namespace UnityEngine
             PlayDelayed(0f);
         }
 
-        /// <summary>Plays after a delay given in samples at 44.1 kHz.</summary>
-        public void Play(ulong delay)
-        {
-            PlayDelayed(delay / 44100f);
-        }
-
         public void PlayDelayed(float delay)
         {
             if (clip == null)
@@ -316,6 +292,5 @@ namespace UnityEngine
     /// <summary>The listener: its volume and pause flag are stored.</summary>
     public class AudioListener : AudioBehaviour
     {
-        public static bool pause { get; set; }
     }
 }

@@ -3,42 +3,15 @@ using System;
 
 namespace UnityEngine
 {
-    public class PhysicMaterial : Object
-    {
-        public PhysicMaterial()
-        {
-        }
-
-        public PhysicMaterial(string name)
-        {
-            this.name = name;
-        }
-    }
-
     /// <summary>
     /// A shape that nothing collides with. Its bounds come from the shape's size around its center,
     /// placed by the transform (position and lossy scale); Raycast never hits.
     /// </summary>
     public class Collider : Component
     {
-        private PhysicMaterial m_Material;
-
         public bool enabled { get; set; } = true;
 
         public bool isTrigger { get; set; }
-
-        public PhysicMaterial material
-        {
-            get
-            {
-                if (m_Material == null)
-                {
-                    m_Material = new PhysicMaterial("Default (Instance)");
-                }
-                return m_Material;
-            }
-            set { m_Material = value; }
-        }
 
         /// <summary>The shape's size and center in the object's own space.</summary>
         internal virtual Bounds LocalShape

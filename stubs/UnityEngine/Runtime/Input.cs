@@ -12,10 +12,6 @@ namespace UnityEngine
         Canceled = 4
     }
 
-    public enum TouchType
-    {
-    }
-
     public enum DeviceOrientation
     {
         LandscapeLeft = 3,
@@ -28,7 +24,6 @@ namespace UnityEngine
         private Vector2 m_Position;
         private Vector2 m_PositionDelta;
         private TouchPhase m_Phase;
-        private TouchType m_Type;
         private float m_Pressure;
 
         public int fingerId
@@ -53,12 +48,6 @@ namespace UnityEngine
         {
             get { return m_Phase; }
             set { m_Phase = value; }
-        }
-
-        public TouchType type
-        {
-            get { return m_Type; }
-            set { m_Type = value; }
         }
 
         public float pressure

@@ -21,7 +21,6 @@ namespace UnityEngine
         private string m_Error;
         private string m_LocalPath;
         private readonly Dictionary<string, string> m_ResponseHeaders = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-        private Texture2D m_Texture;
 
         public WWW(string url) : this(url, (byte[])null, null)
         {
@@ -115,11 +114,6 @@ namespace UnityEngine
             get { return false; }
         }
 
-        public string url
-        {
-            get { return m_Url; }
-        }
-
         public bool isDone
         {
             get { return true; }
@@ -143,23 +137,6 @@ namespace UnityEngine
             {
                 int skip = m_Bytes.Length >= 3 && m_Bytes[0] == 0xEF && m_Bytes[1] == 0xBB && m_Bytes[2] == 0xBF ? 3 : 0;
                 return Encoding.UTF8.GetString(m_Bytes, skip, m_Bytes.Length - skip);
-            }
-        }
-
-        /// <summary>The body decoded as an image (a blank 2x2 texture when it is not one).</summary>
-        public Texture2D texture
-        {
-            get
-            {
-                if (m_Texture == null)
-                {
-                    m_Texture = new Texture2D(2, 2);
-                    if (m_Bytes.Length > 0)
-                    {
-                        m_Texture.LoadImage(m_Bytes);
-                    }
-                }
-                return m_Texture;
             }
         }
 

@@ -1,8 +1,6 @@
 // Stand-in for Unity's UnityEngine.Canvas, CanvasGroup, CanvasRenderer and UnityEngine.UI.CanvasScaler (host engine API): plain state, events fire, nothing is drawn. Own code.
-using System;
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
-using UnityEngine.UI;
 
 namespace UnityEngine
 {
@@ -39,7 +37,6 @@ namespace UnityEngine
         public Canvas()
         {
             referencePixelsPerUnit = 100f;
-            sortingLayerName = "Default";
         }
 
         public RenderMode renderMode
@@ -74,20 +71,9 @@ namespace UnityEngine
 
         public float referencePixelsPerUnit { get; set; }
 
-        public bool pixelPerfect { get; set; }
-
         public bool overrideSorting { get; set; }
 
         public int sortingOrder { get; set; }
-
-        public string sortingLayerName { get; set; }
-
-        public int sortingLayerID { get; set; }
-
-        public int renderOrder
-        {
-            get { return 0; }
-        }
 
         public bool isRootCanvas
         {
@@ -260,10 +246,6 @@ namespace UnityEngine
         private List<Material> m_Materials = new List<Material>();
         private Texture m_Texture;
 
-        public CanvasRenderer()
-        {
-        }
-
         internal override void ResetClonedState()
         {
             base.ResetClonedState();
@@ -272,58 +254,22 @@ namespace UnityEngine
 
         public bool cull { get; set; }
 
-        public bool hasRectClipping { get; private set; }
-
         public void SetColor(Color color)
         {
             m_Color = color;
-        }
-
-        public Color GetColor()
-        {
-            return m_Color;
-        }
-
-        public void SetAlpha(float alpha)
-        {
-            m_Color.a = alpha;
         }
 
         public void SetTexture(Texture texture)
         {
             m_Texture = texture;
         }
-
-        public void EnableRectClipping(Rect rect)
-        {
-            hasRectClipping = true;
-        }
-
-        public void DisableRectClipping()
-        {
-            hasRectClipping = false;
-        }
     }
 }
 
 namespace UnityEngine.UI
 {
-    public enum CanvasUpdate
-    {
-        PreRender = 3
-    }
-
     public interface ICanvasElement
     {
-        Transform transform { get; }
-
-        void Rebuild(CanvasUpdate executing);
-
-        void LayoutComplete();
-
-        void GraphicUpdateComplete();
-
-        bool IsDestroyed();
     }
 
     /// <summary>Sets its Canvas's scaleFactor from the screen size each frame (real maths).</summary>

@@ -1,7 +1,6 @@
 // Stand-in for Unity's UnityEngine.UI.Dropdown and InputField (host engine API): plain state, events fire, nothing is drawn. Own code.
 using System;
 using System.Collections.Generic;
-using System.Text;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -13,7 +12,7 @@ namespace UnityEngine.UI
     /// inactive); clicking an item chooses it and hides the list.
     /// </summary>
     [RequireComponent(typeof(RectTransform))]
-    public class Dropdown : Selectable, IPointerClickHandler, ISubmitHandler, ICancelHandler
+    public class Dropdown : Selectable, IPointerClickHandler
     {
         [Serializable]
         public class OptionData
@@ -88,10 +87,6 @@ namespace UnityEngine.UI
         [SerializeField] private DropdownEvent m_OnValueChanged = new DropdownEvent();
 
         private GameObject m_Dropdown;
-
-        public Dropdown()
-        {
-        }
 
         public Text captionText
         {
@@ -214,16 +209,6 @@ namespace UnityEngine.UI
             Show();
         }
 
-        public virtual void OnSubmit(BaseEventData eventData)
-        {
-            Show();
-        }
-
-        public virtual void OnCancel(BaseEventData eventData)
-        {
-            Hide();
-        }
-
         /// <summary>Builds the open list under this object from the template (see the class comment).</summary>
         public void Show()
         {
@@ -326,86 +311,20 @@ namespace UnityEngine.UI
         }
     }
 
-    /// <summary>
-    /// An editable text. Setting text applies characterLimit and the content type's character
-    /// rule, shows the text in textComponent (masked for passwords) and fires onValueChanged;
-    /// focus comes from ActivateInputField or a click, and losing it fires onEndEdit.
-    /// </summary>
-    public class InputField : Selectable, IPointerClickHandler, ISubmitHandler, IUpdateSelectedHandler
+    /// <summary>An editable text: the text set is shown in textComponent.</summary>
+    public class InputField : Selectable
     {
-        public enum ContentType
-        {
-            Standard = 0,
-            Autocorrected = 1,
-            IntegerNumber = 2,
-            DecimalNumber = 3,
-            Alphanumeric = 4,
-            Name = 5,
-            EmailAddress = 6,
-            Password = 7,
-            Pin = 8,
-            Custom = 9
-        }
-
-        public enum InputType
-        {
-            Standard = 0,
-            AutoCorrect = 1,
-            Password = 2
-        }
-
-        public enum CharacterValidation
-        {
-            None = 0,
-            Integer = 1,
-            Decimal = 2,
-            Alphanumeric = 3,
-            Name = 4,
-            EmailAddress = 5
-        }
-
-        public enum LineType
-        {
-            SingleLine = 0
-        }
-
-        public delegate char OnValidateInput(string text, int charIndex, char addedChar);
-
-        [Serializable]
-        public class SubmitEvent : UnityEvent<string>
-        {
-        }
-
-        [Serializable]
-        public class OnChangeEvent : UnityEvent<string>
-        {
-        }
-
         [SerializeField] protected Text m_TextComponent;
-        [SerializeField] protected Graphic m_Placeholder;
-        [SerializeField] private ContentType m_ContentType = ContentType.Standard;
-        [SerializeField] private InputType m_InputType = InputType.Standard;
-        [SerializeField] private char m_AsteriskChar = '*';
-        [SerializeField] private LineType m_LineType = LineType.SingleLine;
-        [SerializeField] private CharacterValidation m_CharacterValidation = CharacterValidation.None;
-        [SerializeField] private int m_CharacterLimit;
-        [SerializeField] private SubmitEvent m_OnEndEdit = new SubmitEvent();
-        [SerializeField] private OnChangeEvent m_OnValueChanged = new OnChangeEvent();
-        [SerializeField] private OnValidateInput m_OnValidateInput;
         [SerializeField] protected string m_Text = string.Empty;
-
-        private bool m_HasFocus;
-        private int m_CaretPosition;
-        private int m_SelectAnchor;
-
-        public InputField()
-        {
-        }
 
         public string text
         {
             get { return m_Text; }
-            set { SetText(value, true); }
+            set
+            {
+                m_Text = value ?? string.Empty;
+                UpdateLabel();
+            }
         }
 
         public Text textComponent
@@ -418,230 +337,12 @@ namespace UnityEngine.UI
             }
         }
 
-        public bool wasCanceled { get; private set; }
-
-        private bool IsPasswordField
-        {
-            get { return m_InputType == InputType.Password || m_ContentType == ContentType.Password || m_ContentType == ContentType.Pin; }
-        }
-
-        private CharacterValidation EffectiveValidation
-        {
-            get
-            {
-                switch (m_ContentType)
-                {
-                    case ContentType.IntegerNumber:
-                    case ContentType.Pin:
-                        return CharacterValidation.Integer;
-                    case ContentType.DecimalNumber:
-                        return CharacterValidation.Decimal;
-                    case ContentType.Alphanumeric:
-                        return CharacterValidation.Alphanumeric;
-                    case ContentType.Name:
-                        return CharacterValidation.Name;
-                    case ContentType.EmailAddress:
-                        return CharacterValidation.EmailAddress;
-                    case ContentType.Custom:
-                        return m_CharacterValidation;
-                    default:
-                        return CharacterValidation.None;
-                }
-            }
-        }
-
-        private void EnforceContentType()
-        {
-            switch (m_ContentType)
-            {
-                case ContentType.Password:
-                case ContentType.Pin:
-                    m_InputType = InputType.Password;
-                    break;
-                case ContentType.Autocorrected:
-                    m_InputType = InputType.AutoCorrect;
-                    break;
-                case ContentType.Custom:
-                    break;
-                default:
-                    m_InputType = InputType.Standard;
-                    break;
-            }
-            if (m_ContentType != ContentType.Custom)
-            {
-                m_CharacterValidation = EffectiveValidation;
-            }
-            UpdateLabel();
-        }
-
-        private void SetText(string value, bool sendCallback)
-        {
-            string input = value ?? string.Empty;
-            if (m_LineType == LineType.SingleLine)
-            {
-                input = input.Replace("\n", string.Empty).Replace("\r", string.Empty).Replace("\0", string.Empty);
-            }
-            CharacterValidation validation = EffectiveValidation;
-            if (validation != CharacterValidation.None || m_OnValidateInput != null)
-            {
-                StringBuilder sb = new StringBuilder();
-                foreach (char ch in input)
-                {
-                    char c = m_OnValidateInput != null ? m_OnValidateInput(sb.ToString(), sb.Length, ch) : Validate(validation, sb.ToString(), ch);
-                    if (c != '\0')
-                    {
-                        sb.Append(c);
-                    }
-                }
-                input = sb.ToString();
-            }
-            if (m_CharacterLimit > 0 && input.Length > m_CharacterLimit)
-            {
-                input = input.Substring(0, m_CharacterLimit);
-            }
-            if (m_Text == input)
-            {
-                return;
-            }
-            m_Text = input;
-            m_CaretPosition = Mathf.Clamp(m_CaretPosition, 0, m_Text.Length);
-            m_SelectAnchor = Mathf.Clamp(m_SelectAnchor, 0, m_Text.Length);
-            UpdateLabel();
-            if (sendCallback)
-            {
-                m_OnValueChanged.Invoke(m_Text);
-            }
-        }
-
-        /// <summary>The character accepted for a validation rule, or '\0' to drop it.</summary>
-        private static char Validate(CharacterValidation validation, string text, char ch)
-        {
-            switch (validation)
-            {
-                case CharacterValidation.Integer:
-                    if (char.IsDigit(ch) || (ch == '-' && text.Length == 0))
-                    {
-                        return ch;
-                    }
-                    return '\0';
-                case CharacterValidation.Decimal:
-                    if (char.IsDigit(ch) || (ch == '-' && text.Length == 0) || ((ch == '.' || ch == ',') && text.IndexOf('.') < 0 && text.IndexOf(',') < 0))
-                    {
-                        return ch;
-                    }
-                    return '\0';
-                case CharacterValidation.Alphanumeric:
-                    return char.IsLetterOrDigit(ch) ? ch : '\0';
-                case CharacterValidation.Name:
-                    if (char.IsLetter(ch))
-                    {
-                        return text.Length == 0 || text[text.Length - 1] == ' ' ? char.ToUpperInvariant(ch) : char.ToLowerInvariant(ch);
-                    }
-                    if (ch == ' ' || ch == '\'')
-                    {
-                        return text.Length > 0 && text[text.Length - 1] != ' ' && text[text.Length - 1] != '\'' ? ch : '\0';
-                    }
-                    return '\0';
-                case CharacterValidation.EmailAddress:
-                    if (char.IsLetterOrDigit(ch) || "!#$%&'*+-/=?^_`{|}~.".IndexOf(ch) >= 0)
-                    {
-                        return ch;
-                    }
-                    return ch == '@' && text.IndexOf('@') < 0 ? ch : '\0';
-                default:
-                    return ch;
-            }
-        }
-
-        protected void UpdateLabel()
+        private void UpdateLabel()
         {
             if (m_TextComponent != null)
             {
-                m_TextComponent.text = IsPasswordField ? new string(m_AsteriskChar, m_Text.Length) : m_Text;
+                m_TextComponent.text = m_Text;
             }
-            if (m_Placeholder != null)
-            {
-                m_Placeholder.enabled = string.IsNullOrEmpty(m_Text);
-            }
-        }
-
-        protected override void OnEnable()
-        {
-            base.OnEnable();
-            EnforceContentType();
-        }
-
-        protected override void OnDisable()
-        {
-            m_HasFocus = false;
-            base.OnDisable();
-        }
-
-        public void ActivateInputField()
-        {
-            if (m_TextComponent == null || !IsActive() || !IsInteractable())
-            {
-                return;
-            }
-            if (!m_HasFocus)
-            {
-                m_HasFocus = true;
-                wasCanceled = false;
-                m_CaretPosition = m_Text.Length;
-                m_SelectAnchor = 0;
-            }
-        }
-
-        public void DeactivateInputField()
-        {
-            if (!m_HasFocus)
-            {
-                return;
-            }
-            m_HasFocus = false;
-            m_SelectAnchor = m_CaretPosition;
-            m_OnEndEdit.Invoke(m_Text);
-        }
-
-        public override void OnSelect(BaseEventData eventData)
-        {
-            base.OnSelect(eventData);
-            ActivateInputField();
-        }
-
-        public override void OnDeselect(BaseEventData eventData)
-        {
-            DeactivateInputField();
-            base.OnDeselect(eventData);
-        }
-
-        public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            if (eventData.button != PointerEventData.InputButton.Left)
-            {
-                return;
-            }
-            ActivateInputField();
-        }
-
-        public virtual void OnSubmit(BaseEventData eventData)
-        {
-            if (!IsActive() || !IsInteractable())
-            {
-                return;
-            }
-            if (!m_HasFocus)
-            {
-                ActivateInputField();
-            }
-            else
-            {
-                DeactivateInputField();
-            }
-        }
-
-        public virtual void OnUpdateSelected(BaseEventData eventData)
-        {
         }
     }
 }

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Text;
 using UnityEngine.Events;
 using UnityEngine.UI;
 
@@ -40,32 +39,7 @@ namespace UnityEngine.EventSystems
             return isActiveAndEnabled;
         }
 
-        public bool IsDestroyed()
-        {
-            return this == null;
-        }
-
-        protected virtual void OnValidate()
-        {
-        }
-
-        protected virtual void Reset()
-        {
-        }
-
         protected virtual void OnRectTransformDimensionsChange()
-        {
-        }
-
-        protected virtual void OnTransformParentChanged()
-        {
-        }
-
-        protected virtual void OnDidApplyAnimationProperties()
-        {
-        }
-
-        protected virtual void OnCanvasGroupChanged()
         {
         }
 
@@ -130,17 +104,6 @@ namespace UnityEngine.EventSystems
                 }
                 return copy;
             }
-            AnimationTriggers at = v as AnimationTriggers;
-            if (at != null)
-            {
-                AnimationTriggers copy = new AnimationTriggers();
-                copy.normalTrigger = at.normalTrigger;
-                copy.highlightedTrigger = at.highlightedTrigger;
-                copy.pressedTrigger = at.pressedTrigger;
-                copy.selectedTrigger = at.selectedTrigger;
-                copy.disabledTrigger = at.disabledTrigger;
-                return copy;
-            }
             Type type = v.GetType();
             if (type.IsGenericType && (type.GetGenericTypeDefinition() == typeof(List<>) || type.GetGenericTypeDefinition() == typeof(HashSet<>)))
             {
@@ -152,17 +115,6 @@ namespace UnityEngine.EventSystems
 
     public abstract class AbstractEventData
     {
-        protected bool m_Used;
-
-        public virtual void Reset()
-        {
-            m_Used = false;
-        }
-
-        public virtual void Use()
-        {
-            m_Used = true;
-        }
     }
 
     public class BaseEventData : AbstractEventData
@@ -173,28 +125,6 @@ namespace UnityEngine.EventSystems
         {
             m_EventSystem = eventSystem;
         }
-    }
-
-    public enum MoveDirection
-    {
-        Left = 0,
-        Up = 1,
-        Right = 2,
-        Down = 3,
-        None = 4
-    }
-
-    public class AxisEventData : BaseEventData
-    {
-        public AxisEventData(EventSystem eventSystem) : base(eventSystem)
-        {
-            moveVector = Vector2.zero;
-            moveDir = MoveDirection.None;
-        }
-
-        public Vector2 moveVector { get; set; }
-
-        public MoveDirection moveDir { get; set; }
     }
 
     public class PointerEventData : BaseEventData
@@ -217,7 +147,6 @@ namespace UnityEngine.EventSystems
             pressPosition = Vector2.zero;
             clickTime = 0f;
             clickCount = 0;
-            scrollDelta = Vector2.zero;
             useDragThreshold = true;
             dragging = false;
             button = InputButton.Left;
@@ -251,8 +180,6 @@ namespace UnityEngine.EventSystems
 
         public int clickCount { get; set; }
 
-        public Vector2 scrollDelta { get; set; }
-
         public bool useDragThreshold { get; set; }
 
         public bool dragging { get; set; }
@@ -260,16 +187,6 @@ namespace UnityEngine.EventSystems
         public InputButton button { get; set; }
 
         public float pressure { get; set; }
-
-        public Vector3 worldPosition
-        {
-            get { return pointerCurrentRaycast.worldPosition; }
-        }
-
-        public Vector3 worldNormal
-        {
-            get { return pointerCurrentRaycast.worldNormal; }
-        }
 
         public Camera pressEventCamera
         {
@@ -294,24 +211,6 @@ namespace UnityEngine.EventSystems
         {
             return delta.sqrMagnitude > 0f;
         }
-
-        public override string ToString()
-        {
-            StringBuilder sb = new StringBuilder();
-            sb.AppendLine("<b>Position</b>: " + position);
-            sb.AppendLine("<b>delta</b>: " + delta);
-            sb.AppendLine("<b>eligibleForClick</b>: " + eligibleForClick);
-            sb.AppendLine("<b>pointerEnter</b>: " + pointerEnter);
-            sb.AppendLine("<b>pointerPress</b>: " + pointerPress);
-            sb.AppendLine("<b>lastPointerPress</b>: " + lastPress);
-            sb.AppendLine("<b>pointerDrag</b>: " + pointerDrag);
-            sb.AppendLine("<b>Use Drag Threshold</b>: " + useDragThreshold);
-            sb.AppendLine("<b>Current Raycast:</b>");
-            sb.AppendLine(pointerCurrentRaycast.ToString());
-            sb.AppendLine("<b>Press Raycast:</b>");
-            sb.AppendLine(pointerPressRaycast.ToString());
-            return sb.ToString();
-        }
     }
 
     public struct RaycastResult
@@ -320,37 +219,15 @@ namespace UnityEngine.EventSystems
 
         public BaseRaycaster module;
         public float distance;
-        public float index;
         public int depth;
-        public int sortingLayer;
         public int sortingOrder;
         public Vector3 worldPosition;
-        public Vector3 worldNormal;
         public Vector2 screenPosition;
-        public int displayIndex;
 
         public GameObject gameObject
         {
             get { return m_GameObject; }
             set { m_GameObject = value; }
-        }
-
-        public bool isValid
-        {
-            get { return module != null && gameObject != null; }
-        }
-
-        public override string ToString()
-        {
-            if (!isValid)
-            {
-                return string.Empty;
-            }
-            return "Name: " + gameObject + "\nmodule: " + module + "\ndistance: " + distance + "\nindex: " + index
-                + "\ndepth: " + depth + "\nworldNormal: " + worldNormal + "\nworldPosition: " + worldPosition
-                + "\nscreenPosition: " + screenPosition + "\nmodule.sortOrderPriority: " + module.sortOrderPriority
-                + "\nmodule.renderOrderPriority: " + module.renderOrderPriority + "\nsortingLayer: " + sortingLayer
-                + "\nsortingOrder: " + sortingOrder;
         }
     }
 
@@ -362,33 +239,6 @@ namespace UnityEngine.EventSystems
         public abstract void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList);
 
         public abstract Camera eventCamera { get; }
-
-        public virtual int sortOrderPriority
-        {
-            get { return int.MinValue; }
-        }
-
-        public virtual int renderOrderPriority
-        {
-            get { return int.MinValue; }
-        }
-
-        public BaseRaycaster rootRaycaster
-        {
-            get
-            {
-                BaseRaycaster root = this;
-                for (Transform t = transform.parent; t != null; t = t.parent)
-                {
-                    BaseRaycaster r = t.gameObject.GetComponent<BaseRaycaster>();
-                    if (r != null)
-                    {
-                        root = r;
-                    }
-                }
-                return root;
-            }
-        }
 
         protected override void OnEnable()
         {
@@ -410,12 +260,6 @@ namespace UnityEngine.EventSystems
             s_Raycasters.Remove(this);
             base.OnDestroy();
         }
-
-        public override string ToString()
-        {
-            return "Name: " + gameObject + "\neventCamera: " + eventCamera + "\nsortOrderPriority: " + sortOrderPriority
-                + "\nrenderOrderPriority: " + renderOrderPriority;
-        }
     }
 
     /// <summary>
@@ -427,10 +271,7 @@ namespace UnityEngine.EventSystems
         private static readonly List<EventSystem> s_Systems = new List<EventSystem>();
 
         private GameObject m_CurrentSelected;
-        private bool m_SelectionGuard;
 
-        [SerializeField] private GameObject m_FirstSelected;
-        [SerializeField] private bool m_SendNavigationEvents = true;
         [SerializeField] private int m_DragThreshold = 10;
 
         public static EventSystem current
@@ -458,38 +299,22 @@ namespace UnityEngine.EventSystems
             get { return m_CurrentSelected; }
         }
 
-        public bool alreadySelecting
-        {
-            get { return m_SelectionGuard; }
-        }
-
         public void SetSelectedGameObject(GameObject selected)
         {
             SetSelectedGameObject(selected, new BaseEventData(this));
         }
 
+        // The one selected object: the one left is told first, then the new one.
         public void SetSelectedGameObject(GameObject selected, BaseEventData pointer)
         {
-            if (m_SelectionGuard)
+            GameObject left = m_CurrentSelected;
+            if (selected == left)
             {
-                Debug.LogError("Attempting to select " + selected + "while already selecting an object.");
                 return;
             }
-            m_SelectionGuard = true;
-            try
-            {
-                if (selected == m_CurrentSelected)
-                {
-                    return;
-                }
-                ExecuteEvents.Execute(m_CurrentSelected, pointer, ExecuteEvents.deselectHandler);
-                m_CurrentSelected = selected;
-                ExecuteEvents.Execute(m_CurrentSelected, pointer, ExecuteEvents.selectHandler);
-            }
-            finally
-            {
-                m_SelectionGuard = false;
-            }
+            m_CurrentSelected = selected;
+            ExecuteEvents.Execute(left, pointer, ExecuteEvents.deselectHandler);
+            ExecuteEvents.Execute(selected, pointer, ExecuteEvents.selectHandler);
         }
 
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
@@ -509,45 +334,19 @@ namespace UnityEngine.EventSystems
                 }
                 module.Raycast(eventData, raycastResults);
             }
-            raycastResults.Sort(CompareResults);
+            // The topmost first: the higher sorting order, then the graphic drawn later, then the nearer.
+            raycastResults.Sort((a, b) => a.sortingOrder != b.sortingOrder ? b.sortingOrder.CompareTo(a.sortingOrder)
+                : a.depth != b.depth ? b.depth.CompareTo(a.depth) : a.distance.CompareTo(b.distance));
         }
 
-        private static int CompareResults(RaycastResult lhs, RaycastResult rhs)
+        // The topmost UI object at a screen point, or null.
+        internal static GameObject Pick(Vector2 screenPos)
         {
-            if (lhs.module != rhs.module)
-            {
-                Camera lc = lhs.module.eventCamera;
-                Camera rc = rhs.module.eventCamera;
-                if (lc != null && rc != null && lc.depth != rc.depth)
-                {
-                    return rc.depth.CompareTo(lc.depth);
-                }
-                if (lhs.module.sortOrderPriority != rhs.module.sortOrderPriority)
-                {
-                    return rhs.module.sortOrderPriority.CompareTo(lhs.module.sortOrderPriority);
-                }
-                if (lhs.module.renderOrderPriority != rhs.module.renderOrderPriority)
-                {
-                    return rhs.module.renderOrderPriority.CompareTo(lhs.module.renderOrderPriority);
-                }
-            }
-            if (lhs.sortingLayer != rhs.sortingLayer)
-            {
-                return rhs.sortingLayer.CompareTo(lhs.sortingLayer);
-            }
-            if (lhs.sortingOrder != rhs.sortingOrder)
-            {
-                return rhs.sortingOrder.CompareTo(lhs.sortingOrder);
-            }
-            if (lhs.depth != rhs.depth && lhs.module != null && rhs.module != null && lhs.module.rootRaycaster == rhs.module.rootRaycaster)
-            {
-                return rhs.depth.CompareTo(lhs.depth);
-            }
-            if (lhs.distance != rhs.distance)
-            {
-                return lhs.distance.CompareTo(rhs.distance);
-            }
-            return lhs.index.CompareTo(rhs.index);
+            PointerEventData data = new PointerEventData(current);
+            data.position = screenPos;
+            List<RaycastResult> results = new List<RaycastResult>();
+            RaycastAllModules(data, results);
+            return results.Count > 0 ? results[0].gameObject : null;
         }
 
         protected override void OnEnable()
@@ -571,15 +370,6 @@ namespace UnityEngine.EventSystems
             base.OnDestroy();
         }
 
-        protected override void Start()
-        {
-            base.Start();
-            if (m_CurrentSelected == null && m_FirstSelected != null)
-            {
-                SetSelectedGameObject(m_FirstSelected);
-            }
-        }
-
         protected virtual void Update()
         {
             if (current != this)
@@ -587,15 +377,6 @@ namespace UnityEngine.EventSystems
                 return;
             }
             Canvas.UpdateRootCanvases();
-            if (m_SendNavigationEvents && m_CurrentSelected != null)
-            {
-                ExecuteEvents.Execute(m_CurrentSelected, new BaseEventData(this), ExecuteEvents.updateSelectedHandler);
-            }
-        }
-
-        public override string ToString()
-        {
-            return "<b>Selected:</b>" + currentSelectedGameObject;
         }
     }
 }

@@ -1,7 +1,6 @@
 // Stand-in for Unity's UnityEngine.EventSystems handler interfaces, ExecuteEvents and EventTrigger (host engine API): plain state, events fire, nothing is drawn. Own code.
 using System;
 using System.Collections.Generic;
-using UnityEngine.Events;
 
 namespace UnityEngine.EventSystems
 {
@@ -61,12 +60,6 @@ namespace UnityEngine.EventSystems
 
     public interface IScrollHandler : IEventSystemHandler
     {
-        void OnScroll(PointerEventData eventData);
-    }
-
-    public interface IUpdateSelectedHandler : IEventSystemHandler
-    {
-        void OnUpdateSelected(BaseEventData eventData);
     }
 
     public interface ISelectHandler : IEventSystemHandler
@@ -77,21 +70,6 @@ namespace UnityEngine.EventSystems
     public interface IDeselectHandler : IEventSystemHandler
     {
         void OnDeselect(BaseEventData eventData);
-    }
-
-    public interface IMoveHandler : IEventSystemHandler
-    {
-        void OnMove(AxisEventData eventData);
-    }
-
-    public interface ISubmitHandler : IEventSystemHandler
-    {
-        void OnSubmit(BaseEventData eventData);
-    }
-
-    public interface ICancelHandler : IEventSystemHandler
-    {
-        void OnCancel(BaseEventData eventData);
     }
 
     /// <summary>Sends an event to the handler components of a GameObject (or the first handler up its hierarchy).</summary>
@@ -109,8 +87,6 @@ namespace UnityEngine.EventSystems
         private static readonly EventFunction<IDragHandler> s_Drag = (h, d) => h.OnDrag(ValidateEventData<PointerEventData>(d));
         private static readonly EventFunction<IEndDragHandler> s_EndDrag = (h, d) => h.OnEndDrag(ValidateEventData<PointerEventData>(d));
         private static readonly EventFunction<IDropHandler> s_Drop = (h, d) => h.OnDrop(ValidateEventData<PointerEventData>(d));
-        private static readonly EventFunction<IScrollHandler> s_Scroll = (h, d) => h.OnScroll(ValidateEventData<PointerEventData>(d));
-        private static readonly EventFunction<IUpdateSelectedHandler> s_UpdateSelected = (h, d) => h.OnUpdateSelected(d);
         private static readonly EventFunction<ISelectHandler> s_Select = (h, d) => h.OnSelect(d);
         private static readonly EventFunction<IDeselectHandler> s_Deselect = (h, d) => h.OnDeselect(d);
 
@@ -162,16 +138,6 @@ namespace UnityEngine.EventSystems
         public static EventFunction<IDropHandler> dropHandler
         {
             get { return s_Drop; }
-        }
-
-        public static EventFunction<IScrollHandler> scrollHandler
-        {
-            get { return s_Scroll; }
-        }
-
-        public static EventFunction<IUpdateSelectedHandler> updateSelectedHandler
-        {
-            get { return s_UpdateSelected; }
         }
 
         public static EventFunction<ISelectHandler> selectHandler

@@ -1,7 +1,5 @@
 // Stand-in for Unity's UnityEngine.UI.Graphic, GraphicRaycaster, masks and mesh effects (host engine API): plain state, events fire, nothing is drawn. Own code.
-using System;
 using System.Collections.Generic;
-using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -14,32 +12,14 @@ namespace UnityEngine.UI
     [RequireComponent(typeof(RectTransform), typeof(CanvasRenderer))]
     public abstract class Graphic : UIBehaviour, ICanvasElement
     {
-        private static Material s_DefaultUI;
-
         [SerializeField] protected Material m_Material;
         [SerializeField] private Color m_Color = Color.white;
         [SerializeField] private bool m_RaycastTarget = true;
 
         private CanvasRenderer m_CanvasRenderer;
-        private bool m_VertsDirty;
-        private bool m_MaterialDirty;
-        private bool m_LayoutDirty;
 
         protected Graphic()
         {
-        }
-
-        public static Material defaultGraphicMaterial
-        {
-            get
-            {
-                if (s_DefaultUI == null)
-                {
-                    s_DefaultUI = new Material(Shader.Find("UI/Default"));
-                    s_DefaultUI.name = "Default UI Material";
-                }
-                return s_DefaultUI;
-            }
         }
 
         public virtual Color color
@@ -52,7 +32,6 @@ namespace UnityEngine.UI
                     return;
                 }
                 m_Color = value;
-                SetVerticesDirty();
             }
         }
 
@@ -60,33 +39,6 @@ namespace UnityEngine.UI
         {
             get { return m_RaycastTarget; }
             set { m_RaycastTarget = value; }
-        }
-
-        /// <summary>The draw order of this graphic within its canvas (-1 when not on an active canvas).</summary>
-        public int depth
-        {
-            get
-            {
-                Canvas c = canvas;
-                if (c == null || !IsActive())
-                {
-                    return -1;
-                }
-                Graphic[] all = c.GetComponentsInChildren<Graphic>();
-                int d = 0;
-                foreach (Graphic g in all)
-                {
-                    if (g == this)
-                    {
-                        return d;
-                    }
-                    if (g.IsActive())
-                    {
-                        d++;
-                    }
-                }
-                return -1;
-            }
         }
 
         public RectTransform rectTransform
@@ -127,25 +79,6 @@ namespace UnityEngine.UI
             }
         }
 
-        public virtual Material defaultMaterial
-        {
-            get { return defaultGraphicMaterial; }
-        }
-
-        public virtual Material material
-        {
-            get { return m_Material != null ? m_Material : defaultMaterial; }
-            set
-            {
-                if (m_Material == value)
-                {
-                    return;
-                }
-                m_Material = value;
-                SetMaterialDirty();
-            }
-        }
-
         public virtual Texture mainTexture
         {
             get { return null; }
@@ -154,45 +87,14 @@ namespace UnityEngine.UI
         public virtual void SetAllDirty()
         {
             SetLayoutDirty();
-            SetVerticesDirty();
-            SetMaterialDirty();
         }
 
         public virtual void SetLayoutDirty()
         {
-            m_LayoutDirty = true;
             if (IsActive())
             {
                 LayoutRebuilder.MarkLayoutForRebuild(rectTransform);
             }
-        }
-
-        public virtual void SetVerticesDirty()
-        {
-            m_VertsDirty = true;
-        }
-
-        public virtual void SetMaterialDirty()
-        {
-            m_MaterialDirty = true;
-        }
-
-        public virtual void Rebuild(CanvasUpdate update)
-        {
-            if (update == CanvasUpdate.PreRender)
-            {
-                m_VertsDirty = false;
-                m_MaterialDirty = false;
-            }
-        }
-
-        public virtual void LayoutComplete()
-        {
-            m_LayoutDirty = false;
-        }
-
-        public virtual void GraphicUpdateComplete()
-        {
         }
 
         public virtual void SetNativeSize()
@@ -255,41 +157,6 @@ namespace UnityEngine.UI
             return true;
         }
 
-        public virtual void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha)
-        {
-            CrossFadeColor(targetColor, duration, ignoreTimeScale, useAlpha, true);
-        }
-
-        public virtual void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha, bool useRGB)
-        {
-            CanvasRenderer cr = canvasRenderer;
-            if (cr == null || (!useRGB && !useAlpha))
-            {
-                return;
-            }
-            Color c = cr.GetColor();
-            if (useRGB)
-            {
-                c.r = targetColor.r;
-                c.g = targetColor.g;
-                c.b = targetColor.b;
-            }
-            if (useAlpha)
-            {
-                c.a = targetColor.a;
-            }
-            cr.SetColor(c);
-        }
-
-        public virtual void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
-        {
-            CanvasRenderer cr = canvasRenderer;
-            if (cr != null)
-            {
-                cr.SetAlpha(alpha);
-            }
-        }
-
         protected override void OnEnable()
         {
             base.OnEnable();
@@ -304,33 +171,10 @@ namespace UnityEngine.UI
             }
             base.OnDisable();
         }
-
-        protected override void OnRectTransformDimensionsChange()
-        {
-            if (gameObject.activeInHierarchy)
-            {
-                SetVerticesDirty();
-            }
-        }
-
-        protected override void OnTransformParentChanged()
-        {
-            SetAllDirty();
-        }
-
-        protected override void OnDidApplyAnimationProperties()
-        {
-            SetAllDirty();
-        }
     }
 
     public abstract class MaskableGraphic : Graphic
     {
-        [Serializable]
-        public class CullStateChangedEvent : UnityEvent<bool>
-        {
-        }
-
         protected MaskableGraphic()
         {
         }
@@ -344,10 +188,6 @@ namespace UnityEngine.UI
     [RequireComponent(typeof(Canvas))]
     public class GraphicRaycaster : BaseRaycaster
     {
-        public enum BlockingObjects
-        {
-        }
-
         [SerializeField] private bool m_IgnoreReversedGraphics = true;
 
         public GraphicRaycaster()
@@ -357,24 +197,6 @@ namespace UnityEngine.UI
         private Canvas OwnCanvas
         {
             get { return GetComponent<Canvas>(); }
-        }
-
-        public override int sortOrderPriority
-        {
-            get
-            {
-                Canvas c = OwnCanvas;
-                return c != null && c.rootCanvas.renderMode == RenderMode.ScreenSpaceOverlay ? c.EffectiveSortingOrder : base.sortOrderPriority;
-            }
-        }
-
-        public override int renderOrderPriority
-        {
-            get
-            {
-                Canvas c = OwnCanvas;
-                return c != null && c.rootCanvas.renderMode == RenderMode.ScreenSpaceOverlay ? c.rootCanvas.renderOrder : base.renderOrderPriority;
-            }
         }
 
         public override Camera eventCamera
@@ -452,13 +274,9 @@ namespace UnityEngine.UI
                     module = this,
                     distance = distance,
                     screenPosition = sp,
-                    displayIndex = 0,
-                    index = resultAppendList.Count,
                     depth = hit.Value,
-                    sortingLayer = gc != null ? gc.sortingLayerID : 0,
                     sortingOrder = gc != null ? gc.EffectiveSortingOrder : 0,
-                    worldPosition = world,
-                    worldNormal = -graphicForward
+                    worldPosition = world
                 };
                 resultAppendList.Add(result);
             }
@@ -487,83 +305,16 @@ namespace UnityEngine.UI
     [ExecuteInEditMode]
     public abstract class BaseMeshEffect : UIBehaviour
     {
-        protected BaseMeshEffect()
-        {
-        }
-
-        protected Graphic graphic
-        {
-            get { return GetComponent<Graphic>(); }
-        }
-
-        protected override void OnEnable()
-        {
-            base.OnEnable();
-            Graphic g = graphic;
-            if (g != null)
-            {
-                g.SetVerticesDirty();
-            }
-        }
-
-        protected override void OnDisable()
-        {
-            Graphic g = graphic;
-            if (g != null)
-            {
-                g.SetVerticesDirty();
-            }
-            base.OnDisable();
-        }
     }
 
     public class Shadow : BaseMeshEffect
     {
-        private const float k_MaxEffectDistance = 600f;
+        public Color effectColor { get; set; }
 
-        [SerializeField] private Color m_EffectColor = new Color(0f, 0f, 0f, 0.5f);
-        [SerializeField] private Vector2 m_EffectDistance = new Vector2(1f, -1f);
-
-        public Shadow()
-        {
-        }
-
-        public Color effectColor
-        {
-            get { return m_EffectColor; }
-            set
-            {
-                m_EffectColor = value;
-                Dirty();
-            }
-        }
-
-        public Vector2 effectDistance
-        {
-            get { return m_EffectDistance; }
-            set
-            {
-                m_EffectDistance = new Vector2(
-                    Mathf.Clamp(value.x, -k_MaxEffectDistance, k_MaxEffectDistance),
-                    Mathf.Clamp(value.y, -k_MaxEffectDistance, k_MaxEffectDistance));
-                Dirty();
-            }
-        }
-
-        private void Dirty()
-        {
-            Graphic g = graphic;
-            if (g != null)
-            {
-                g.SetVerticesDirty();
-            }
-        }
+        public Vector2 effectDistance { get; set; }
     }
 
     public class Outline : Shadow
     {
-        public Outline()
-        {
-        }
     }
 }

@@ -10,20 +10,6 @@ namespace UnityEngine.UI
         void CalculateLayoutInputHorizontal();
 
         void CalculateLayoutInputVertical();
-
-        float minWidth { get; }
-
-        float preferredWidth { get; }
-
-        float flexibleWidth { get; }
-
-        float minHeight { get; }
-
-        float preferredHeight { get; }
-
-        float flexibleHeight { get; }
-
-        int layoutPriority { get; }
     }
 
     public interface ILayoutController
@@ -57,10 +43,6 @@ namespace UnityEngine.UI
         private static readonly List<RectTransform> s_Pending = new List<RectTransform>();
         private static readonly HashSet<RectTransform> s_DoneThisFrame = new HashSet<RectTransform>();
         private static int s_Frame = -1;
-
-        private LayoutRebuilder()
-        {
-        }
 
         public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot)
         {
@@ -273,59 +255,9 @@ namespace UnityEngine.UI
 
         public abstract void CalculateLayoutInputVertical();
 
-        public virtual float minWidth
-        {
-            get { return GetTotalMinSize(0); }
-        }
-
-        public virtual float preferredWidth
-        {
-            get { return GetTotalPreferredSize(0); }
-        }
-
-        public virtual float flexibleWidth
-        {
-            get { return GetTotalFlexibleSize(0); }
-        }
-
-        public virtual float minHeight
-        {
-            get { return GetTotalMinSize(1); }
-        }
-
-        public virtual float preferredHeight
-        {
-            get { return GetTotalPreferredSize(1); }
-        }
-
-        public virtual float flexibleHeight
-        {
-            get { return GetTotalFlexibleSize(1); }
-        }
-
-        public virtual int layoutPriority
-        {
-            get { return 0; }
-        }
-
         public abstract void SetLayoutHorizontal();
 
         public abstract void SetLayoutVertical();
-
-        protected float GetTotalMinSize(int axis)
-        {
-            return m_TotalMinSize[axis];
-        }
-
-        protected float GetTotalPreferredSize(int axis)
-        {
-            return m_TotalPreferredSize[axis];
-        }
-
-        protected float GetTotalFlexibleSize(int axis)
-        {
-            return m_TotalFlexibleSize[axis];
-        }
 
         /// <summary>Where a block of the given size starts on an axis, after padding, by childAlignment.</summary>
         protected float GetStartOffset(int axis, float requiredSpaceWithoutPadding)
@@ -404,19 +336,9 @@ namespace UnityEngine.UI
             base.OnDisable();
         }
 
-        protected override void OnDidApplyAnimationProperties()
-        {
-            SetDirty();
-        }
-
         protected override void OnRectTransformDimensionsChange()
         {
             base.OnRectTransformDimensionsChange();
-            SetDirty();
-        }
-
-        protected virtual void OnTransformChildrenChanged()
-        {
             SetDirty();
         }
 
@@ -435,8 +357,7 @@ namespace UnityEngine.UI
 
         public enum Axis
         {
-            Horizontal = 0,
-            Vertical = 1
+            Horizontal = 0
         }
 
         public enum Constraint
@@ -452,10 +373,6 @@ namespace UnityEngine.UI
         [SerializeField] protected Vector2 m_Spacing = Vector2.zero;
         [SerializeField] protected Constraint m_Constraint = Constraint.Flexible;
         [SerializeField] protected int m_ConstraintCount = 2;
-
-        public GridLayoutGroup()
-        {
-        }
 
         public override void CalculateLayoutInputHorizontal()
         {

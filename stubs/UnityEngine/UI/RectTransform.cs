@@ -30,10 +30,6 @@ namespace UnityEngine
         private Vector2 m_AnchoredPosition;
         private Vector3 m_SyncedLocal;
 
-        public RectTransform()
-        {
-        }
-
         public Rect rect
         {
             get
@@ -424,56 +420,6 @@ namespace UnityEngine
             }
             Vector3 sp = cam.WorldToScreenPoint(worldPoint);
             return new Vector2(sp.x, sp.y);
-        }
-
-        public static void FlipLayoutOnAxis(RectTransform rect, int axis, bool keepPositioning, bool recursive)
-        {
-            if (rect == null)
-            {
-                return;
-            }
-            if (recursive)
-            {
-                for (int i = 0; i < rect.childCount; i++)
-                {
-                    FlipLayoutOnAxis(rect.GetChild(i) as RectTransform, axis, false, true);
-                }
-            }
-            Vector2 piv = rect.pivot;
-            piv[axis] = 1f - piv[axis];
-            Vector2 ap = rect.anchoredPosition;
-            if (!keepPositioning)
-            {
-                ap[axis] = -ap[axis];
-            }
-            Vector2 amin = rect.anchorMin;
-            Vector2 amax = rect.anchorMax;
-            float t = amin[axis];
-            amin[axis] = 1f - amax[axis];
-            amax[axis] = 1f - t;
-            rect.SetAll(amin, amax, rect.sizeDelta, piv, ap);
-        }
-
-        public static void FlipLayoutAxes(RectTransform rect, bool keepPositioning, bool recursive)
-        {
-            if (rect == null)
-            {
-                return;
-            }
-            if (recursive)
-            {
-                for (int i = 0; i < rect.childCount; i++)
-                {
-                    FlipLayoutAxes(rect.GetChild(i) as RectTransform, false, true);
-                }
-            }
-            Vector2 ap = rect.anchoredPosition;
-            rect.SetAll(Swap(rect.anchorMin), Swap(rect.anchorMax), Swap(rect.sizeDelta), Swap(rect.pivot), keepPositioning ? ap : Swap(ap));
-        }
-
-        private static Vector2 Swap(Vector2 v)
-        {
-            return new Vector2(v.y, v.x);
         }
 
         private static void ScreenPointToRay(Camera cam, Vector2 screenPos, out Vector3 origin, out Vector3 direction)

@@ -34,7 +34,6 @@ namespace UnityEngine.UI
         [SerializeField] private float m_Elasticity = 0.1f;
         [SerializeField] private bool m_Inertia = true;
         [SerializeField] private float m_DecelerationRate = 0.135f;
-        [SerializeField] private float m_ScrollSensitivity = 1f;
         [SerializeField] private RectTransform m_Viewport;
         [SerializeField] private ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
 
@@ -46,10 +45,6 @@ namespace UnityEngine.UI
         private Vector2 m_ViewMax;
         private Vector2 m_ContentMin;
         private Vector2 m_ContentMax;
-
-        public ScrollRect()
-        {
-        }
 
         public RectTransform content
         {
@@ -135,40 +130,6 @@ namespace UnityEngine.UI
             m_Dragging = false;
             m_Velocity = Vector2.zero;
             base.OnDisable();
-        }
-
-        public virtual void OnScroll(PointerEventData data)
-        {
-            if (!IsActive())
-            {
-                return;
-            }
-            UpdateBounds();
-            Vector2 delta = data.scrollDelta;
-            // A wheel turned up (positive y) shows what is above, so the content moves down.
-            delta.y *= -1f;
-            if (m_Vertical && !m_Horizontal)
-            {
-                if (Mathf.Abs(delta.x) > Mathf.Abs(delta.y))
-                {
-                    delta.y = delta.x;
-                }
-                delta.x = 0f;
-            }
-            if (m_Horizontal && !m_Vertical)
-            {
-                if (Mathf.Abs(delta.y) > Mathf.Abs(delta.x))
-                {
-                    delta.x = delta.y;
-                }
-                delta.y = 0f;
-            }
-            Vector2 position = m_Content.anchoredPosition + delta * m_ScrollSensitivity;
-            if (m_MovementType == MovementType.Clamped)
-            {
-                position += CalculateOffset(position - m_Content.anchoredPosition);
-            }
-            SetContentAnchoredPosition(position);
         }
 
         public virtual void OnInitializePotentialDrag(PointerEventData eventData)

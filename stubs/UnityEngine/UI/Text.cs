@@ -1,29 +1,14 @@
 // Stand-in for Unity's UnityEngine.UI.Text, Image and RawImage (host engine API): plain state, events fire, nothing is drawn. Own code.
 using System;
 using System.Collections.Generic;
-using System.Text;
 using System.Text.RegularExpressions;
 
 namespace UnityEngine
 {
-    public enum FontStyle
-    {
-        Normal = 0
-    }
-
     public enum TextAnchor
     {
         UpperLeft = 0,
         MiddleCenter = 4
-    }
-
-    public enum HorizontalWrapMode
-    {
-        Wrap = 0
-    }
-
-    public enum VerticalWrapMode
-    {
     }
 }
 
@@ -42,8 +27,6 @@ namespace UnityEngine.UI
         [SerializeField] private int m_FontSize = 14;
         [SerializeField] private TextAnchor m_Alignment = TextAnchor.UpperLeft;
         [SerializeField] private bool m_RichText = true;
-        [SerializeField] private HorizontalWrapMode m_HorizontalOverflow = HorizontalWrapMode.Wrap;
-        [SerializeField] private float m_LineSpacing = 1f;
 
         public Text()
         {
@@ -60,7 +43,6 @@ namespace UnityEngine.UI
                     return;
                 }
                 m_Text = v;
-                SetVerticesDirty();
                 SetLayoutDirty();
             }
         }
@@ -109,11 +91,6 @@ namespace UnityEngine.UI
             }
         }
 
-        public virtual float minWidth
-        {
-            get { return 0f; }
-        }
-
         public virtual float preferredWidth
         {
             get
@@ -125,52 +102,6 @@ namespace UnityEngine.UI
                 }
                 return longest * CharWidth;
             }
-        }
-
-        public virtual float flexibleWidth
-        {
-            get { return -1f; }
-        }
-
-        public virtual float minHeight
-        {
-            get { return 0f; }
-        }
-
-        public virtual float preferredHeight
-        {
-            get
-            {
-                float width = rectTransform != null ? rectTransform.rect.width : 0f;
-                int count = 0;
-                foreach (string line in Lines())
-                {
-                    if (m_HorizontalOverflow == HorizontalWrapMode.Wrap && width > 0f && CharWidth > 0f)
-                    {
-                        int perLine = Mathf.Max(1, Mathf.FloorToInt(width / CharWidth));
-                        count += Mathf.Max(1, Mathf.CeilToInt(line.Length / (float)perLine));
-                    }
-                    else
-                    {
-                        count++;
-                    }
-                }
-                if (count == 0)
-                {
-                    return 0f;
-                }
-                return count * m_FontSize * m_LineSpacing;
-            }
-        }
-
-        public virtual float flexibleHeight
-        {
-            get { return -1f; }
-        }
-
-        public virtual int layoutPriority
-        {
-            get { return 0; }
         }
 
         public virtual void CalculateLayoutInputHorizontal()
@@ -204,7 +135,6 @@ namespace UnityEngine.UI
                 return;
             }
             field = value;
-            SetVerticesDirty();
             SetLayoutDirty();
         }
     }
@@ -217,20 +147,10 @@ namespace UnityEngine.UI
             Filled = 3
         }
 
-        public enum FillMethod
-        {
-            Horizontal = 0,
-            Vertical = 1
-        }
-
         [SerializeField] private Sprite m_Sprite;
         [NonSerialized] private Sprite m_OverrideSprite;
         [SerializeField] private Type m_Type = Type.Simple;
         [SerializeField] private float m_FillAmount = 1f;
-
-        public Image()
-        {
-        }
 
         public Sprite sprite
         {
@@ -266,7 +186,6 @@ namespace UnityEngine.UI
             set
             {
                 m_Type = value;
-                SetVerticesDirty();
             }
         }
 
@@ -276,7 +195,6 @@ namespace UnityEngine.UI
             set
             {
                 m_FillAmount = Mathf.Clamp01(value);
-                SetVerticesDirty();
             }
         }
 
@@ -330,49 +248,6 @@ namespace UnityEngine.UI
             return true;
         }
 
-        public virtual float minWidth
-        {
-            get { return 0f; }
-        }
-
-        public virtual float preferredWidth
-        {
-            get
-            {
-                Sprite s = overrideSprite;
-                return s == null ? 0f : s.rect.width / pixelsPerUnit;
-            }
-        }
-
-        public virtual float flexibleWidth
-        {
-            get { return -1f; }
-        }
-
-        public virtual float minHeight
-        {
-            get { return 0f; }
-        }
-
-        public virtual float preferredHeight
-        {
-            get
-            {
-                Sprite s = overrideSprite;
-                return s == null ? 0f : s.rect.height / pixelsPerUnit;
-            }
-        }
-
-        public virtual float flexibleHeight
-        {
-            get { return -1f; }
-        }
-
-        public virtual int layoutPriority
-        {
-            get { return 0; }
-        }
-
         public virtual void CalculateLayoutInputHorizontal()
         {
         }
@@ -401,8 +276,6 @@ namespace UnityEngine.UI
                     return;
                 }
                 m_Texture = value;
-                SetVerticesDirty();
-                SetMaterialDirty();
             }
         }
 

@@ -44,18 +44,6 @@ namespace UnityEngine.Events
     }
 
     [Serializable]
-    public class UnityEvent : UnityEventBase
-    {
-        public void Invoke()
-        {
-            foreach (Delegate d in Snapshot())
-            {
-                ((UnityAction)d)();
-            }
-        }
-    }
-
-    [Serializable]
     public class UnityEvent<T0> : UnityEventBase
     {
         public UnityEvent()

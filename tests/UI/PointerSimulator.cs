@@ -1,11 +1,11 @@
-// Stand-in's own pointer driver for UnityEngine.EventSystems (host engine API): plain state, events fire, nothing is drawn. Own code.
+// Tests' pointer driver for the stand-in's UnityEngine.EventSystems: presses, drags and hovers as a device would. Own code.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems
 {
     /// <summary>
-    /// There is no real input in the stand-in; tests and the host press, drag and scroll through
+    /// There is no real input in the stand-in; tests press, drag and hover through
     /// this class. It follows the steps of Unity's pointer input module: a raycast finds the top
     /// object, enter/exit go to the objects between the old and new hover targets, down and click
     /// bubble up the hierarchy to the first handler, a drag starts past the EventSystem's
@@ -37,23 +37,6 @@ namespace UnityEngine.EventSystems
             s_Pointers.Clear();
         }
 
-        /// <summary>All UI hits at a screen point, the topmost first.</summary>
-        public static List<RaycastResult> RaycastAll(Vector2 screenPos)
-        {
-            PointerEventData data = new PointerEventData(EventSystem.current);
-            data.position = screenPos;
-            List<RaycastResult> results = new List<RaycastResult>();
-            Raycast(data, results);
-            return results;
-        }
-
-        /// <summary>The topmost UI object at a screen point, or null.</summary>
-        public static GameObject Pick(Vector2 screenPos)
-        {
-            List<RaycastResult> results = RaycastAll(screenPos);
-            return results.Count > 0 ? results[0].gameObject : null;
-        }
-
         /// <summary>Presses and releases on the object itself (no raycast); returns the object that got the click.</summary>
         public static GameObject Click(GameObject target)
         {
@@ -83,25 +66,6 @@ namespace UnityEngine.EventSystems
             GameObject over = MoveTo(data, ScreenPointOf(target), target);
             ProcessDrag(data);
             return Release(data, over);
-        }
-
-        /// <summary>
-        /// Presses at start, moves by delta in the given number of equal steps (each step a drag
-        /// event whose delta is delta/steps) and releases: initializePotentialDrag, beginDrag,
-        /// drag per step, then pointerUp, drop and endDrag.
-        /// </summary>
-        public static void Drag(Vector2 start, Vector2 delta, int steps)
-        {
-            PointerEventData data = GetPointer(MousePointerId);
-            GameObject over = MoveTo(data, start, null);
-            Press(data, over);
-            int n = Math.Max(1, steps);
-            for (int i = 1; i <= n; i++)
-            {
-                over = MoveTo(data, start + delta * ((float)i / n), null);
-                ProcessDrag(data);
-            }
-            Release(data, over);
         }
 
         /// <summary>As Drag(Vector2, ...) but starting on the object's centre, with the object as the target throughout.</summary>
