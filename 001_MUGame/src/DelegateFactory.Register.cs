@@ -34,7 +34,7 @@ public partial class DelegateFactory
     {
         if (!dict.Contains(t))
         {
-            throw new LuaException(string.Format("Delegate {0} not register", t.FullName));
+            throw new LuaException("No Lua function can stand for a delegate of type " + t.FullName + ": it was never registered.");
         }
         return ToLua.CreateDelegate(t, func);
     }

@@ -163,7 +163,7 @@ namespace UnityEngine
         {
             if (!Directory.Exists(path))
             {
-                Debug.LogError("Unable to open archive file: " + path);
+                Debug.LogError("No bundle folder at " + path + ".");
                 return null;
             }
             string full = Path.GetFullPath(path);
@@ -171,7 +171,7 @@ namespace UnityEngine
             {
                 if (b.m_Folder == full)
                 {
-                    Debug.LogError("The AssetBundle '" + path + "' can't be loaded because another AssetBundle with the same files is already loaded.");
+                    Debug.LogError("The bundle " + path + " is open already.");
                     return null;
                 }
             }

@@ -157,7 +157,7 @@ namespace UnityEngine
 
         public override int GetHashCode()
         {
-            return m_Center.GetHashCode() ^ (m_Extents.GetHashCode() << 2);
+            return HashCode.Combine(m_Center, m_Extents);
         }
 
         public override string ToString()

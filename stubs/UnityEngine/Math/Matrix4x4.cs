@@ -52,7 +52,7 @@ namespace UnityEngine
                     case 13: return m13;
                     case 14: return m23;
                     case 15: return m33;
-                    default: throw new IndexOutOfRangeException("Invalid matrix index!");
+                    default: throw new IndexOutOfRangeException("A matrix has the elements 0 to 15.");
                 }
             }
             set
@@ -75,7 +75,7 @@ namespace UnityEngine
                     case 13: m13 = value; break;
                     case 14: m23 = value; break;
                     case 15: m33 = value; break;
-                    default: throw new IndexOutOfRangeException("Invalid matrix index!");
+                    default: throw new IndexOutOfRangeException("A matrix has the elements 0 to 15.");
                 }
             }
         }
@@ -288,7 +288,7 @@ namespace UnityEngine
 
         public override int GetHashCode()
         {
-            return GetColumn(0).GetHashCode() ^ (GetColumn(1).GetHashCode() << 2) ^ (GetColumn(2).GetHashCode() >> 2) ^ (GetColumn(3).GetHashCode() >> 1);
+            return HashCode.Combine(GetColumn(0), GetColumn(1), GetColumn(2), GetColumn(3));
         }
 
         public override string ToString()

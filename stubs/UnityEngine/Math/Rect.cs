@@ -122,7 +122,7 @@ namespace UnityEngine
 
         public override int GetHashCode()
         {
-            return m_XMin.GetHashCode() ^ (m_Width.GetHashCode() << 2) ^ (m_YMin.GetHashCode() >> 2) ^ (m_Height.GetHashCode() >> 1);
+            return HashCode.Combine(m_XMin, m_YMin, m_Width, m_Height);
         }
 
         public override string ToString()

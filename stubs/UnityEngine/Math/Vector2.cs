@@ -25,7 +25,7 @@ namespace UnityEngine
                 {
                     case 0: return x;
                     case 1: return y;
-                    default: throw new IndexOutOfRangeException("Invalid Vector2 index!");
+                    default: throw new IndexOutOfRangeException("A Vector2 has the components 0 and 1.");
                 }
             }
             set
@@ -34,7 +34,7 @@ namespace UnityEngine
                 {
                     case 0: x = value; break;
                     case 1: y = value; break;
-                    default: throw new IndexOutOfRangeException("Invalid Vector2 index!");
+                    default: throw new IndexOutOfRangeException("A Vector2 has the components 0 and 1.");
                 }
             }
         }
@@ -160,7 +160,7 @@ namespace UnityEngine
 
         public override int GetHashCode()
         {
-            return x.GetHashCode() ^ (y.GetHashCode() << 2);
+            return HashCode.Combine(x, y);
         }
 
         public override string ToString()

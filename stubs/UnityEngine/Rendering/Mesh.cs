@@ -34,8 +34,7 @@ namespace UnityEngine
 
         public override int GetHashCode()
         {
-            return boneIndex0.GetHashCode() ^ (boneIndex1.GetHashCode() << 2) ^ (boneIndex2.GetHashCode() >> 2) ^ (boneIndex3.GetHashCode() >> 1)
-                ^ (weight0.GetHashCode() << 5) ^ (weight1.GetHashCode() << 4) ^ (weight2.GetHashCode() >> 4) ^ (weight3.GetHashCode() >> 3);
+            return HashCode.Combine(boneIndex0, boneIndex1, boneIndex2, boneIndex3, weight0, weight1, weight2, weight3);
         }
     }
 
@@ -134,7 +133,7 @@ namespace UnityEngine
         {
             if (submesh < 0 || submesh >= m_SubMeshes.Length)
             {
-                Debug.LogError("Failed getting triangles. Submesh index is out of bounds.");
+                Debug.LogError("GetTriangles: the mesh has no submesh " + submesh + ".");
                 return new int[0];
             }
             return (int[])m_SubMeshes[submesh].Clone();
@@ -149,7 +148,7 @@ namespace UnityEngine
         {
             if (submesh < 0 || submesh >= m_SubMeshes.Length)
             {
-                Debug.LogError("Failed setting triangles. Submesh index is out of bounds.");
+                Debug.LogError("SetTriangles: the mesh has no submesh " + submesh + ".");
                 return;
             }
             int[] t = triangles == null ? new int[0] : (int[])triangles.Clone();
@@ -211,7 +210,7 @@ namespace UnityEngine
             }
             if (value.Length != m_Vertices.Length)
             {
-                Debug.LogError("Mesh." + channel + " is out of bounds. The supplied array needs to be the same size as the Mesh.vertices array.");
+                Debug.LogError("The mesh's " + channel + " need one entry for each of its " + m_Vertices.Length + " vertices.");
                 return CurrentChannel<T>(channel);
             }
             return (T[])value.Clone();
@@ -261,7 +260,7 @@ namespace UnityEngine
             {
                 if (i < 0 || i >= m_Vertices.Length)
                 {
-                    Debug.LogError("Failed setting triangles. Some indices are referencing out of bounds vertices. IndexCount: " + indices.Length + ", VertexCount: " + m_Vertices.Length);
+                    Debug.LogError("SetTriangles: vertex " + i + " is not among the mesh's " + m_Vertices.Length + " vertices.");
                     return false;
                 }
             }

@@ -250,7 +250,7 @@ namespace UnityEngine
         {
             if (button < 0 || button > 6)
             {
-                throw new ArgumentException("Invalid mouse button index.");
+                throw new ArgumentException("Mouse buttons are numbered 0 to 6.");
             }
             return KeyCode.Mouse0 + button;
         }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.WWW and WWWForm (host engine API): plain state, nothing is simulated. Own code.
+// Stand-in for Unity's UnityEngine.WWW and WWWForm (host engine API): real requests over HTTP(S) and reads of file:// URLs. Own code.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -155,7 +155,7 @@ namespace UnityEngine.EventSystems
             T typed = data as T;
             if (typed == null)
             {
-                throw new ArgumentException("Invalid type: " + (data == null ? "null" : data.GetType().Name) + " passed to event expecting " + typeof(T).Name);
+                throw new ArgumentException("This event takes " + typeof(T).Name + " data.");
             }
             return typed;
         }

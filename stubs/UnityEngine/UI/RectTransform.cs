@@ -146,7 +146,7 @@ namespace UnityEngine
         {
             if (fourCornersArray == null || fourCornersArray.Length < 4)
             {
-                Debug.LogError("Calling GetLocalCorners with an array that is null or has less than 4 elements.");
+                Debug.LogError("GetLocalCorners needs an array with room for the 4 corners.");
                 return;
             }
             Rect r = rect;
@@ -160,7 +160,7 @@ namespace UnityEngine
         {
             if (fourCornersArray == null || fourCornersArray.Length < 4)
             {
-                Debug.LogError("Calling GetWorldCorners with an array that is null or has less than 4 elements.");
+                Debug.LogError("GetWorldCorners needs an array with room for the 4 corners.");
                 return;
             }
             SyncChain();
@@ -348,11 +348,6 @@ namespace UnityEngine
         public int vertical
         {
             get { return top + bottom; }
-        }
-
-        public override string ToString()
-        {
-            return "RectOffset (l:" + left + " r:" + right + " t:" + top + " b:" + bottom + ")";
         }
     }
 
