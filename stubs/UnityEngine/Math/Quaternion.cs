@@ -8,7 +8,7 @@ namespace UnityEngine
     // around z first, then x, then y (world axes), i.e. q = qy * qx * qz.
     public struct Quaternion : IEquatable<Quaternion>, IFormattable
     {
-        public const float kEpsilon = 1e-6f;
+        private const float Tolerance = 1e-5f;
 
         public float x;
         public float y;
@@ -277,7 +277,7 @@ namespace UnityEngine
         public static float Angle(Quaternion a, Quaternion b)
         {
             float d = Math.Min(Math.Abs(Dot(a, b)), 1f);
-            if (d > 1f - kEpsilon)
+            if (d > 1f - Tolerance)
             {
                 return 0f;
             }
@@ -308,10 +308,10 @@ namespace UnityEngine
                 point.z + qw * tz + (qx * ty - qy * tx));
         }
 
-        // Equal when they describe the same rotation (within Unity's dot tolerance).
+        // Equal when they describe the same rotation, within Tolerance.
         public static bool operator ==(Quaternion lhs, Quaternion rhs)
         {
-            return Dot(lhs, rhs) > 1f - kEpsilon;
+            return Dot(lhs, rhs) > 1f - Tolerance;
         }
 
         public static bool operator !=(Quaternion lhs, Quaternion rhs)

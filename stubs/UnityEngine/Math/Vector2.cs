@@ -6,7 +6,7 @@ namespace UnityEngine
 {
     public struct Vector2 : IEquatable<Vector2>, IFormattable
     {
-        public const float kEpsilon = 1e-5f;
+        private const float Tolerance = 1e-5f;
 
         public float x;
         public float y;
@@ -58,7 +58,7 @@ namespace UnityEngine
         public void Normalize()
         {
             float mag = magnitude;
-            if (mag > kEpsilon)
+            if (mag > Tolerance)
             {
                 x /= mag;
                 y /= mag;
@@ -130,7 +130,7 @@ namespace UnityEngine
         {
             float dx = lhs.x - rhs.x;
             float dy = lhs.y - rhs.y;
-            return dx * dx + dy * dy < kEpsilon * kEpsilon;
+            return dx * dx + dy * dy < Tolerance * Tolerance;
         }
 
         public static bool operator !=(Vector2 lhs, Vector2 rhs)

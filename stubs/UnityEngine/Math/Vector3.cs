@@ -6,8 +6,7 @@ namespace UnityEngine
 {
     public struct Vector3 : IEquatable<Vector3>, IFormattable
     {
-        public const float kEpsilon = 1e-5f;
-        public const float kEpsilonNormalSqrt = 1e-15f;
+        private const float Tolerance = 1e-5f;
 
         public float x;
         public float y;
@@ -71,7 +70,7 @@ namespace UnityEngine
         public static Vector3 Normalize(Vector3 value)
         {
             float mag = Magnitude(value);
-            if (mag > kEpsilon)
+            if (mag > Tolerance)
             {
                 return value / mag;
             }
@@ -130,7 +129,7 @@ namespace UnityEngine
         public static float Angle(Vector3 from, Vector3 to)
         {
             float denominator = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
-            if (denominator < kEpsilonNormalSqrt)
+            if (denominator < Tolerance * Tolerance)
             {
                 return 0f;
             }
@@ -148,7 +147,7 @@ namespace UnityEngine
         {
             float magA = a.magnitude;
             float magB = b.magnitude;
-            if (magA < kEpsilon || magB < kEpsilon)
+            if (magA < Tolerance || magB < Tolerance)
             {
                 return LerpUnclamped(a, b, t);
             }
@@ -156,16 +155,16 @@ namespace UnityEngine
             Vector3 dirB = b / magB;
             float length = magA + (magB - magA) * t;
             float cos = Mathf.Clamp(Dot(dirA, dirB), -1f, 1f);
-            if (cos > 1f - kEpsilon)
+            if (cos > 1f - Tolerance)
             {
                 return LerpUnclamped(a, b, t);
             }
             Vector3 axis;
-            if (cos < -1f + kEpsilon)
+            if (cos < -1f + Tolerance)
             {
                 // Opposite directions: turn around any axis perpendicular to a.
                 axis = Cross(dirA, Vector3.right);
-                if (axis.sqrMagnitude < kEpsilon)
+                if (axis.sqrMagnitude < Tolerance)
                 {
                     axis = Cross(dirA, Vector3.up);
                 }
@@ -210,13 +209,13 @@ namespace UnityEngine
             return new Vector3(a.x / d, a.y / d, a.z / d);
         }
 
-        // Approximate equality, as Unity: the difference is shorter than 1e-5.
+        // Approximate equality: the vectors lie closer than Tolerance.
         public static bool operator ==(Vector3 lhs, Vector3 rhs)
         {
             float dx = lhs.x - rhs.x;
             float dy = lhs.y - rhs.y;
             float dz = lhs.z - rhs.z;
-            return dx * dx + dy * dy + dz * dz < kEpsilon * kEpsilon;
+            return dx * dx + dy * dy + dz * dz < Tolerance * Tolerance;
         }
 
         public static bool operator !=(Vector3 lhs, Vector3 rhs)

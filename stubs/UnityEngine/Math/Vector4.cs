@@ -6,7 +6,7 @@ namespace UnityEngine
 {
     public struct Vector4 : IEquatable<Vector4>, IFormattable
     {
-        public const float kEpsilon = 1e-5f;
+        private const float Tolerance = 1e-5f;
 
         public float x;
         public float y;
@@ -46,7 +46,7 @@ namespace UnityEngine
         public static bool operator ==(Vector4 lhs, Vector4 rhs)
         {
             Vector4 d = lhs - rhs;
-            return Dot(d, d) < kEpsilon * kEpsilon;
+            return Dot(d, d) < Tolerance * Tolerance;
         }
 
         public static bool operator !=(Vector4 lhs, Vector4 rhs)

@@ -15,9 +15,9 @@ namespace UnityEngine
 
         private static Camera s_Current;
 
-        private float m_FieldOfView = 60f;
-        private float m_Near = 0.3f;
-        private float m_Far = 1000f;
+        private float m_FieldOfView;
+        private float m_Near;
+        private float m_Far;
         private float m_Aspect = -1f;
         private Rect m_Rect = new Rect(0f, 0f, 1f, 1f);
         private bool m_CustomProjection;
@@ -64,7 +64,7 @@ namespace UnityEngine
 
         public bool orthographic { get; set; }
 
-        public float orthographicSize { get; set; } = 5f;
+        public float orthographicSize { get; set; }
 
         // Follows the pixel size of the view until set; ResetAspect goes back to that.
         public float aspect
@@ -85,7 +85,7 @@ namespace UnityEngine
 
         public int cullingMask { get; set; } = -1;
 
-        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
+        public CameraClearFlags clearFlags { get; set; }
 
         public Color backgroundColor { get; set; }
 

@@ -5,8 +5,8 @@ namespace UnityEngine
 {
     public enum CameraClearFlags
     {
-        Skybox = 1,
-        SolidColor = 2
+        Skybox,
+        SolidColor
     }
 
     [Flags]

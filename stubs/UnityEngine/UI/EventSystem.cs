@@ -263,8 +263,8 @@ namespace UnityEngine.EventSystems
     }
 
     /// <summary>
-    /// The event system of the stand-in. There is no real input: pointer events come from
-    /// PointerSimulator, which uses RaycastAll and ExecuteEvents as Unity's input module does.
+    /// The event system of the stand-in. There is no real input: the host or a test finds the
+    /// pointer's target with RaycastAll and sends it the events through ExecuteEvents.
     /// </summary>
     public class EventSystem : UIBehaviour
     {
