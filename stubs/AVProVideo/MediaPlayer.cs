@@ -45,7 +45,7 @@ namespace RenderHeads.Media.AVProVideo
             get { return m_Events; }
         }
 
-        public string VideoPath { get; private set; }
+        internal string VideoPath { get; private set; }
 
         public bool OpenVideoFromFile(FileLocation location, string path, bool autoPlay = true)
         {

@@ -12,10 +12,10 @@ namespace Aliyun.OSS
             TotalBytes = total;
         }
 
-        public long IncrementTransferredBytes { get; private set; }
+        internal long IncrementTransferredBytes { get; private set; }
 
-        public long TransferredBytes { get; private set; }
+        internal long TransferredBytes { get; private set; }
 
-        public long TotalBytes { get; private set; }
+        internal long TotalBytes { get; private set; }
     }
 }

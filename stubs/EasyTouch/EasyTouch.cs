@@ -34,8 +34,8 @@ namespace HedgehogTeam.EasyTouch
 
         public bool allowUIDetection = true;
         public bool enableUIMode = true;
-        public float swipeTolerance = 10f;
-        public float doubleTapTime = 0.3f;
+        internal float swipeTolerance = 10f;
+        internal float doubleTapTime = 0.3f;
         public Camera pickCamera;
         public LayerMask pickableLayers = -1;
 

@@ -43,7 +43,7 @@ namespace LuaInterface
         }
 
         /// <summary>The bytes of a Lua file ("Main", "Main.lua" or "a/b/c"), or null when it is not found.</summary>
-        public byte[] ReadFile(string fileName)
+        internal byte[] ReadFile(string fileName)
         {
             fileName = fileName.Replace('\\', '/');
             if (!fileName.EndsWith(".lua", StringComparison.Ordinal))

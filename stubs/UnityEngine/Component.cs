@@ -38,7 +38,7 @@ namespace UnityEngine
         {
         }
 
-        public bool CompareTag(string tag)
+        internal bool CompareTag(string tag)
         {
             return m_GameObject.CompareTag(tag);
         }

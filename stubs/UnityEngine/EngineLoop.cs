@@ -15,7 +15,7 @@ namespace UnityEngine
         {
             public string Method;
             public float Time;
-            public float Rate;
+            internal float Rate;
         }
 
         private sealed class PendingDestroy

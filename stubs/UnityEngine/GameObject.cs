@@ -66,7 +66,7 @@ namespace UnityEngine
 
         public string tag { get; set; } = "Untagged";
 
-        public bool isStatic { get; set; }
+        internal bool isStatic { get; set; }
 
         public bool activeSelf
         {
@@ -86,7 +86,7 @@ namespace UnityEngine
             }
         }
 
-        public bool CompareTag(string tagName)
+        internal bool CompareTag(string tagName)
         {
             return tag == tagName;
         }

@@ -20,7 +20,7 @@ namespace UnityEngine.SceneManagement
             get { return m_Name; }
         }
 
-        public GameObject[] GetRootGameObjects()
+        internal GameObject[] GetRootGameObjects()
         {
             int h = m_Handle;
             return GameObject.s_Live.FindAll(go => go.transform.parent == null && go.scene.m_Handle == h).ToArray();

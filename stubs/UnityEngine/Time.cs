@@ -14,7 +14,7 @@ namespace UnityEngine
             get { return deltaTime; }
         }
 
-        public static float fixedDeltaTime { get; set; } = 0.02f;
+        internal static float fixedDeltaTime { get; set; } = 0.02f;
 
         public static float time { get; private set; }
 

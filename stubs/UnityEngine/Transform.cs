@@ -18,7 +18,7 @@ namespace UnityEngine
         private Quaternion m_LocalRotation = Quaternion.identity;
         private Vector3 m_LocalScale = Vector3.one;
 
-        public bool hasChanged { get; set; }
+        internal bool hasChanged { get; set; }
 
         public Vector3 localPosition
         {
@@ -215,7 +215,7 @@ namespace UnityEngine
             return current;
         }
 
-        public int GetSiblingIndex()
+        internal int GetSiblingIndex()
         {
             return m_Parent == null ? 0 : m_Parent.m_Children.IndexOf(this);
         }
@@ -240,7 +240,7 @@ namespace UnityEngine
             return worldToLocalMatrix.MultiplyPoint3x4(p);
         }
 
-        public Vector3 TransformDirection(Vector3 d)
+        internal Vector3 TransformDirection(Vector3 d)
         {
             return rotation * d;
         }

@@ -7,22 +7,22 @@ namespace UnityEngine
     // 4x4 matrix acting on column vectors; mRC is row R, column C. The single index is column-major (row + col * 4).
     public struct Matrix4x4 : IEquatable<Matrix4x4>, IFormattable
     {
-        public float m00;
-        public float m10;
-        public float m20;
-        public float m30;
-        public float m01;
-        public float m11;
-        public float m21;
-        public float m31;
-        public float m02;
-        public float m12;
-        public float m22;
-        public float m32;
-        public float m03;
-        public float m13;
-        public float m23;
-        public float m33;
+        internal float m00;
+        internal float m10;
+        internal float m20;
+        internal float m30;
+        internal float m01;
+        internal float m11;
+        internal float m21;
+        internal float m31;
+        internal float m02;
+        internal float m12;
+        internal float m22;
+        internal float m32;
+        internal float m03;
+        internal float m13;
+        internal float m23;
+        internal float m33;
 
         public float this[int row, int column]
         {
@@ -98,13 +98,13 @@ namespace UnityEngine
             }
         }
 
-        public Vector4 GetColumn(int index)
+        internal Vector4 GetColumn(int index)
         {
             return new Vector4(this[0, index], this[1, index], this[2, index], this[3, index]);
         }
 
         // Full transform with the projective divide.
-        public Vector3 MultiplyPoint(Vector3 point)
+        internal Vector3 MultiplyPoint(Vector3 point)
         {
             float rx = m00 * point.x + m01 * point.y + m02 * point.z + m03;
             float ry = m10 * point.x + m11 * point.y + m12 * point.z + m13;
@@ -226,7 +226,7 @@ namespace UnityEngine
         }
 
         // OpenGL-style projection (clip z in [-1, 1]), as Unity's Matrix4x4.Perspective.
-        public static Matrix4x4 Perspective(float fov, float aspect, float zNear, float zFar)
+        internal static Matrix4x4 Perspective(float fov, float aspect, float zNear, float zFar)
         {
             float f = 1f / (float)Math.Tan(fov * Mathf.Deg2Rad * 0.5f);
             float depth = zNear - zFar;
@@ -239,7 +239,7 @@ namespace UnityEngine
             return m;
         }
 
-        public static Matrix4x4 Ortho(float left, float right, float bottom, float top, float zNear, float zFar)
+        internal static Matrix4x4 Ortho(float left, float right, float bottom, float top, float zNear, float zFar)
         {
             Matrix4x4 m = identity;
             m.m00 = 2f / (right - left);

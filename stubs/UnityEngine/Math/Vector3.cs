@@ -77,7 +77,7 @@ namespace UnityEngine
             return zero;
         }
 
-        public static float Magnitude(Vector3 vector)
+        internal static float Magnitude(Vector3 vector)
         {
             return vector.magnitude;
         }
@@ -120,7 +120,7 @@ namespace UnityEngine
             return LerpUnclamped(a, b, Mathf.Clamp01(t));
         }
 
-        public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t)
+        internal static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t)
         {
             return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
         }
@@ -143,7 +143,7 @@ namespace UnityEngine
             return SlerpUnclamped(a, b, Mathf.Clamp01(t));
         }
 
-        public static Vector3 SlerpUnclamped(Vector3 a, Vector3 b, float t)
+        internal static Vector3 SlerpUnclamped(Vector3 a, Vector3 b, float t)
         {
             float magA = a.magnitude;
             float magB = b.magnitude;

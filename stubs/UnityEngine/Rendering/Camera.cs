@@ -9,8 +9,8 @@ namespace UnityEngine
     {
         public delegate void CameraCallback(Camera cam);
 
-        public static CameraCallback onPreCull;
-        public static CameraCallback onPreRender;
+        internal static CameraCallback onPreCull;
+        internal static CameraCallback onPreRender;
         public static CameraCallback onPostRender;
 
         private static Camera s_Current;
@@ -203,7 +203,7 @@ namespace UnityEngine
             return ViewportToScreenPoint(WorldToViewportPoint(position));
         }
 
-        public Vector3 ScreenToViewportPoint(Vector3 position)
+        internal Vector3 ScreenToViewportPoint(Vector3 position)
         {
             Rect r = pixelRect;
             float x = r.width == 0f ? 0f : (position.x - r.x) / r.width;
@@ -211,14 +211,14 @@ namespace UnityEngine
             return new Vector3(x, y, position.z);
         }
 
-        public Vector3 ViewportToScreenPoint(Vector3 position)
+        internal Vector3 ViewportToScreenPoint(Vector3 position)
         {
             Rect r = pixelRect;
             return new Vector3(r.x + position.x * r.width, r.y + position.y * r.height, position.z);
         }
 
         // The ray starts on the near plane and points through the given viewport position.
-        public Ray ViewportPointToRay(Vector3 position)
+        internal Ray ViewportPointToRay(Vector3 position)
         {
             Vector3 near;
             Vector3 far;

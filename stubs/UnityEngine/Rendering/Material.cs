@@ -113,7 +113,7 @@ namespace UnityEngine
             }
         }
 
-        public static int PropertyToID(string name)
+        internal static int PropertyToID(string name)
         {
             if (name == null)
             {

@@ -5,21 +5,21 @@ namespace UnityEngine
 {
     public struct BoneWeight : IEquatable<BoneWeight>
     {
-        public int boneIndex0 { get; set; }
+        internal int boneIndex0 { get; set; }
 
-        public int boneIndex1 { get; set; }
+        internal int boneIndex1 { get; set; }
 
-        public int boneIndex2 { get; set; }
+        internal int boneIndex2 { get; set; }
 
-        public int boneIndex3 { get; set; }
+        internal int boneIndex3 { get; set; }
 
-        public float weight0 { get; set; }
+        internal float weight0 { get; set; }
 
-        public float weight1 { get; set; }
+        internal float weight1 { get; set; }
 
-        public float weight2 { get; set; }
+        internal float weight2 { get; set; }
 
-        public float weight3 { get; set; }
+        internal float weight3 { get; set; }
 
         public bool Equals(BoneWeight other)
         {
@@ -129,7 +129,7 @@ namespace UnityEngine
             }
         }
 
-        public int[] GetTriangles(int submesh)
+        internal int[] GetTriangles(int submesh)
         {
             if (submesh < 0 || submesh >= m_SubMeshes.Length)
             {
@@ -139,12 +139,12 @@ namespace UnityEngine
             return (int[])m_SubMeshes[submesh].Clone();
         }
 
-        public void SetTriangles(int[] triangles, int submesh)
+        internal void SetTriangles(int[] triangles, int submesh)
         {
             SetTriangles(triangles, submesh, true);
         }
 
-        public void SetTriangles(int[] triangles, int submesh, bool calculateBounds)
+        internal void SetTriangles(int[] triangles, int submesh, bool calculateBounds)
         {
             if (submesh < 0 || submesh >= m_SubMeshes.Length)
             {

@@ -268,7 +268,7 @@ namespace UnityEngine
     {
         private Vector3[] m_Positions = new Vector3[0];
 
-        public bool useWorldSpace { get; set; } = true;
+        internal bool useWorldSpace { get; set; } = true;
 
         public void SetVertexCount(int count)
         {

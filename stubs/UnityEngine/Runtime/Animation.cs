@@ -100,7 +100,7 @@ namespace UnityEngine
 
         public int layer { get; set; }
 
-        public AnimationBlendMode blendMode { get; set; }
+        internal AnimationBlendMode blendMode { get; set; }
 
         public float length
         {

@@ -42,11 +42,11 @@ namespace UnityEngine
 
         public AnimatorControllerParameterType type { get; set; } = AnimatorControllerParameterType.Float;
 
-        public float defaultFloat { get; set; }
+        internal float defaultFloat { get; set; }
 
-        public int defaultInt { get; set; }
+        internal int defaultInt { get; set; }
 
-        public bool defaultBool { get; set; }
+        internal bool defaultBool { get; set; }
 
         internal AnimatorControllerParameter Copy()
         {
@@ -134,11 +134,11 @@ namespace UnityEngine
         private sealed class LayerState
         {
             public string Name;
-            public int ShortHash;
-            public int FullHash;
-            public float NormalizedTime;
+            internal int ShortHash;
+            internal int FullHash;
+            internal float NormalizedTime;
             public float Weight;
-            public RuntimeAnimatorController.StateDef Def;
+            internal RuntimeAnimatorController.StateDef Def;
         }
 
         private static readonly Dictionary<int, string> s_HashNames = new Dictionary<int, string>();
@@ -491,7 +491,7 @@ namespace UnityEngine
             }
         }
 
-        public void Rebind()
+        internal void Rebind()
         {
             m_Values.Clear();
             m_Layers.Clear();

@@ -15,10 +15,10 @@ namespace UnityEngine
         {
             public int Layer;
             public string Name;
-            public int ShortHash;
-            public int FullHash;
-            public AnimationClip Clip;
-            public string Tag;
+            internal int ShortHash;
+            internal int FullHash;
+            internal AnimationClip Clip;
+            internal string Tag;
             public float Speed = 1f;
         }
 

@@ -41,14 +41,14 @@ namespace UnityEngine
 
         public int channels { get; private set; }
 
-        public int frequency { get; private set; }
+        internal int frequency { get; private set; }
 
         public float length
         {
             get { return frequency > 0 ? (float)samples / frequency : 0f; }
         }
 
-        public AudioDataLoadState loadState { get; private set; }
+        internal AudioDataLoadState loadState { get; private set; }
 
         /// <summary>Writes interleaved samples at offsetSamples, wrapping round the clip.</summary>
         public bool SetData(float[] data, int offsetSamples)
@@ -245,7 +245,7 @@ namespace UnityEngine
             PlayDelayed(0f);
         }
 
-        public void PlayDelayed(float delay)
+        internal void PlayDelayed(float delay)
         {
             if (clip == null)
             {

@@ -75,7 +75,7 @@ namespace UnityEngine
     /// <summary>No GPS: Start makes the service Running with lastData as set by the host or a test.</summary>
     public class LocationService
     {
-        public bool isEnabledByUser { get; set; } = true;
+        internal bool isEnabledByUser { get; set; } = true;
 
         public LocationServiceStatus status { get; private set; }
 
@@ -301,7 +301,7 @@ namespace UnityEngine
             return GetAxisRaw(axisName);
         }
 
-        public static float GetAxisRaw(string axisName)
+        internal static float GetAxisRaw(string axisName)
         {
             Sync();
             float v;
@@ -354,7 +354,7 @@ namespace UnityEngine
             }
         }
 
-        public static bool GetButton(string buttonName)
+        internal static bool GetButton(string buttonName)
         {
             Sync();
             CheckButton(buttonName);

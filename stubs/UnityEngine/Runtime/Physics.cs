@@ -17,9 +17,9 @@ namespace UnityEngine
     /// </summary>
     public static class Physics
     {
-        public const int DefaultRaycastLayers = -5;
+        internal const int DefaultRaycastLayers = -5;
 
-        public static bool queriesHitTriggers { get; set; } = true;
+        internal static bool queriesHitTriggers { get; set; } = true;
 
         public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {

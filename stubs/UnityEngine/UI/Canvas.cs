@@ -69,9 +69,9 @@ namespace UnityEngine
             }
         }
 
-        public float referencePixelsPerUnit { get; set; }
+        internal float referencePixelsPerUnit { get; set; }
 
-        public bool overrideSorting { get; set; }
+        internal bool overrideSorting { get; set; }
 
         public int sortingOrder { get; set; }
 
@@ -229,9 +229,9 @@ namespace UnityEngine
 
         public bool interactable { get; set; }
 
-        public bool blocksRaycasts { get; set; }
+        internal bool blocksRaycasts { get; set; }
 
-        public bool ignoreParentGroups { get; set; }
+        internal bool ignoreParentGroups { get; set; }
 
         public bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera)
         {
@@ -252,7 +252,7 @@ namespace UnityEngine
             m_Materials = new List<Material>(m_Materials);
         }
 
-        public bool cull { get; set; }
+        internal bool cull { get; set; }
 
         public void SetColor(Color color)
         {

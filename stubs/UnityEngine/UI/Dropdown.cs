@@ -210,7 +210,7 @@ namespace UnityEngine.UI
         }
 
         /// <summary>Builds the open list under this object from the template (see the class comment).</summary>
-        public void Show()
+        internal void Show()
         {
             if (!IsActive() || !IsInteractable() || m_Dropdown != null || m_Template == null)
             {
@@ -255,7 +255,7 @@ namespace UnityEngine.UI
             itemTemplate.SetActive(false);
         }
 
-        public void Hide()
+        internal void Hide()
         {
             ImmediateDestroyDropdownList();
         }

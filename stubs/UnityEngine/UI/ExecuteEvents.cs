@@ -150,7 +150,7 @@ namespace UnityEngine.EventSystems
             get { return s_Deselect; }
         }
 
-        public static T ValidateEventData<T>(BaseEventData data) where T : class
+        internal static T ValidateEventData<T>(BaseEventData data) where T : class
         {
             T typed = data as T;
             if (typed == null)
@@ -206,7 +206,7 @@ namespace UnityEngine.EventSystems
             return null;
         }
 
-        public static bool CanHandleEvent<T>(GameObject go) where T : IEventSystemHandler
+        internal static bool CanHandleEvent<T>(GameObject go) where T : IEventSystemHandler
         {
             return Handlers<T>(go).Count > 0;
         }

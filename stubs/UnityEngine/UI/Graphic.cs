@@ -84,12 +84,12 @@ namespace UnityEngine.UI
             get { return null; }
         }
 
-        public virtual void SetAllDirty()
+        internal virtual void SetAllDirty()
         {
             SetLayoutDirty();
         }
 
-        public virtual void SetLayoutDirty()
+        internal virtual void SetLayoutDirty()
         {
             if (IsActive())
             {

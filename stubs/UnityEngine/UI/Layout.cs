@@ -56,7 +56,7 @@ namespace UnityEngine.UI
             Control(layoutRoot, c => c.SetLayoutVertical());
         }
 
-        public static void MarkLayoutForRebuild(RectTransform rect)
+        internal static void MarkLayoutForRebuild(RectTransform rect)
         {
             if (rect == null || rect.gameObject == null)
             {

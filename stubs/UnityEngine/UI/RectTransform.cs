@@ -142,7 +142,7 @@ namespace UnityEngine
             sizeDelta = sd;
         }
 
-        public void GetLocalCorners(Vector3[] fourCornersArray)
+        internal void GetLocalCorners(Vector3[] fourCornersArray)
         {
             if (fourCornersArray == null || fourCornersArray.Length < 4)
             {
@@ -357,7 +357,7 @@ namespace UnityEngine
     /// </summary>
     public static class RectTransformUtility
     {
-        public static bool ScreenPointToWorldPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector3 worldPoint)
+        internal static bool ScreenPointToWorldPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector3 worldPoint)
         {
             worldPoint = Vector2.zero;
             if (rect == null)

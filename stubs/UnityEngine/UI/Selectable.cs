@@ -24,7 +24,7 @@ namespace UnityEngine.UI
         }
 
         /// <summary>Interactable, and no CanvasGroup above turns interaction off.</summary>
-        public virtual bool IsInteractable()
+        internal virtual bool IsInteractable()
         {
             if (!m_Interactable)
             {
