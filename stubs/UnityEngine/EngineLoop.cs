@@ -15,7 +15,7 @@ namespace UnityEngine
         {
             public string Method;
             public float Time;
-            internal float Rate;
+            public float Rate;
         }
 
         private sealed class PendingDestroy
