@@ -78,10 +78,6 @@ namespace Tests.Gestures
                 MUActorEntity actor = ActorTests.LoadedActor();
                 actor.ServerID = "9001";
                 actor.Bound = new Bounds(new Vector3(0f, 1f, 0f), new Vector3(2f, 2f, 2f));
-                // the view the game gives its main camera
-                MURoot.MUCamera.Fov = 50f;
-                MURoot.MUCamera.Near = 0.5f;
-                MURoot.MUCamera.Far = 400f;
                 MURoot.MUCamera.LookAt(actor);
                 EngineLoop.RunFrames(30);
                 Vector2 onActor = MURoot.MUCamera.Camera.WorldToScreenPoint(actor.Position + Vector3.up);

@@ -15,9 +15,10 @@ namespace UnityEngine
 
         private static Camera s_Current;
 
-        private float m_FieldOfView;
-        private float m_Near;
-        private float m_Far;
+        // A new camera's view, as the host starts it.
+        private float m_FieldOfView = 60f;
+        private float m_Near = 0.3f;
+        private float m_Far = 1000f;
         private float m_Aspect = -1f;
         private Rect m_Rect = new Rect(0f, 0f, 1f, 1f);
         private bool m_CustomProjection;
