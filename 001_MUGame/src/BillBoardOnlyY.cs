@@ -20,6 +20,7 @@ public class BillBoardOnlyY : MonoBehaviour
             return;
         }
         var target = camera.transform.position;
+        target.y = transform.position.y;
 
         transform.LookAt(target);
     }

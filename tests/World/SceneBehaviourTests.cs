@@ -23,6 +23,11 @@ namespace Tests.World
             r.enabled = true;
             EngineLoop.RunFrames(2);
             Assert.Equal(1f, Vector3.Dot(board.transform.forward, Vector3.right), 3);
+
+            // It only turns about y, so a camera above it does not tilt it.
+            cam.transform.position = new Vector3(10f, 5f, 0f);
+            EngineLoop.RunFrames(2);
+            Assert.Equal(1f, Vector3.Dot(board.transform.forward, Vector3.right), 3);
             Object.DestroyImmediate(board);
             Object.DestroyImmediate(cam);
         }
