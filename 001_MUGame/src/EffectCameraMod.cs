@@ -249,6 +249,10 @@ public class EffectCameraMod : MUGame.MUModule
     /// </summary>
     public void SetEffectParameter(EffectCameraMod.EffectType effectType, float runTime, float from, float to, bool endCloseEffect = false)
     {
+        if (m_EffectCamera == null || !isSupportsImageEffects)
+        {
+            return;
+        }
         bool oneActivation = true;
         switch (effectType)
         {
