@@ -78,6 +78,10 @@ namespace MUGame
             {
                 var planeAnchorAsset = planeAnchor[i];
                 RemoveAnchor(planeAnchorAsset.planeAnchor);
+                if (planeAnchorAsset.gameObject != null)
+                {
+                    GameObject.DestroyImmediate(planeAnchorAsset.gameObject);
+                }
                 UnityARSessionNativeInterface.GetARSessionNativeInterface().RemoveUserAnchor(planeAnchorAsset.planeAnchor.identifier);
             }
             planeAnchorMap.Clear();
