@@ -74,7 +74,7 @@ namespace MUGame {
                 else {
                     // With no value given, the caption falls back to the selected option's text.
                     // The caption image is always hidden, so only text shows.
-                    if (dropdown.value >= 0) {
+                    if (dropdown.value >= 0 && dropdown.value < dropdown.options.Count) {
                         txt = dropdown.options[dropdown.value].text;
                     }
                 }
