@@ -49,7 +49,7 @@ namespace MUGame
             get { return base.Visible; }
             set
             {
-                 if (m_GameBlur)
+                 if (m_GameBlur && value != base.Visible)
                  {
                      if (value)
                      {
