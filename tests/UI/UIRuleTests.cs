@@ -90,6 +90,8 @@ namespace Tests.UI
             Node("Icon", Node("Slot1", grid.transform).transform);
 
             Assert.Equal("Icon", GuideUtil.GetUITransformByID("UI-Bag:Grid:#01:Icon").name);
+            Assert.Equal("Icon", GuideUtil.GetUITransformByID("UI-Bag:Grid:#1:Icon").name);
+            Assert.Equal("Icon", GuideUtil.GetUITransformByID("UI-Bag:#0:#1/#0").name);
             Assert.Null(GuideUtil.GetUITransformByID("UI-Bag:Grid:#05"));
 
             // Raycasts go off everywhere except on the guided object, and come back with the handle.

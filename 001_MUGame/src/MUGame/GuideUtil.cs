@@ -83,12 +83,15 @@ namespace MUGame
 
         private static Transform getChildByFunc(Transform tran, string func)
         {
-            if (func.StartsWith("#0"))//#0 #1 #d0
+            foreach (var step in func.Split('/'))//#0 #1 #d0
             {
-                int index = int.Parse(func.Substring(2));
-                return getChildByIndex(tran, index);
+                int index = int.Parse(step.TrimStart('#', 'd'));
+                tran = getChildByIndex(tran, index);
+                if (tran == null)
+                {
+                    return null;
+                }
             }
-            int value = int.Parse(func.Substring(1));
             return tran;
         }
 
