@@ -111,6 +111,10 @@ namespace Tests.UI
             Assert.Equal(100f, content.rect.height);
             Assert.Equal(new[] { 0f, 95f, 190f, 0f }, items.Select(i => i.x));
             Assert.Equal(new[] { 0f, 0f, 0f, 50f }, items.Select(i => i.y));
+
+            // Reversed, the first row ends at the far edge and the last row starts at zero.
+            layout.CalculateAndAdjust(items, 3, 5, 10, true, out total);
+            Assert.Equal(new[] { 60f, 60f, 60f, 0f }, items.Select(i => i.y));
             Assert.Equal(60f, layout.GetViewport());
             Object.DestroyImmediate(viewport.gameObject);
         }

@@ -91,9 +91,9 @@ namespace MUGame
 
         /// <summary>
         /// Runs the forward pass first to size the content and get the total, then overwrites the
-        /// positions. The first column starts at the total minus the first item's width, and each
-        /// later column moves toward zero by the previous column's widest item plus borderSize.
-        /// With the example above: 40 - 10 = 30, then 30 - 20 - 5 = 5.
+        /// positions. The first column starts at the total minus its widest item, and each later
+        /// column moves toward zero by borderSize plus its own widest item.
+        /// With the example above: 40 - 20 = 20, then 20 - 5 - 15 = 0.
         /// </summary>
         override protected void CalculateItemReverse(List<ItemData> list, int count, float borderSize, float borderSizeY, out float totalsize)
         {
@@ -108,7 +108,7 @@ namespace MUGame
             CalculateItem(list, count, borderSize, borderSizeY, out totalsize);
             max = totalsize;
 
-            float totalVal = max - list[0].width;
+            float totalVal = max - SpanMaxWidth(list, 0, count);
             float maxSize = 0;
 
             for (int i = 0; i < list.Count; i++)
@@ -143,7 +143,7 @@ namespace MUGame
 
                 if ((i + 1) % count == 0)
                 {
-                    totalVal = totalVal - maxSize - borderSize;
+                    totalVal = totalVal - borderSize - SpanMaxWidth(list, i + 1, count);
                     maxSize = 0;
                 }
             }
@@ -191,6 +191,16 @@ namespace MUGame
             return mViewport.rect.width;
         }
 
+        private static float SpanMaxWidth(List<ItemData> list, int start, int count)
+        {
+            float m = 0;
+            for (int j = start; j < start + count && j < list.Count; j++)
+            {
+                m = list[j].width > m ? list[j].width : m;
+            }
+            return m;
+        }
+
         /// <summary>
         /// mLast is updated on every call, so delta is the movement since the previous call. More
         /// than 5 counts as a change, and under 2 counts as the scroll having settled; values in
@@ -231,9 +241,8 @@ namespace MUGame
         }
 
         /// <summary>
-        /// Same as the LayoutX reverse pass, but on y. The first row starts at the total minus the
-        /// first item's height, and each later row moves by the previous row's tallest item plus
-        /// borderSizeY.
+        /// Same as the LayoutX reverse pass, but on y. The first row starts at the total minus its
+        /// tallest item, and each later row moves by borderSizeY plus its own tallest item.
         /// </summary>
         override protected void CalculateItemReverse(List<ItemData> list, int count, float borderSize, float borderSizeY, out float totalsize)
         {
@@ -248,7 +257,7 @@ namespace MUGame
             CalculateItem(list, count, borderSize, borderSizeY, out totalsize);
             max = totalsize;
 
-            float totalVal = max - list[0].height;
+            float totalVal = max - SpanMaxHeight(list, 0, count);
             float maxSize = 0;
 
             for (int i = 0; i < list.Count; i++)
@@ -282,7 +291,7 @@ namespace MUGame
 
                 if ((i + 1) % count == 0)
                 {
-                    totalVal = totalVal - maxSize - borderSizeY;
+                    totalVal = totalVal - borderSizeY - SpanMaxHeight(list, i + 1, count);
                     maxSize = 0;
                 }
             }
@@ -387,6 +396,16 @@ namespace MUGame
         override public float GetViewport()
         {
             return mViewport.rect.height;
+        }
+
+        private static float SpanMaxHeight(List<ItemData> list, int start, int count)
+        {
+            float m = 0;
+            for (int j = start; j < start + count && j < list.Count; j++)
+            {
+                m = list[j].height > m ? list[j].height : m;
+            }
+            return m;
         }
 
         override public bool CheckDeltaChange(out bool isScrollEnd)
