@@ -38,9 +38,6 @@ namespace Tests.Gestures
             {
                 UnityEngine.Input.ResetInputAxes();
                 LuaInputMod.Instance().Dispose();
-                // Dispose leaves these two subscribed
-                MURoot.MUCamera.OnMainCameraReseted = null;
-                Common.GetStickDirection = null;
                 // a tap asks ARKitMgr for its camera, which makes the manager
                 UnityEngine.Object.DestroyImmediate(GameObject.Find("ARKitMgr"));
                 L.Dispose();

@@ -223,7 +223,7 @@ namespace MUGame
                 cam = ARKitMgr.GetInstance().ContentCamera;
             }
 
-            Ray ray = cam.ScreenPointToRay(Input.mousePosition);
+            Ray ray = cam.ScreenPointToRay(gesture.position);
             var act = MURoot.Scene.PickupNearestActor(ray);
             if (act != null)
             {
@@ -559,12 +559,22 @@ namespace MUGame
             InputManager.Inst.OnDragStart -= NotifySomeInput;
             InputManager.Inst.OnDragEnd -= onDragEnd;
             InputManager.Inst.OnDrag -= onDrag;
+            InputManager.Inst.OnSwipe -= onSwipe;
+            InputManager.Inst.OnSwipeStart -= onSwipeStart;
+            InputManager.Inst.OnSwipeEnd -= onSwipeEnd;
             InputManager.Inst.OnTouchUp -= OnTouchUp;
             InputManager.Inst.OnTouchDown -= OnTouchDown;
+            InputManager.Inst.OnOverUIElement -= NotifySomeInput;
+            InputManager.Inst.OnOverUIElement -= onOverUIElement;
             InputManager.Inst.OnUIElementTouchUp -= OnClickScreen;
+            InputManager.Inst.OnUIElementTouchUp -= onUIElementTouchUp;
 
             InputManager.Inst.OnStickMove -= onStickMove;
             InputManager.Inst.OnStickMoveEnd -= onStickMoveEnd;
+            InputManager.Inst.OnStickMoveStart -= onStickMoveStart;
+
+            MURoot.MUCamera.OnMainCameraReseted -= ResetMainCamera;
+            Common.GetStickDirection -= GetStickDirection;
             
             InputManager.Inst.Destroy();
         }
