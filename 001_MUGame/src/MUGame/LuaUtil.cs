@@ -126,7 +126,7 @@ namespace MUGame
 			{
 				// The leading segment is found as a scene object with GameObject.Find, and the
 				// rest is searched under it with Transform.Find.
-				var go = GameObject.Find(path.Substring(0,idx+1));
+				var go = GameObject.Find(path.Substring(0,idx));
 				if(go == null)
 					return null;
 				var finded_tran=go.transform.Find(path.Substring(idx+1));
