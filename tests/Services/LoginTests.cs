@@ -80,7 +80,9 @@ namespace Tests.Services
                 WWebView view = login.GetComponent<WWebView>();
                 login.Login();
                 view.Navigate("https://passport.login.example/twwebsdk/callback?accessToken=AT9&playerId=42&sign=x");
-                Assert.Equal(new[] { "AT9/42" }, got);
+                // The player id may come last.
+                view.Navigate("https://passport.login.example/twwebsdk/callback?accessToken=AT8&playerId=43");
+                Assert.Equal(new[] { "AT9/42", "AT8/43" }, got);
             }
             finally
             {

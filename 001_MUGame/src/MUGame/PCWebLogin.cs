@@ -102,6 +102,10 @@ namespace MUGame
                     // "playerId=" is 9 characters.
                     headPos = pos + 9;
                     tailPos = str.IndexOf("&", headPos);
+                    if (tailPos == -1)
+                    {
+                        tailPos = str.Length;
+                    }
                     String playerId = str.Substring(headPos, tailPos - headPos);
 
                     if (LuaCallback_LoginResult != null)
