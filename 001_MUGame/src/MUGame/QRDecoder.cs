@@ -70,13 +70,17 @@ namespace MUGame
         {
 
             //截取当前画面指定范围的图像
-            int dw = (int)_cameraSize.x;
-            int dh = (int)_cameraSize.y;
+            int dw = _camTexture.width;
+            int dh = _camTexture.height;
 
             int realW = (int)_areaSize.x;
             int realH = (int)_areaSize.y;
             // Crops a centered square. With 1280x720 and 256x256 this gives startX 512 and startY
-            // 232. The area must fit inside _cameraSize, otherwise the offsets go negative.
+            // 232. The area must fit inside the camera texture, otherwise the scan is skipped.
+            if (dw < realW || dh < realH)
+            {
+                yield break;
+            }
             int startX = (dw - realW) / 2;
             int startY = (dh - realH) / 2;
 
