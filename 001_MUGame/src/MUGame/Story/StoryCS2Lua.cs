@@ -68,10 +68,11 @@ namespace MUGame.Story
             showUIFunc = luaStoryManager.GetLuaFunction("ShowUI");
             hideUIFunc = luaStoryManager.GetLuaFunction("HideUI");
             changePhaseFunc = luaStoryManager.GetLuaFunction("ChangePhase");
+            InitializeEditorFuncs(luaTable);
         }
 
         /// <summary>
-        /// Only the editor hooks live here and Initialize does not call this. Until something does,
+        /// Only the editor hooks live here and Initialize calls this at its end. Until it has run,
         /// SetIsEdittingStory and EditorSetStoryMainActor run on null functions. It reads the
         /// static table, not the argument, so Initialize must run first.
         /// </summary>
