@@ -62,7 +62,9 @@ namespace MUGame
             // Adding half an item before flooring picks the nearest entry: with 100-wide items at
             // x = -160, (160 + 50) / 100 floors to 2.
             float posX = -mContainerTrans.anchoredPosition.x + mItemSize.x / 2;
-            int itemCountOffset = Mathf.FloorToInt(posX / mItemSize.x);
+            int itemCountOffset = mIsVertList
+                ? Mathf.FloorToInt((mContainerTrans.anchoredPosition.y + mItemSize.y / 2) / mItemSize.y)
+                : Mathf.FloorToInt(posX / mItemSize.x);
             if (itemCountOffset < 0)
             {
                 itemCountOffset = 0;
@@ -71,8 +73,7 @@ namespace MUGame
             {
                 if (delta.x < 0)
                 {
-                    // Horizontal index is always derived from x, even in the vertical branch
-                    // below.
+                    // Horizontal index is derived from x; the vertical branch below uses y.
                     DragMovePanelToItem(itemCountOffset + 1);
                 }
                 else
