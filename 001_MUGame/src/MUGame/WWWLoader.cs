@@ -21,7 +21,7 @@ namespace MUGame
         /// </summary>
         public static WWWLoader GetInstance()
         {
-            if (wwwLoader == null)
+            if (ReferenceEquals(wwwLoader, null))
             {
                 wwwLoader = new WWWLoader();
                 wwwLoader.StartUpdate();
