@@ -54,6 +54,9 @@ public class RainComp : Weather.WeatherComp {
                         InitEasyRain();
                     },LoadPriority.Map);
             }
+            else if (mRainRoot != null && mRainSplashRoot != null) {
+                InitEasyRain();
+            }
         }
         else {
             GameObject _rainGo = null;
