@@ -388,7 +388,7 @@ public class SkyBoxSetting : ScriptableObject {
 		BetaRay ();
 
 		// Everything is precomputed as much as possible.
-		SkyMaterial.SetVector ("_Br2", Br * 3.0f);
+		SkyMaterial.SetVector ("_Br2", Br * 2f);
 		SkyMaterial.SetVector ("_Br", Br * RayCoeff);
 		SkyMaterial.SetVector ("_Brm", Br * RayCoeff + Bm * MieCoeff);
 
