@@ -50,7 +50,7 @@ public class UIModelCamera : MonoBehaviour
         // Renders again every frame while any model is counted as alive.
         if (aliveCount != 0)
         {
-            camera.RenderWithShader(null, null);
+            camera.RenderWithShader(useShader, replacebyTag);
         }
     }
 }
