@@ -295,9 +295,9 @@ namespace Weather{
 		private void StateAutoChange(){
 			if (playList != null  && states != null && playList.Count == states.Count) {
 				for (int i = 0; i < states.Count; ++i) {
-					// Entry i is the hour at which state i starts, with a 0.001 tolerance; index 0
+					// Entry i is the hour at which state i starts, matched when this frame's step crosses it; index 0
 					// is skipped because it is the initial state.
-					if (i > 0 && playList [i] >= curTime - 0.001f && playList [i] <= curTime + 0.001f) {
+					if (i > 0 && playList [i] > curTime - passTime * Time.deltaTime && playList [i] <= curTime) {
 						if (null == nextState || states[i].stateID != nextState.stateID) {
 							nextState = states [i];
 							onExit = true;
@@ -312,7 +312,7 @@ namespace Weather{
 		private void TimePassBy(){
 			if (Application.isPlaying || autoPlay) {
 				curTime += passTime * Time.deltaTime;
-				if (autoPlay && !Application.isPlaying) {
+				if (autoPlay) {
 					StateAutoChange ();
 				}
 			}
