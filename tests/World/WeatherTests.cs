@@ -39,6 +39,13 @@ namespace Tests.World
             m.ChangeState("snow");
             m.Execute();
             Assert.Same(day, m.currentState);
+
+            // Forced in at its very start, a state shows its curves' start values.
+            rain.fogIntensity = AnimationCurve.Linear(0f, 0.2f, 1f, 0.9f);
+            m.Initialize(12f, "rain", 0f);
+            EngineLoop.RunFrame();
+            m.Execute();
+            Assert.Equal(0.2f, Shader.GetGlobalFloat("_FogIntensity"), 3);
             Object.DestroyImmediate(sun);
             RenderSettings.skybox = null;
         }

@@ -192,6 +192,10 @@ namespace Weather
 
             foreach (var com in ComponentArray)
             {
+                if (com == null)
+                {
+                    continue;
+                }
                 com.OnFadeIn(t);
             }
             return t;
@@ -207,6 +211,11 @@ namespace Weather
             if (CurPassTime < 0f)
             {
                 CurPassTime += 24f;
+            }
+            // A forced entry counts its first fadeTime as onTime, which starts at the curves' beginning.
+            if (forceEnter && CurPassTime >= 24f - fadeTime)
+            {
+                CurPassTime = 0f;
             }
 
             float t;
@@ -329,6 +338,10 @@ namespace Weather
             }
             foreach (var com in ComponentArray)
             {
+                if (com == null)
+                {
+                    continue;
+                }
                 com.OnFadeOut(t, curDayTime);
             }
             return t;
@@ -380,6 +393,10 @@ namespace Weather
                 }
                 foreach (var com in ComponentArray)
                 {
+                    if (com == null)
+                    {
+                        continue;
+                    }
                     com.OnEnter(machine);
                 }
             }
@@ -423,6 +440,10 @@ namespace Weather
                 }
                 foreach (var com in ComponentArray)
                 {
+                    if (com == null)
+                    {
+                        continue;
+                    }
                     com.OnEnter(machine);
                 }
             }
@@ -438,6 +459,10 @@ namespace Weather
             enterTime = 0f;
             foreach (var com in ComponentArray)
             {
+                if (com == null)
+                {
+                    continue;
+                }
                 com.OnExit();
             }
         }
