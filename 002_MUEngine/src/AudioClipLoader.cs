@@ -130,6 +130,7 @@ public class AudioClipLoader
         if(Obj != null)
         {
             MURoot.ResMgr.ReleaseAsset(mResName,Obj);
+            Obj = null;
             mIsWorking = false;
         }
     }
