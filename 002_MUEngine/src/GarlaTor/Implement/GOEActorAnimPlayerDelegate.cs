@@ -55,6 +55,11 @@ namespace GarlaTor.Implement
             }
             // If mAnimPlayer already exists it keeps serving commands until OnAnimPlayerLoadDone
             // replaces it; the old player is not destroyed here.
+            // A player still loading is destroyed, so its load callback is skipped.
+            if (mAnimPlayerBackup != null)
+            {
+                mAnimPlayerBackup.OnDestroy();
+            }
             mAnimPlayerBackup = new GOEActorAnimPlayer();
             mAnimPlayerBackup.OnAniEventFunc = mOnAniEventFunc;
             mAnimPlayerBackup.OnEntityLoadDone(ani, actor, OnAnimPlayerLoadDone);
