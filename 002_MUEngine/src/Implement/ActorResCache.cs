@@ -96,7 +96,10 @@ namespace MUEngine.Implement
             }
 
             // Kept across scene loads because the cache holds it until Release.
-            UnityEngine.Object.DontDestroyOnLoad(obj);
+            if (obj != null)
+            {
+                UnityEngine.Object.DontDestroyOnLoad(obj);
+            }
 
             dat.Res = obj;
             mLoadingList.Remove(dat);
