@@ -113,6 +113,9 @@ namespace MUEngine.Implement
             if (clip != null) {
                 OnAniResLoaded(name, clip, OnAniResLoadedCallback);
             }
+            else {
+                OnAniResLoadedCallback(null);
+            }
         }
 
         void OnAniResLoadedCallback(AnimationClip clip)
