@@ -301,7 +301,7 @@ namespace MUEngine.Implement
             }
 
             // Stores the time of the pause in _Pause.
-            mPror.material.SetFloat("_Pause", Time.time);
+            mPror.material.SetFloat("_Pause", Time.timeSinceLevelLoad);
         }
 
         internal override void Restart()
@@ -331,7 +331,7 @@ namespace MUEngine.Implement
                 {
                     mMainEffect.Visible = false;
                     Projector pror = mMainEffect.GameObject.GetComponent<Projector>();
-                    if (pror != null)
+                    if (pror != null && mMat != null)
                     {
                         // The material copy made in onLoaded is destroyed before the kept material
                         // is assigned back.
@@ -342,6 +342,7 @@ namespace MUEngine.Implement
                             GameObject.DestroyImmediate(matTemp);
                         }
                         pror.material = mMat;
+                        mMat = null;
                     }
                 }
             }
