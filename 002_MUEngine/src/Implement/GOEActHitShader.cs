@@ -111,11 +111,11 @@ namespace MUEngine.Implement
             {
                 LifeOver = true;
             }
-            // Fades only while this shader is still the current one. Alpha = 1 - (localTime -
-            // TriggerTime) / span, e.g. TriggerTime 0, EndTime 2, localTime 0.5 gives 0.75.
+            // Fades only while this shader is still the current one. Alpha = 1 - localTime /
+            // span, e.g. TriggerTime 0, EndTime 2, localTime 0.5 gives 0.75.
             if (mShaderType == 2 && mEntityAct.Entity.CurShaderName() == curInfo.shaderName)
             {
-                mEntityAct.Entity.ChangeMaterialFloat(deathShader, "_HeroAlpha", 1 - (localTime - TriggerTime) / (EndTime - TriggerTime));
+                mEntityAct.Entity.ChangeMaterialFloat(deathShader, "_HeroAlpha", 1 - localTime / (EndTime - TriggerTime));
             }
         }
 
