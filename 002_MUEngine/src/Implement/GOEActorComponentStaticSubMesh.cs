@@ -62,6 +62,8 @@ namespace MUEngine.Implement
                 anim_play.RemoveComponentAniPlayer(mParentComponent.GameObject);
             }
             mRenders = null;
+            mTargetRender = null;
+            mTargetLodRender = null;
             ActorMeshMaterialData[] mtls = mParentComponent.GameObject.GetComponentsInChildren<ActorMeshMaterialData>();
             foreach (ActorMeshMaterialData mtl in mtls)
             {
