@@ -397,6 +397,11 @@ namespace MUEngine.Implement
                 }
 
                 UpdateRenderVisible();
+
+                if (mOnComponentsLoadedFunc != null)
+                {
+                    mOnComponentsLoadedFunc();
+                }
             }
         }
 
