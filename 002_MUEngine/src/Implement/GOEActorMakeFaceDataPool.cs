@@ -36,8 +36,8 @@ namespace MUEngine.Implement
     }
 
     /// <summary>
-    /// Cache entry for a recoloured face texture, keyed by player name together with the set of
-    /// keys and colours.
+    /// Cache entry for a recoloured face texture, keyed by player name together with the keys
+    /// and colours in order.
     /// </summary>
     internal class GOEActorMakeFaceTexData:GOEActorMakeFaceRefBase
     {
@@ -75,8 +75,8 @@ namespace MUEngine.Implement
         }
 
         /// <summary>
-        /// Compares as unordered sets. Keys [A,B] with colours [r,g] also match [B,A] with [g,r],
-        /// even though the pairs are swapped.
+        /// Compares keys and colours position by position, so each key stays paired with its
+        /// colour and repeated entries are counted.
         /// </summary>
         public bool Compare(
             FaceMaker.FaceTexData tex_dat,
@@ -92,9 +92,9 @@ namespace MUEngine.Implement
                 return false;
             }
 
-            foreach(FaceMaker.FaceTexDataKey key in keys)
+            for (int idx = 0; idx < keys.Length; idx++)
             {
-                bool found_key = FindKey(key);
+                bool found_key = mKeys[idx].id == keys[idx].id && mKeys[idx].type == keys[idx].type;
 
                 if(false == found_key)
                 {
@@ -102,9 +102,9 @@ namespace MUEngine.Implement
                 }
             }
 
-            foreach(Color clr in clrs)
+            for (int idx = 0; idx < clrs.Length; idx++)
             {
-                bool found_color = FindColor(clr);
+                bool found_color = mClrs[idx] == clrs[idx];
 
                 if(false == found_color)
                 {
@@ -113,31 +113,6 @@ namespace MUEngine.Implement
             }
 
             return true;
-        }
-
-        private bool FindKey(FaceMaker.FaceTexDataKey key)
-        {
-            foreach(FaceMaker.FaceTexDataKey akey in mKeys)
-            {
-                if(akey.id == key.id && akey.type == key.type)
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
-        private bool FindColor(Color clr)
-        {
-            foreach(Color aclr in mClrs)
-            {
-                if(aclr == clr)
-                {
-                    return true;
-                }
-            }
-
-            return false;
         }
     }
 
@@ -177,8 +152,8 @@ namespace MUEngine.Implement
         }
 
         /// <summary>
-        /// Iterates over this entry's length, so a query array shorter than that would throw.
-        /// Strengths must match exactly as floats.
+        /// A query whose arrays differ in length from this entry's does not match. Strengths must
+        /// match exactly as floats.
         /// </summary>
         public bool Compare(
             string tpl_name,
@@ -186,7 +161,9 @@ namespace MUEngine.Implement
             float[] strs
             )
         {
-            if (false == tpl_name.Equals(mTplName))
+            if (false == tpl_name.Equals(mTplName)
+                || face_types.Length != mFaceTypes.Length
+                || strs.Length != mStrs.Length)
             {
                 return false;
             }
