@@ -93,7 +93,7 @@ namespace MUEngine.Implement
                 int type = type_id[idx].type;
                 int id = type_id[idx].id;
 
-                if (-1 != id)
+                if (-1 != id && id < mTexDat.typeNum[type])
                 {
                     funclist[idx] = group_callback.AddFunc();
                 }
@@ -104,7 +104,7 @@ namespace MUEngine.Implement
                 int type = type_id[idx].type;
                 int id = type_id[idx].id;
 
-                if (-1 != id)
+                if (-1 != id && id < mTexDat.typeNum[type])
                 {
                     int index = GetIndex(type, id);
 
