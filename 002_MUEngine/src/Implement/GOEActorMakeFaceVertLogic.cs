@@ -103,7 +103,7 @@ namespace MUEngine.Implement
         {
             // Leaving eye editing removes the wireframe overlay: the renderer is cut back to its
             // first material and the countdown component is destroyed.
-            if (CurType == FaceMaker.FaceType.Eye)//之前是眼睛刺青后为了不增加加载下进行了修改
+            if (CurType != FaceMaker.FaceType.Eye)//之前是眼睛刺青后为了不增加加载下进行了修改
             {
                 WireFrameMat = null;
 
@@ -150,7 +150,7 @@ namespace MUEngine.Implement
             else
             {
                 FaceMaker.FaceData face_dat = makeface_obj.GetComponent<FaceMaker.FaceData>();
-                mRuntimeMesh = MonoBehaviour.Instantiate(mRender.sharedMesh) as Mesh;
+                mRuntimeMesh = MonoBehaviour.Instantiate(mResMesh) as Mesh;
                 // Deforms the copy in place from the base vertices. It assumes the loaded template
                 // carries a FaceData component.
                 face_dat.ChangeFace(ref mRuntimeMesh, mResMesh.vertices, face_types, strs,CurType);
@@ -182,9 +182,9 @@ namespace MUEngine.Implement
                     string texata_name = tpl_name.Substring(0, tpl_name.IndexOf("_FaceMaker"));
                     texata_name = texata_name + "_WireFrame.tga";
 
-                    // The wireframe texture is reloaded only when the template has changed, and
-                    // never while a load is already pending.
-                    if ((texName != texata_name || texBuf == null) && LoadingTex == false)
+                    // The wireframe texture is reloaded when the template has changed or the overlay
+                    // is missing, and never while a load is already pending.
+                    if ((texName != texata_name || texBuf == null || mRender.sharedMaterials.Length != 2) && LoadingTex == false)
                     {
                         WireFrameMat.SetFloat("_IsLight", 1.0f);
 
