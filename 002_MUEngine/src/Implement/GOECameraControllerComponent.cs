@@ -857,7 +857,7 @@ namespace MUEngine.Implement
             // 9999 means keep the current value. Yaw is stored relative to the target's heading,
             // because checkFollow adds the target's yaw every frame and the camera then turns with
             // the target.
-            mFollowY = (camY == 9999 ? mYAngle.Next - mCamera.eulerAngles.y : camY);
+            mFollowY = (camY == 9999 ? mYAngle.Next - (mTarget != null ? mTarget.eulerAngles.y : mCamera.eulerAngles.y) : camY);
             if (mSmoothMoveCheck)
             {
                 mFollowX = (camX == 9999 ? mSmoothMoveXAngle : camX);
@@ -1180,12 +1180,13 @@ namespace MUEngine.Implement
         }
         private void OnCameraPositionMoveEnd()
         {
-            // With an empty queue the state machine stops being ticked from LateUpdate. If moves
+            // With an empty queue the state machine keeps being ticked from LateUpdate, so the
+            // Effective and Revert phases still run. If moves
             // remain, the next one restarts Smooth from the current view, which overrides the
             // Effective state just set.
             if (mListMove.Count == 0)
             {
-                mStateMoveEnable = false;
+                mStateMoveEnable = true;
                 return;
             }
             CameraMove move = mListMove.Dequeue();
