@@ -50,6 +50,7 @@ namespace MUEngine.Implement
             mSpeedY = 0.0f;
             mXWSpeed = 0.0f;
             mRotation = 0f;
+            mDegree = 999;
             mIsClimbIng = false;
             this.Enable = false;
         }
@@ -121,13 +122,13 @@ namespace MUEngine.Implement
             float dot = Vector3.Dot(Vector3.right, dir);
             float rotation = Mathf.Acos(dot);
             if (dir.x >= 0 && dir.z >= 0)
-                rotation = mRotation;
+                rotation = rotation;
             else if (dir.x <= 0 && dir.z >= 0)
-                rotation = mRotation;
+                rotation = rotation;
             else if (dir.x <= 0 && dir.z <= 0)
-                rotation = -mRotation;
+                rotation = -rotation;
             else if (dir.x >= 0 && dir.z <= 0)
-                rotation = -mRotation;
+                rotation = -rotation;
             float xx = Mathf.Cos(rotation) * mSpeed;
             mSpeedY = Mathf.Sin(rotation) * mSpeed;
             //轨迹长度是r_x = R + H c * cos(degree) && R_y = R + Hc*sin(degree) && R^2+ H^2 = (r_x-R)^2 + (ry-R)^2
