@@ -51,6 +51,7 @@ namespace MUEngine.Implement
         /// </summary>
         public void StopCheckClimb()
         {
+            StopClimb();
             mSpeed = 0;
             mSlopeDis = 2.0f;
             mMaxDis = 3.0f;
@@ -180,11 +181,11 @@ namespace MUEngine.Implement
                     mMoveDir.z = -mTempDirSpeed;
                 }
                 var oriPos = this.Entity.Position + mMoveDir * Time.smoothDeltaTime;
-                // The probe in this branch only runs while x is nonzero as well.
-                if (mMoveDir.x != 0)
+                // The probe in this branch only runs while z is nonzero.
+                if (mMoveDir.z != 0)
                 {
                     var oriPos2 = oriPos - this.Entity.Orientation * 2;
-                    var ray2 = new Ray(oriPos2, new Vector3(0, 0, this.Entity.Orientation.x));
+                    var ray2 = new Ray(oriPos2, new Vector3(this.Entity.Orientation.x, 0, 0));
                     var hasBlock = Physics.Raycast(ray2, mMaxDis);
                     if (!hasBlock)
                     {
@@ -203,10 +204,10 @@ namespace MUEngine.Implement
                 var oriPos = this.Entity.Position + mMoveDir * Time.smoothDeltaTime;
                 this.Entity.Position = oriPos;
 
-                // Reaching within mDropHeight of the scene ground height ends the climb. The
-                // entity then drops off near the floor instead of sinking into it.
+                // Reaching within mDropHeight of the scene ground height while not moving upward
+                // ends the climb. The entity then drops off near the floor instead of sinking into it.
                 var height = this.Entity.Scene.GetHeight(this.Entity.Position);
-                if(this.Entity.Position.y <= height + mDropHeight)
+                if(mMoveDir.y <= 0 && this.Entity.Position.y <= height + mDropHeight)
                 {
                     StopClimb();
                 }
