@@ -324,6 +324,7 @@ namespace MUEngine.Implement
 			
 			if(!res)
 			{
+				retTime = duration;
 				CheckDest(targetPos, new Vector3(0.0f, beginSpeed.y, 0.0f), accSpeed, ref targetPos, ref retTime);
 			}
 			
@@ -399,6 +400,11 @@ namespace MUEngine.Implement
 		
 		internal void MoveCurve(Vector3 beginSpeed, Vector3 accSpeed, float duration, Action onReach)
 		{		
+			if(IsMoving)
+			{
+				End ();
+			}
+			
             InitLineRender() ;
 			
 			mBeginPos = Actor.Position;
