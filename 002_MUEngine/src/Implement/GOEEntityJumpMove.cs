@@ -93,6 +93,7 @@ namespace MUEngine.Implement
             mChangeDir = true;
             Dir = dir;
             mJumpChangeDirAction = jumpDirChange;
+            GetTheoryDownPosition();
         }
 
         /// <summary>
