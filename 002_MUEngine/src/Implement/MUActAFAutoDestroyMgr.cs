@@ -50,7 +50,10 @@ namespace MUEngine.Implement
 			for (int i = mActList.Count-1; i >= 0; i--)
 			{
 				MUActAFAutoDestroy b = mActList[i];
-				b.ForceDestory();
+				if (b.IsValid)
+				{
+					b.ForceDestory();
+				}
 			}
 		}
 		private List<MUActAFAutoDestroy> mActList = new List<MUActAFAutoDestroy>();
