@@ -99,6 +99,7 @@ namespace MUEngine.Implement
             if (hasTriggered)
             {
                 MUActorEntity entity = this.Entity as MUActorEntity;
+                if (entity == null) return;
                 float length = entity.GetAnimationClipLength(Animation1);
                 float localTime = time - TriggerTime;
 
@@ -117,7 +118,7 @@ namespace MUEngine.Implement
             base.Pause();
 
             MUActorEntity mue = this.Entity as MUActorEntity;
-            if (mue.Animator != null) mue.Animator.speed = 0;
+            if (mue != null && mue.Animator != null) mue.Animator.speed = 0;
         }
 
         internal override void Restart()
@@ -125,7 +126,7 @@ namespace MUEngine.Implement
             base.Restart();
 
             MUActorEntity mue = this.Entity as MUActorEntity;
-            if (mue.Animator != null) mue.Animator.speed = 1;
+            if (mue != null && mue.Animator != null) mue.Animator.speed = 1;
         }
 
         public override void OnDestroy()
@@ -138,7 +139,7 @@ namespace MUEngine.Implement
             MUActorEntity entity = this.Entity as MUActorEntity;
 
             // Unless only the trigger is wanted, the action is cancelled with a fixed 0.1 blend.
-            if (!mOnlyTrigger)
+            if (!mOnlyTrigger && entity != null)
             {
                 entity.CancelAction(0.1f);
             }
