@@ -147,7 +147,7 @@ namespace MUEngine.Implement
 
         internal override void Restart()
         {
-            base.Pause();
+            base.Restart();
         }
         internal override void GetResAsset(HashSet<string> setRes)
         {
