@@ -33,12 +33,12 @@ namespace MUEngine.Implement
             : base(src)
         {
             // Assigning through the setters reparses each string and reloads textures in the copy.
-            // Each setter splits its value, so it needs a non-null string.
+            // Each setter splits its value, so strings never assigned are skipped.
             ShaderName = src.ShaderName;
-            ReplaceTextures = src.ReplaceTextures;
-            ReplaceColors = src.ReplaceColors;
-            ReplaceFloats = src.ReplaceFloats;
-            ReplaceVector4s = src.ReplaceVector4s;
+            if (src.ReplaceTextures != null) ReplaceTextures = src.ReplaceTextures;
+            if (src.ReplaceColors != null) ReplaceColors = src.ReplaceColors;
+            if (src.ReplaceFloats != null) ReplaceFloats = src.ReplaceFloats;
+            if (src.ReplaceVector4s != null) ReplaceVector4s = src.ReplaceVector4s;
         }
 
         public override MUActComponent CreateCopy()
@@ -298,7 +298,7 @@ namespace MUEngine.Implement
                     effectMaterial.SetVector(e.Key, e.Value);
                 }
             }
-            Graphics.Blit(source, source, effectMaterial);
+            Graphics.Blit(source, destination, effectMaterial);
         }
     }
 }
