@@ -359,8 +359,14 @@ namespace MUEngine.Implement
 			}
 			else
 			{
+				IGOEActorComponentSubMesh subMesh = this.mSubMesh;
 				MUEngine.MURoot.TaskMgr.AddTask(delegate()
 					{
+					    // A destroyed or reloaded element has another sub-mesh by now.
+					    if (this.mSubMesh != subMesh)
+					    {
+					        return;
+					    }
 					    OnRenderInfoDone_Impl();
 					});
 			}
