@@ -10,6 +10,7 @@ namespace MUEngine.Implement
     internal class MUEntityEffectComponent : MUEntityComponent
     {
         private float effSpeed = 1.0f;
+        private float appliedSpeed = 1.0f;
         private Action mEffectMoveToCallback;
         private bool pause = false;
 
@@ -42,10 +43,11 @@ namespace MUEngine.Implement
             var effectcom = Entity.GetComponents<MUEntityEffectMove>();
             foreach (var c in effectcom)
             {
-                // Divides on every call, so speeds stack. Setting 2 and then 2 again divides
-                // MaxTime by 4. A speed of 0 gives infinity.
-                c.MaxTime /= speed;
+                // Scales relative to the speed applied last, so repeated calls do not stack.
+                // A speed of 0 gives infinity.
+                c.MaxTime = c.MaxTime * appliedSpeed / speed;
             }
+            appliedSpeed = speed;
         }
 
         public virtual void Pause()
