@@ -31,9 +31,8 @@ namespace MUEngine.Implement
             {
                 entity.AutoDestory(time);
             }
-            // Removing first keeps the handler from being attached twice.
-            entity.OnLoadResource -= OnLoadedIndication;
-            entity.OnLoadResource += OnLoadedIndication;
+            // The attachment is new, so the handler is attached to it once.
+            entity.OnLoadResource += () => OnLoadedIndication(entity);
             return entity;
         }
 
@@ -48,23 +47,22 @@ namespace MUEngine.Implement
             {
                 entity.AutoDestory(time);
             }
-            entity.OnLoadResource -= OnLoadedIndication;
-            entity.OnLoadResource += OnLoadedIndication;
+            entity.OnLoadResource += () => OnLoadedIndication(entity);
             return entity;
         }
 
-        private void OnLoadedIndication()
+        private void OnLoadedIndication(Entity indication)
         {
-            var transForm = Entity.GameObject.transform;
+            var transForm = indication.GameObject.transform;
             // Raised 80 and pointed straight down, so the projector casts onto the ground below.
             transForm.localPosition = new Vector3(transForm.localPosition.x, transForm.localPosition.y + 80, transForm.localPosition.z);
             transForm.localEulerAngles = new Vector3(90, 0, 0);
-            var pro = Entity.GameObject.GetComponent<Projector>();
+            var pro = indication.GameObject.GetComponent<Projector>();
             if(pro == null || pro.material == null)
             {
                 return;
             }
-            pro.material.SetFloat("_Duration", Entity.DestroyTime);
+            pro.material.SetFloat("_Duration", indication.DestroyTime);
             pro.material.SetFloat("_RunTime", Time.timeSinceLevelLoad);
             if (!inIsCircle)
             {
