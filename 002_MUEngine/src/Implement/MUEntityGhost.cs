@@ -73,6 +73,7 @@ namespace MUEngine.Implement
 
                 Ghost ghost = new Ghost(go, mSkinnedMeshRenderers[i].transform.position,
                     mSkinnedMeshRenderers[i].transform.rotation, mFadeOutTime);
+                ghost.BakedMesh = m;
                 mGhostList.Add(ghost);
 
             }
@@ -194,6 +195,8 @@ namespace MUEngine.Implement
 
         private Material materail;
 
+        internal Mesh BakedMesh;
+
         //是否存在
         public bool Alive { get { return mNowLifeTime > 0; } }
 
@@ -241,6 +244,16 @@ namespace MUEngine.Implement
             {
                 GameObject.DestroyImmediate(mGameObject);
             }
+            if (materail != null)
+            {
+                GameObject.DestroyImmediate(materail);
+            }
+            materail = null;
+            if (BakedMesh != null)
+            {
+                GameObject.DestroyImmediate(BakedMesh);
+            }
+            BakedMesh = null;
             mGameObject = null;
             mLifeTime = 0;
             mNowLifeTime = 0;
