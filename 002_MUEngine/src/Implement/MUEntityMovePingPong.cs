@@ -47,6 +47,7 @@ namespace MUEngine.Implement
         {
             Enable = true;
             mCurTime = 0f;
+            mFactor = 0f;
         }
         public override void Start()
         {
@@ -61,9 +62,16 @@ namespace MUEngine.Implement
         {
             base.Update();
 
+            float prevTime = mCurTime;
             mCurTime += Time.deltaTime;
             if (mCurTime > mMoveSingleTime)
             {
+                if (prevTime <= Mathf.Max(mMoveSingleTime, 0f))
+                {
+                    // The frame that crosses the move time finishes the outward move at the end point.
+                    mFactor = 1f;
+                    Entity.Position = Vector3.Lerp(mStartPos, mEndPos, Sample(mMethod, mFactor));
+                }
                 if(!isPingPong)
                 {
                     LifeOver = true;
@@ -77,6 +85,8 @@ namespace MUEngine.Implement
             }
             if(mCurTime > 2*mMoveSingleTime + mDelay)
             {
+                // The frame that crosses the end of the return leg finishes it at the start point.
+                Entity.Position = mStartPos;
                 LifeOver = true;
                 return;
             }
