@@ -240,7 +240,7 @@ namespace MUEngine.Implement
         {
             Transform ChestRoot = Entity.GetBindPoint("Bip001");
 
-            Rigidbody rb = ChestRoot.gameObject.GetComponent<Rigidbody>();
+            Rigidbody rb = Entity.GameObject.GetComponent<Rigidbody>();
             if (rb == null)
             {
                 rb = Entity.GameObject.AddComponent<Rigidbody>();
