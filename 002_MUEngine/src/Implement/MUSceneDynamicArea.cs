@@ -164,6 +164,10 @@ namespace MUEngine.Implement
 							LoadPrefab(enumerator.Current.Key, enumerator.Current.Value);
 						}
 					}
+					else
+					{
+						OnLoadedArea();
+					}
 				}
 			}
 
