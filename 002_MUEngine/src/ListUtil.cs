@@ -12,19 +12,24 @@ namespace MUEngine
                 int mid = list.Count / 2;
                 List<T> leftList = new List<T>();
                 List<T> rightList = new List<T>();
+                List<T> midList = new List<T>();
                 T cur = list[mid];
                 for (int i = 0; i < list.Count; ++i)
                 {
                     if (i == mid)
                         continue;
 
-                    if (compare(list[i], cur) > 0)
+                    int c = compare(list[i], cur);
+                    if (c > 0)
                         rightList.Add(list[i]);
-                    else
+                    else if (c < 0)
                         leftList.Add(list[i]);
+                    else
+                        midList.Add(list[i]);
                 }
                 Sort(leftList, compare);
                 Sort(rightList, compare);
+                leftList.AddRange(midList);
 
                 for (int i = 0; i < leftList.Count; ++i)
                     list[i] = leftList[i];
