@@ -1446,7 +1446,7 @@ namespace MUEngine
             {
                 // Only the first source matching the name, with or without ".ogg" added, is
                 // stopped; others with the same name keep playing.
-                if (source.name == name || source.name + ".ogg" == name)
+                if (source.clip != null && (source.clip.name == name || source.clip.name + ".ogg" == name))
                 {
                     source.Stop();
                     break;
