@@ -146,7 +146,7 @@ namespace MUEngine
             _mScene.LateUpdate();
         }
 
-        private void OnDestory()
+        private void OnDestroy()
         {
             _mSystem.Destroy();
             _mSystem = null;
