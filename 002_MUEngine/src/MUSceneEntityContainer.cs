@@ -150,6 +150,12 @@ namespace MUEngine
         internal void Clear()
         {
             PlayingEffectNum = 0;
+            mListActor.Clear();
+            foreach(var i in mEntityDic)
+            {
+                i.Value.LifeOver = true;
+                i.Value.Destroy();
+            }
             mEntityDic.Clear();
         }
 
