@@ -24,6 +24,10 @@ public class ScreenShot : MonoBehaviour
     {
         // The frame passes through untouched; the capture is a side copy.
         Graphics.Blit(source, destination);
+        if (this._delegateList.Count == 0)
+        {
+            return;
+        }
         RenderTexture shotRT = RenderTexture.GetTemporary((int)size.x, (int)size.y);
         mBlit(source, shotRT, null, -1);
         RenderTexture oldRT = RenderTexture.active;
@@ -35,7 +39,7 @@ public class ScreenShot : MonoBehaviour
         shotTexture.Apply();
         RenderTexture.active = oldRT;
         // Fires every rendered frame, not once; callers remove their key when they are done.
-        foreach (Action<Texture2D> item in this._delegateList.Values)
+        foreach (Action<Texture2D> item in new List<Action<Texture2D>>(this._delegateList.Values))
         {
             item(shotTexture);
         }
