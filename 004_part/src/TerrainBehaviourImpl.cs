@@ -364,7 +364,10 @@ class TerrainBehaviourImpl
                
             }
         }
-        
+
+        // Every chunk now shows full detail, so the next position update must lay out LODs again.
+        mCurrRow = -99;
+        mCurrCol = -99;
     }
 
     public ChunkBeh GetChunkBen(int chunkId)
