@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Arrow keys move the object relative to the main camera. A left-click on layer 24 walks it to the
-/// clicked point.
+/// Arrow keys move the object relative to the main camera. A left-click on the walk surface walks
+/// it to the clicked point.
 /// </summary>
 public class PlayerControl : MonoBehaviour
 {
@@ -59,8 +59,8 @@ public class PlayerControl : MonoBehaviour
         {
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit;
-            // The ray only reaches 1024 units and hits layer 24 only.
-            if (Physics.Raycast(ray, out hit, 1024, 1 << 24))
+            // The ray only reaches 1024 units and hits the walk-surface layer only.
+            if (Physics.Raycast(ray, out hit, 1024, 1 << MUEngine.RenderLayerDef.RL_WALK_SURFACE))
             {
                 float distance = Vector3.Distance(hit.point, transform.position);
                 // Example: a point 10 units away at speed 5 gives 2 seconds of walking. The

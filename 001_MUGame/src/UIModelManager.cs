@@ -50,10 +50,10 @@ public class UIModelManager {
             // The camera stays disabled, so it renders only when Render calls are made, never on
             // its own each frame.
             camera.enabled = false;
-            // Only layers 28, 29 and 0 reach the texture.
-            camera.cullingMask = 1 << 28;
+            // Only the actor, effect and default (0) layers reach the texture.
+            camera.cullingMask = 1 << MUEngine.RenderLayerDef.RL_ACTOR;
             
-            camera.cullingMask |= 1 << 29;
+            camera.cullingMask |= 1 << MUEngine.RenderLayerDef.RL_EFFECT;
             camera.cullingMask |= 1 << 0;
 
             // Models must lie within 5 units in front of the camera or they are clipped.

@@ -368,10 +368,10 @@ namespace MUEngine
         }
         public static bool GetIntersectTerrainPos(UnityEngine.Ray ray, ref Vector3 terrainPos, ref Vector3 terrainNormal, int rayDistance = 1024)
         {
-            // Only colliders on layer 24 are tested. The nearest hit wins, and a hit at exactly
-            // rayDistance is ignored because the compare is strict. For example, hits at 30 and 12
-            // give the point at 12.
-            RaycastHit[] hits = Physics.RaycastAll(ray, rayDistance, 1 << 24);
+            // Only colliders on the walk-surface layer are tested. The nearest hit wins, and a hit at
+            // exactly rayDistance is ignored because the compare is strict. For example, hits at 30
+            // and 12 give the point at 12.
+            RaycastHit[] hits = Physics.RaycastAll(ray, rayDistance, 1 << RenderLayerDef.RL_WALK_SURFACE);
             float dis = rayDistance;
             bool found = false;
             foreach (RaycastHit hit in hits)

@@ -1437,15 +1437,15 @@ public class LightFaceEffect: MonoBehaviour
     }
 
     /// <summary>
-    /// Layer 27 is forced back into the main camera's culling mask every frame, so other code
+    /// The fake-shadow layer is forced back into the main camera's culling mask every frame, so other code
     /// cannot hide it.
     /// </summary>
     void Update()
     {
         //防止引擎设置屏蔽主摄像机
-        if ((Camera.main.cullingMask & (1 << 27)) == 0)
+        if ((Camera.main.cullingMask & (1 << MUEngine.RenderLayerDef.RL_FAKE_SHADOW)) == 0)
         {
-            Camera.main.cullingMask = Camera.main.cullingMask | (1 << 27);
+            Camera.main.cullingMask = Camera.main.cullingMask | (1 << MUEngine.RenderLayerDef.RL_FAKE_SHADOW);
         }
         // With realtimeView on, Inspector edits are pushed to shaders and mConst every frame
         // without going through the setters.

@@ -389,8 +389,8 @@ namespace MUEngine.Implement
             mSmoohType = 0;
 
             // Ground and obstacle rays only hit colliders on these two layers.
-            mLayMask |= (1 << 22);
-            mLayMask |= (1 << 24);
+            mLayMask |= (1 << RenderLayerDef.RL_COLLIDER);
+            mLayMask |= (1 << RenderLayerDef.RL_WALK_SURFACE);
 
             mFightPoint = false;
             mPreFightDistance = 0f;

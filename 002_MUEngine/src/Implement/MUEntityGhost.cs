@@ -80,8 +80,8 @@ namespace MUEngine.Implement
 
             for (int i = 0; mMeshFilters != null && i < mMeshFilters.Length; i++)
             {
-                // Meshes on layer 27 are never copied.
-                if (mMeshFilters[i].gameObject.layer == 27)
+                // Meshes on the fake-shadow layer are never copied.
+                if (mMeshFilters[i].gameObject.layer == RenderLayerDef.RL_FAKE_SHADOW)
                 {
                     continue;
                 }

@@ -166,7 +166,7 @@ namespace MUEngine.Implement
                 lowshadow = (UnityEngine.GameObject)GameObject.Instantiate(go);
                 if (lowshadow != null)
                 {
-                    lowshadow.layer = 27;
+                    lowshadow.layer = RenderLayerDef.RL_FAKE_SHADOW;
                     lowshadow.transform.SetParent(parent_trans, false);
                     // Lifted 0.01 units above the entity origin.
                     lowshadow.transform.localPosition = new Vector3(0, 0.01f, 0);
