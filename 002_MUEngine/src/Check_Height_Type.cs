@@ -5,7 +5,7 @@ namespace MUEngine
     /// </summary>
     public enum Check_Height_Type
     {
-        WALKSURFACE = (int)1 << 0, 				//行处表面
-        HEIGHTMAP = (int)1 << 1, 				//高度图
+        WALKSURFACE = 1 << 0, 				//行处表面
+        HEIGHTMAP = 1 << 1, 				//高度图
     }
 }

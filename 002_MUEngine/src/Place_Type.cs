@@ -5,8 +5,8 @@ namespace MUEngine
     /// </summary>
     public enum Place_Type
     {
-        Land = (int)1 << 0,			    // 陆地
-        Water = (int)1 << 1,			// 水域
-        Shallow_Water = (int)1 << 3,
+        Land = 1 << 0,			    // 陆地
+        Water = 1 << 1,			// 水域
+        Shallow_Water = 1 << 3,
     }
 }

@@ -10,7 +10,7 @@ namespace GOGUI
         /// </summary>
         public static GameObject AddChild(GameObject parent, GameObject prefab)
         {
-            GameObject go = Object.Instantiate(prefab) as GameObject;
+            GameObject go = Object.Instantiate(prefab);
             go.name = prefab.name;
             if (parent != null)
             {

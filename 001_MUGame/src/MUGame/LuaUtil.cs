@@ -55,7 +55,7 @@ namespace MUGame
 		/// </summary>
 		static public GameObject InstObj(GameObject obj, GameObject par)
 		{
-			GameObject go = GameObject.Instantiate(obj) as GameObject;
+			GameObject go = GameObject.Instantiate(obj);
 			go.transform.SetParent(par.transform);
 			go.transform.SetSiblingIndex(1);
 			// SetParent keeps the world transform and so changes local scale, which is reset here

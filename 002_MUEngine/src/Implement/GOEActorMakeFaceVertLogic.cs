@@ -150,7 +150,7 @@ namespace MUEngine.Implement
             else
             {
                 FaceMaker.FaceData face_dat = makeface_obj.GetComponent<FaceMaker.FaceData>();
-                mRuntimeMesh = MonoBehaviour.Instantiate(mResMesh) as Mesh;
+                mRuntimeMesh = MonoBehaviour.Instantiate(mResMesh);
                 // Deforms the copy in place from the base vertices. It assumes the loaded template
                 // carries a FaceData component.
                 face_dat.ChangeFace(ref mRuntimeMesh, mResMesh.vertices, face_types, strs,CurType);

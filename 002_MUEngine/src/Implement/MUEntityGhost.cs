@@ -85,7 +85,7 @@ namespace MUEngine.Implement
                 {
                     continue;
                 }
-                GameObject go = GameObject.Instantiate(mMeshFilters[i].gameObject) as GameObject;
+                GameObject go = GameObject.Instantiate(mMeshFilters[i].gameObject);
 
                 Ghost ghost = new Ghost(go, mMeshFilters[i].transform.position,
                         mMeshFilters[i].transform.rotation, mFadeOutTime);

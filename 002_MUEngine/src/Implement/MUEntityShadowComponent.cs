@@ -163,7 +163,7 @@ namespace MUEngine.Implement
             GameObject go = LoadLowShadowRes();
             if (go != null)
             {
-                lowshadow = (UnityEngine.GameObject)GameObject.Instantiate(go);
+                lowshadow = GameObject.Instantiate(go);
                 if (lowshadow != null)
                 {
                     lowshadow.layer = RenderLayerDef.RL_FAKE_SHADOW;
