@@ -363,26 +363,26 @@ namespace MUEngine
             return StageDistances.Length - 1;
         }
 
-        public void SetShift(float val, float val2, float smoothTime)
+        public void SetShift(float x, float z, float smoothTime)
         {
-            Vector3 to = new Vector3(val, mController.Offset.y, val2);
+            Vector3 to = new Vector3(x, mController.Offset.y, z);
             Vector3 from = mController.Offset;
             AddTween(0f, 1f, smoothTime, t => mController.Offset = Vector3.Lerp(from, to, t));
         }
 
-        public void SmoothRadius(float val, float val2, float smoothTime)
+        public void SmoothRadius(float from, float to, float smoothTime)
         {
-            AddTween(val, val2, smoothTime, v => mController.Distance = v);
+            AddTween(from, to, smoothTime, v => mController.Distance = v);
         }
 
-        public void SmoothY(float val, float val2, float smoothTime)
+        public void SmoothY(float from, float to, float smoothTime)
         {
-            AddTween(val, val2, smoothTime, v => mController.XAngle = v);
+            AddTween(from, to, smoothTime, v => mController.XAngle = v);
         }
 
-        public void SmoothAngle(float val, float val2, float smoothTime)
+        public void SmoothAngle(float from, float to, float smoothTime)
         {
-            AddTween(val, val2, smoothTime, v => mController.YAngle = v);
+            AddTween(from, to, smoothTime, v => mController.YAngle = v);
         }
 
         public void InterruptSmooth()
@@ -408,10 +408,10 @@ namespace MUEngine
         }
 
         /// <summary>Keeps radius, angle and offset to be applied when the next scene is entered.</summary>
-        public void CacheValue(float val, float val2, float ignoreSmoothWhenSpaceLt)
+        public void CacheValue(float radius, float angle, float ignoreSmoothWhenSpaceLt)
         {
-            mCachedRadius = val;
-            mCachedAngle = val2;
+            mCachedRadius = radius;
+            mCachedAngle = angle;
         }
 
         public void CacheValueOffset(Vector3 ofs)

@@ -392,8 +392,8 @@ namespace MUEngine.Implement
 			}
 			if (this.mMakeFaceData != null)
 			{
-				GOEActorComponentSkinnedSubMesh component2 = this.mSubMesh as GOEActorComponentSkinnedSubMesh;
-				if (component2 == null)
+				GOEActorComponentSkinnedSubMesh skinnedSubMesh = this.mSubMesh as GOEActorComponentSkinnedSubMesh;
+				if (skinnedSubMesh == null)
 				{
 					return;
 				}
@@ -401,11 +401,11 @@ namespace MUEngine.Implement
 				{
 					// -1 is passed as CurType for deferred data, which records no current face
 					// type.
-					component2.ChangeFace(this.mMakeFaceData.FaceTypes, this.mMakeFaceData.Strs, (FaceType)(-1));
+					skinnedSubMesh.ChangeFace(this.mMakeFaceData.FaceTypes, this.mMakeFaceData.Strs, (FaceType)(-1));
 				}
 				if (this.mMakeFaceData.MakeFaceTexIds != null)
 				{
-					component2.ChangeFaceTex(this.mMakeFaceData.MakeFaceTexIds, this.mMakeFaceData.Clrs);
+					skinnedSubMesh.ChangeFaceTex(this.mMakeFaceData.MakeFaceTexIds, this.mMakeFaceData.Clrs);
 				}
 				// Cleared so the stored face data is applied only once.
 				this.mMakeFaceData = null;

@@ -175,24 +175,18 @@ namespace MUEngine.Implement
             }
             else if (val < 0.727272f)
             {
-                float val2 = 7.5625f;
-                float val3 = (val - 0.545454f);
-                val = val3;
-                val = val2 * val3 * val + 0.75f;
+                val -= 0.545454f;
+                val = 7.5625f * val * val + 0.75f;
             }
             else if (val < 0.90909f)
             {
-                float val2 = 7.5625f;
-                float val3 = (val - 0.818181f);
-                val = val3;
-                val = val2 * val3 * val + 0.9375f;
+                val -= 0.818181f;
+                val = 7.5625f * val * val + 0.9375f;
             }
             else
             {
-                float val2 = 7.5625f;
-                float val3 = (val - 0.9545454f);
-                val = val3;
-                val = (val2 * val3) * val + 0.984375f;
+                val -= 0.9545454f;
+                val = 7.5625f * val * val + 0.984375f;
             }
             return val;
         }
