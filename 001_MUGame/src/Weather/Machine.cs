@@ -295,8 +295,8 @@ namespace Weather{
 		private void StateAutoChange(){
 			if (playList != null  && states != null && playList.Count == states.Count) {
 				for (int i = 0; i < states.Count; ++i) {
-					// Entry i is the hour at which state i starts, matched when this frame's step crosses it; index 0
-					// is skipped because it is the initial state.
+					// Entry i is the hour at which state i starts, matched when this frame's step
+					// crosses it; index 0 is skipped because it is the initial state.
 					if (i > 0 && playList [i] > curTime - passTime * Time.deltaTime && playList [i] <= curTime) {
 						if (null == nextState || states[i].stateID != nextState.stateID) {
 							nextState = states [i];

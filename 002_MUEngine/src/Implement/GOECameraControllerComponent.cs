@@ -1181,9 +1181,8 @@ namespace MUEngine.Implement
         private void OnCameraPositionMoveEnd()
         {
             // With an empty queue the state machine keeps being ticked from LateUpdate, so the
-            // Effective and Revert phases still run. If moves
-            // remain, the next one restarts Smooth from the current view, which overrides the
-            // Effective state just set.
+            // Effective and Revert phases still run. If moves remain, the next one restarts Smooth
+            // from the current view, which overrides the Effective state just set.
             if (mListMove.Count == 0)
             {
                 mStateMoveEnable = true;
