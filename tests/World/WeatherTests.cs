@@ -25,7 +25,7 @@ namespace Tests.World
         }
 
         [Fact]
-        public void TheClockWrapsAtMidnightAndAnUnknownStateFallsBackToTheInitialOne()
+        public void TheClockWrapsAnUnknownStateFallsBackAndAForcedStateStartsAtItsCurvesStart()
         {
             GameObject sun = new GameObject("sun");
             State day, rain;
