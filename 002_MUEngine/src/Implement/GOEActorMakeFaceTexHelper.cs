@@ -86,7 +86,8 @@ namespace MUEngine.Implement
                 );
 
             // Every mask is registered with the group before any load starts, so a load that
-            // finishes synchronously cannot complete the group early. Keys with id -1 are skipped.
+            // finishes synchronously cannot complete the group early. Keys with id -1, or with an
+            // id past their type's count, are skipped.
             Action[] funclist = new Action[type_id.Length];
             for (int idx = 0; idx < type_id.Length; idx++)
             {
