@@ -150,13 +150,8 @@ namespace MUEngine
         internal void Clear()
         {
             PlayingEffectNum = 0;
-            mListActor.Clear();
-            foreach(var i in mEntityDic)
-            {
-                i.Value.LifeOver = true;
-                i.Value.Destroy();
-            }
-            mEntityDic.Clear();
+            // The container's own teardown: every entity is destroyed and dropped.
+            OnDestroy();
         }
 
         public override void OnDestroy()
