@@ -180,6 +180,10 @@ namespace UnityEngine
                 {
                     ready = ((AsyncOperation)wait).isDone;
                 }
+                else if (wait is CustomYieldInstruction)
+                {
+                    ready = !((CustomYieldInstruction)wait).keepWaiting;
+                }
                 else
                 {
                     ready = true;
@@ -222,7 +226,8 @@ namespace UnityEngine
                     continue;
                 }
                 object current = top.Current;
-                if (current is IEnumerator)
+                // A custom instruction is asked keepWaiting in the coroutine phase, never at once.
+                if (current is IEnumerator && !(current is CustomYieldInstruction))
                 {
                     co.m_Stack.Push((IEnumerator)current);
                     continue;

@@ -37,9 +37,11 @@ namespace Tests.Services
                     login.LuaCallback_GetPayResult = s => { got.Add("paid " + s); if (s == "{\"code\":0}") login.SetTimerScanPay(false); };
 
                     login.GetPCLoginCode();
+                    EngineLoop.RunFrame();
                     login.SetPcLoginUuid("U1");
                     EngineLoop.RunFrames(100);
                     login.GetPayCode("O1", 600, "gem", "g1", "60 gems", "{}", "http://cb");
+                    EngineLoop.RunFrame();
                     login.SetPcPayUuid("P1", 300);
                     login.SetTimerScanPay(true);
                     EngineLoop.RunFrames(100);

@@ -309,6 +309,8 @@ namespace MUGame
             header.Add("Content-Type", HTTP_HEAD);
             WWW w = new WWW(ServerAddress.Resolve(URL_LOGIN_POLL), postBytes, header);
             yield return w;
+            // The poll has answered; Update sends the next one only now.
+            mCoroutineLoginResult = null;
             if (w.error != null)
             {
                 Debug.LogError("二维码登陆轮询接口 http error");
@@ -402,6 +404,8 @@ namespace MUGame
             header.Add("Content-Type", HTTP_HEAD);
             WWW w = new WWW(ServerAddress.Resolve(URL_PAY_POLL), postBytes, header);
             yield return w;
+            // The poll has answered; Update sends the next one only now.
+            mCoroutinePayResult = null;
             if (w.error != null)
             {
                 Debug.LogError("获取支付结果 http error");
@@ -445,7 +449,7 @@ namespace MUGame
             if (_isCanLogin)
             {
                 _timer += Time.deltaTime;
-                if (_timer > _scanTime)
+                if (_timer > _scanTime && mCoroutineLoginResult == null)
                 {
                     GetQRScanResult();
                     _timer = 0;
@@ -454,7 +458,7 @@ namespace MUGame
             if (_isCanPay)
             {
                 _timerPay += Time.deltaTime;
-                if (_timerPay > _payTime)
+                if (_timerPay > _payTime && mCoroutinePayResult == null)
                 {
                     GetPayResult();
                     _timerPay = 0;

@@ -33,13 +33,13 @@ namespace MUGame
         private Coroutine mCoroutineUploadToken;
 
         //网页内容请求
-        private const string URL_LOGIN_POLL = "http://203.0.113.10:16001/pc/qrcode/login/poll";
+        private const string URL_LOGIN_POLL = "https://203.0.113.10:16001/pc/qrcode/login/poll";
 
         private const string HTTP_HEAD = "text/plain;charset=UTF-8";
 
         //上传模块用
 
-        private const string MOBILE_UPLOAD = "http://203.0.113.10:16001/pc/qrcode/login/upload";
+        private const string MOBILE_UPLOAD = "https://203.0.113.10:16001/pc/qrcode/login/upload";
 
         //登录扫码相关
         private float _timer = 0;
@@ -318,6 +318,8 @@ namespace MUGame
             header.Add("Content-Type", HTTP_HEAD);
             WWW w = new WWW(ServerAddress.Resolve(URL_LOGIN_POLL), postBytes, header);
             yield return w;
+            // The poll has answered; Update sends the next one only now.
+            mCoroutineLoginResult = null;
             if (w.error != null)
             {
                 Debug.LogError("二维码登陆轮询接口 http error");
@@ -408,7 +410,7 @@ namespace MUGame
                 {
                     LoginResultTimeOut();
                 }
-                else if (_timer > _scanTime)
+                else if (_timer > _scanTime && mCoroutineLoginResult == null)
                 {
                     GetQRScanResult();
                     _timer = 0;
