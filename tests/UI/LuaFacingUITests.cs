@@ -72,6 +72,9 @@ namespace Tests.UI
                 Assert.Equal(true, lua["noCache"]);
                 Assert.Equal("icon_a", lua["name"]);
                 Assert.False(texture.NoCache);
+                texture.NoCache = true;
+                Assert.True(texture.NoCache);
+                texture.NoCache = false;
                 Assert.Equal("slot", item.name);
                 Assert.Equal(3, item.typeid);
                 Assert.Equal(true, lua["made"]);

@@ -10,7 +10,7 @@ namespace MUGame
             {
                 if (value != NoCache && mComponent is UITexture)
                 {
-                    (mComponent as UITexture).mShader = null;
+                    (mComponent as UITexture).mShader = value ? new Material(Shader.Find("UI/Default")) : null;
                 }
                 mTextureName = TextureName;
             }
