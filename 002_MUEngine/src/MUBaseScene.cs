@@ -121,6 +121,12 @@ namespace MUEngine
             // bNavFinish. Otherwise OnNavmeshLoaded fires them later through checkEnterScene.
             if (_curSceneName == name)
             {
+                // While this scene's own load is still pending, that load fires them once the
+                // level is in.
+                if (_sceneState != ESceneState.SceneLoadingFinish)
+                {
+                    return;
+                }
                 bBundleFinish = true;
                 if (bNavFinish)
                 {

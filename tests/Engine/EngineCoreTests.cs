@@ -64,6 +64,13 @@ namespace Tests.Engine
                 EngineLoop.RunFrames(3);
                 Assert.Equal(2f, MURoot.Scene.GetHeight(new Vector3(0f, 10f, 0f)), 3);
                 Assert.Equal(new[] { "town", "village", "field" }, entered);
+
+                // Asked for again while its load is pending, a scene is entered once, when it is in.
+                MURoot.Scene.LoadScene("town");
+                MURoot.Scene.LoadScene("town");
+                Assert.Equal(3, entered.Count);
+                EngineLoop.RunFrames(3);
+                Assert.Equal(new[] { "town", "village", "field", "town" }, entered);
             }
         }
 
