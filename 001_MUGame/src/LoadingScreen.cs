@@ -147,8 +147,10 @@ public class LoadingScreen
         alertPanel.Visible = false;
         if (alertCallback != null)
         {
-            alertCallback();
+            // Cleared before the call, so a new alert that the callback shows keeps its own.
+            Action callback = alertCallback;
             alertCallback = null;
+            callback();
         }
     }
 
@@ -230,7 +232,7 @@ public class LoadingScreen
         {
             Inst.alertDescLabel.Text = desc;
             Inst.alertPanel.Visible = true;
-            // Stored until the OK click; AlertOKHandler runs it once and clears it.
+            // Stored until the OK click; AlertOKHandler clears it and runs it once.
             Inst.alertCallback = callback;
             Inst.alertOkButton.Text = okBtnDesc;
         }

@@ -31,12 +31,16 @@ namespace Tests.UI
             LoadingScreen.assetHandler("ConfData.bytes", 0.25f);
             Assert.Equal("正在讀取ConfData.bytes 25%", Text(ui, "Text-Tips1"));
 
+            // The callback may show the next alert (a retry), whose OK then runs its own.
             int confirmed = 0;
-            LoadingScreen.ShowAlertPanel("網絡異常", "確定", () => confirmed++);
+            LoadingScreen.ShowAlertPanel("網絡異常", "確定", () => { confirmed++; LoadingScreen.ShowAlertPanel("重試", "確定", () => confirmed += 10); });
             Assert.Equal("網絡異常", Text(ui, "Image-TiShi/Text-MS"));
             Assert.Equal("確定", Text(ui, "Image-TiShi/Button-Que/Text"));
             PointerSimulator.Click(ui.transform.Find("Image-TiShi/Button-Que").gameObject);
             Assert.Equal(1, confirmed);
+            Assert.Equal("重試", Text(ui, "Image-TiShi/Text-MS"));
+            PointerSimulator.Click(ui.transform.Find("Image-TiShi/Button-Que").gameObject);
+            Assert.Equal(11, confirmed);
             Assert.False(ui.transform.Find("Image-TiShi").gameObject.activeSelf);
             PointerSimulator.Reset();
             Object.DestroyImmediate(ui);
