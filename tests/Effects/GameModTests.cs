@@ -17,6 +17,7 @@ namespace Tests.Effects
             using (EngineTestHost host = new EngineTestHost())
             {
                 host.AddFile("lut.bundle", "warm.png", "lut");
+                host.AddFile("hero.bundle", "hero.prefab", "");
                 MURoot.GameMod = GameMod.Instance;
                 GameMod mod = GameMod.Instance;
                 GameObject camGo = MURoot.MUCamera.Camera.gameObject;
@@ -37,6 +38,13 @@ namespace Tests.Effects
                     mod.EnableDof(true);
                     Assert.Null(camGo.GetComponent<DepthOfField>());
 
+                    // A target still loading gets the effect with all its settings, focus aside.
+                    MURoot.MUCamera.LookAt(MURoot.Scene.AddEntity("hero.prefab"));
+                    mod.EnableDof(true);
+                    Assert.True(camGo.GetComponent<DepthOfField>().IsUiDOF);
+                    mod.EnableDof(false);
+                    EngineLoop.RunFrame();
+
                     MURoot.MUCamera.LookAt(hero);
                     mod.EnableDof(true);
                     DepthOfField dof = camGo.GetComponent<DepthOfField>();
@@ -48,6 +56,8 @@ namespace Tests.Effects
                     MURoot.MUCamera.LookAt(other);
                     Assert.Same(other.GameObject.transform, dof.FocalTransform);
 
+                    // Turned off after the camera dropped its target, the queues still go back.
+                    MURoot.MUCamera.LookAtPos(Vector3.zero);
                     mod.EnableDof(false);
                     EngineLoop.RunFrame();
                     Assert.True(camGo.GetComponent<DepthOfField>() == null);

@@ -115,8 +115,9 @@ namespace MUGame
             mDof.aperture = 0.6f;
             mDof.nearBlur = false;
             mDof.blurSampleCount = DepthOfField.BlurSampleCount.Low;
-            // Callers reach this only after checking that LookAtTarget is not null.
-            mDof.FocalTransform = MURoot.MUCamera.LookAtTarget.GameObject.transform;
+            // Callers reach this only after checking that LookAtTarget is not null. A target whose
+            // object is still loading is left without a focus until LookAt gives it one.
+            mDof.FocalTransform = MURoot.MUCamera.LookAtTarget.GameObject != null ? MURoot.MUCamera.LookAtTarget.GameObject.transform : null;
 
             mDof.IsNearBlur = false;
             mDof.IsAutoComputeTarget = true;
@@ -131,7 +132,8 @@ namespace MUGame
 			RealSetDof (enable, force);
 			bool curframeIsDof = mDof ==null?false:mDof.enabled;
 			if (curframeIsDof != lastFrameIsDof) {
-				if (MURoot.MUCamera.LookAtTarget != null) {
+				// Turning the effect off always restores the queues, even once the target is gone.
+				if (lastFrameIsDof || MURoot.MUCamera.LookAtTarget != null) {
 					Renderer[] allRenderers = GameObject.FindObjectsOfType(typeof(Renderer)) as Renderer[];
 					foreach (Renderer r in allRenderers) {
 			
