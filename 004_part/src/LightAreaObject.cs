@@ -88,9 +88,9 @@ public class LightAreaObject : MonoBehaviour
                 {
                     if (mRendererArray[i].sharedMaterials[j].HasProperty("_LColor"))
                     {
-                        // These are sharedMaterials, so every object using the same material
-                        // changes colour too.
-                        this.mRendererArray[i].sharedMaterials[j].SetColor("_LColor", this.mLightArea.mLightColor);
+                        // The renderer's own copies, so other objects using the same material
+                        // keep their colour.
+                        this.mRendererArray[i].materials[j].SetColor("_LColor", this.mLightArea.mLightColor);
                     }
                 }
             }
@@ -107,7 +107,7 @@ public class LightAreaObject : MonoBehaviour
                 {
                     if (mRendererArray[i].sharedMaterials[j].HasProperty("_LColor"))
                     {
-                        this.mRendererArray[i].sharedMaterials[j].SetColor("_LColor", this.mLightColor);
+                        this.mRendererArray[i].materials[j].SetColor("_LColor", this.mLightColor);
                     }
                 }
             }

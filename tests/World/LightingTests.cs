@@ -187,19 +187,27 @@ namespace Tests.World
             prop.transform.position = new Vector3(30f, 0f, 0f);
             Material mat = new Material(Shader.Find("GOE/Scene"));
             mat.SetColor("_LColor", Color.blue);
-            prop.AddComponent<MeshRenderer>().sharedMaterial = mat;
+            MeshRenderer r = prop.AddComponent<MeshRenderer>();
+            r.sharedMaterial = mat;
             prop.AddComponent<LightAreaObject>();
+            // Another object on the same material stays inside the area.
+            GameObject stays = new GameObject("stays");
+            MeshRenderer rStays = stays.AddComponent<MeshRenderer>();
+            rStays.sharedMaterial = mat;
+            stays.AddComponent<LightAreaObject>();
             EngineLoop.RunFrames(2);
-            Assert.Equal(Color.blue, mat.GetColor("_LColor"));
+            Assert.Equal(Color.blue, r.sharedMaterial.GetColor("_LColor"));
 
             prop.transform.position = new Vector3(5f, 0f, 0f);
             EngineLoop.RunFrame();
-            Assert.Equal(Color.green, mat.GetColor("_LColor"));
+            Assert.Equal(Color.green, r.sharedMaterial.GetColor("_LColor"));
 
             prop.transform.position = new Vector3(30f, 0f, 0f);
             EngineLoop.RunFrames(20);
-            Assert.Equal(Color.blue, mat.GetColor("_LColor"));
+            Assert.Equal(Color.blue, r.sharedMaterial.GetColor("_LColor"));
+            Assert.Equal(Color.green, rStays.sharedMaterial.GetColor("_LColor"));
             Object.DestroyImmediate(prop);
+            Object.DestroyImmediate(stays);
             Object.DestroyImmediate(area);
         }
 

@@ -55,6 +55,24 @@ namespace UnityEngine
             set { m_Materials = value == null ? new Material[0] : (Material[])value.Clone(); }
         }
 
+        // The first read gives this renderer its own copies of all its shared materials.
+        public Material[] materials
+        {
+            get
+            {
+                Material[] copy = (Material[])m_Materials.Clone();
+                for (int i = 0; i < copy.Length; i++)
+                {
+                    if (copy[i] != null)
+                    {
+                        copy[i] = Instanced(copy[i]);
+                    }
+                }
+                m_Materials = copy;
+                return (Material[])copy.Clone();
+            }
+        }
+
         // The first read gives this renderer its own copy of the shared material.
         public Material material
         {
