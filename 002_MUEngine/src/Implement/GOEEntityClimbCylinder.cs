@@ -205,7 +205,8 @@ namespace MUEngine.Implement
             _moveDir.Normalize();
 
 
-            Vector3 rotateUp = Vector3.zero;
+            // The actor turns about its own current up axis.
+            Vector3 rotateUp = Actor.Rotation * Vector3.up;
             // 原本方向操作
             Vector3 realMoveDir = _moveDir;
             // A camera looking straight up or down leaves no ground direction, so the rotation is
